@@ -1,0 +1,110 @@
+[System.Serializable]
+[UnityEngine.RequireComponent(typeof(UIWidget))]
+public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Camera nguiCamera;
+
+	public UnityEngine.Color FontColor = UnityEngine.Color.white;
+
+	public UnityEngine.Transform targetTransform;
+
+	public UnityEngine.Vector3 posShift = UnityEngine.Vector3.zero;
+
+	public float aniTime = 2f;
+
+	/// <summary>
+	/// In NGUI local units, so 25 here is a small upward rise.
+	/// </summary>
+	public UnityEngine.Vector3 aniOffset = new UnityEngine.Vector3(0f, 25f, 0f);
+
+	public bool FadeOut = true;
+
+	[System.NonSerialized]
+	public static bool isDynamicMove;
+
+	/// <summary>
+	/// Units per second; the negative default drifts left.
+	/// </summary>
+	public float dynamicOffsetX = -50f;
+
+	private UIWidget widget;
+
+	private UnityEngine.Transform thisTransform;
+
+	private float passTime = 0f;
+
+	private UnityEngine.Vector3 startPosition;
+
+	private UnityEngine.Vector3 endPosition;
+
+	/// <summary>
+	/// Needs a UIWidget (required by the attribute); its colour becomes FontColor.
+	/// </summary>
+	public virtual void Awake()
+	{
+		widget = this.GetComponent(typeof(UIWidget)) as UIWidget;
+		widget.color = FontColor;
+		thisTransform = this.transform;
+	}
+
+	/// <summary>
+	/// Maps a world point seen by the main camera to the same screen spot under the NGUI camera;
+	/// must be called before Update starts the rise.
+	/// </summary>
+	public virtual void setPoition(UnityEngine.Vector3 targetPosition, UnityEngine.Vector2 offset)
+	{
+		UnityEngine.Vector3 vector = UnityEngine.Camera.main.WorldToViewportPoint(targetPosition + posShift);
+		UnityEngine.Vector3 position = nguiCamera.ViewportToWorldPoint(vector);
+		// Flattened onto the UI plane at z 0.
+		position.z = 0f;
+		thisTransform.position = position;
+		startPosition = thisTransform.localPosition;
+		endPosition = thisTransform.localPosition + aniOffset;
+	}
+
+	public virtual void Update()
+	{
+		passTime += UnityEngine.Time.deltaTime;
+		if (passTime < aniTime)
+		{
+			// Only y is interpolated, so the x drift in the next block accumulates.
+			float y = UnityEngine.Mathf.Lerp(startPosition.y, endPosition.y, passTime / aniTime);
+			UnityEngine.Vector3 localPosition = thisTransform.localPosition;
+			float num = default(float);
+			UnityEngine.Vector3 localPosition2 = default(UnityEngine.Vector3);
+			UnityEngine.Color color = default(UnityEngine.Color);
+			UnityEngine.Color color2 = default(UnityEngine.Color);
+			float num3 = default(float);
+			localPosition.y = num = y;
+			thisTransform.localPosition = localPosition2 = localPosition;
+			if (isDynamicMove)
+			{
+				float x = thisTransform.localPosition.x + UnityEngine.Time.deltaTime * dynamicOffsetX;
+				UnityEngine.Vector3 localPosition3 = thisTransform.localPosition;
+				float num4 = default(float);
+				localPosition3.x = num4 = x;
+				thisTransform.localPosition = localPosition = localPosition3;
+			}
+			if (FadeOut)
+			{
+				// Alpha goes from 3 to 0, so it stays fully opaque until two thirds of aniTime.
+				float a = UnityEngine.Mathf.Lerp(3f, 0f, passTime / aniTime);
+				color = widget.color;
+				color.a = num3 = a;
+				widget.color = color2 = color;
+			}
+		}
+		else
+		{
+			UnityEngine.Object.Destroy(thisTransform.gameObject);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	static AnimatedNGUIObject()
+	{
+	}
+}

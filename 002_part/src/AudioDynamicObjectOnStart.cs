@@ -1,0 +1,62 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Plays one clip from Clips on Start, chosen at random or set through the index setters.
+/// </summary>
+[System.Serializable]
+public class AudioDynamicObjectOnStart : AudioDynamicObject {
+
+	public bool TurnOff;
+	private int randNum;
+	public bool isRandMaxSeed = true;
+
+	public virtual void SetTurnOff(bool on_off){
+		TurnOff = on_off;
+	}
+
+	public override void Awake() {
+
+		if(isRandMaxSeed == true)
+			randNum = UnityEngine.Random.Range(0,Clips.Length);
+		else if(Clips.Length > 0)
+			randNum = 0;
+
+	}	
+	
+	/// <summary>
+	/// Start runs after Awake, so index setters called in between override the random pick.
+	/// </summary>
+	public virtual void Start() {
+		if(TurnOff)
+			return;
+
+		if(DelayTime == AudioDelay.Zero)
+			PlaySoundRand();
+		else 
+			PlayDelaySoundRand();
+	}
+	
+	public virtual void SetPlaySoundIndex(int idx){
+		if(idx < Clips.Length)
+			randNum = idx;
+		else if(Debug.isDebugBuild)
+			Debug.LogError("  SetPlaySoundIndex is over rang : " + idx + "    ,Clips.Length :" + Clips.Length);
+	}
+	public virtual void SetPlaySoundIndexMax(){
+		if(Clips.Length > 0)
+			randNum = Clips.Length - 1;
+		else if(Debug.isDebugBuild)
+			Debug.LogError("  SetPlaySoundIndexMax - Clips.Length is Empty ");
+	}
+
+	public virtual void PlaySoundRand(){
+		PlaySound(randNum);
+	}
+
+	
+	public virtual void PlayDelaySoundRand(){
+		PlayDelaySound(randNum);
+	}
+
+}

@@ -1,0 +1,269 @@
+/*
+ * Base controller that derived game modes build on: it holds the status constants, references to
+ * the pause, result, tips and help handlers, and default hooks that do nothing or return false or
+ * 0 until overridden. It owns pausing through Time.timeScale, raises a pause menu when the
+ * application is paused, spawns the stage banner at a dummy transform while pausing aim, and
+ * flashes a hurt mask. gameStatus starts at the load state, and isShowMissionTip compares it
+ * against the tips state.
+ */
+using UnityEngine;
+using Paladin.Util;
+
+[System.Serializable]
+public class GameControlBase : MonoBehaviour {
+
+    //獨有的static 變數為參考用
+    [System.NonSerialized()] protected static int GAME_STATUS_LOAD = 1;
+    [System.NonSerialized()] protected static int GAME_STATUS_SHOW_MISSION_TIPS = 2;
+    [System.NonSerialized()] protected static int GAME_STATUS_SHOW_HELP = 3;
+    [System.NonSerialized()] protected static int GAME_STATUS_INIT = 4;
+    [System.NonSerialized()] protected static int GAME_STATUS_RUN = 5;
+    [System.NonSerialized()] protected static int GAME_STATUS_GAMEOVER = 6;
+    [System.NonSerialized()] protected static int GAME_STATUS_RESULT = 7;
+    [System.NonSerialized()] protected static int GAME_STATUS_PAUSE = 8;
+    [System.NonSerialized()] protected static int GAME_STATUS_LOAD_DEAD = 9;
+    //teaching mode
+    [System.NonSerialized()] protected static int GAME_STATUS_SHOW_GAMEITEM;
+    [System.NonSerialized()] protected static int GAME_STATUS_SLOWMOTION = 10;
+	public virtual void Awake(){
+		
+		teachingStep = 19;
+		
+        playerModel = gameObject;
+        
+		// Integer math gives width*10/height, e.g. 1920x1280 yields 15 and 1024x768 yields 13, so
+		// only ratios from 1.5 up to just under 1.6 get field of view 28.
+		if(!ScreenParameter.getUsePScene() && Mathf.RoundToInt(Screen.width * 10/ Screen.height) == 15)
+    		Camera.main.fieldOfView = 28; 
+	}
+	protected bool isPause; //協程暫停會動到 timeScale
+	[HideInInspector]
+	public int teachingStep=19;
+	
+	public UIPanel gamePanel;
+	public GamePauseHandler gamePauseHandler;
+	public GameResultHandler gameResultHandler;
+	public MissionTipsHandler missionTipsHandler;
+	public GameHelpHandler helpHandler;
+	
+	protected bool isDelayPause;
+	
+	protected bool isGameOver;
+
+	protected GameObject playerModel;
+	protected ModelPlayer playerScript;
+	
+	public UISprite playerBloodMask;
+	protected float aniHurtTime = 0.5f;
+
+	public LookAtControl lookAtDummyScript;
+	
+    public virtual void Start() {
+        showTestHUD(ConstInstance.showFPS);
+    }
+	
+	public virtual void updateShot (){}
+	public virtual void updateHit (bool isHit){}
+	public virtual void updateTNTComboKill (int killNum){}
+	
+	public virtual void hitItem(DropItem _itemType , GameObject gameObject, int money, bool is_use ,int _value1, int _value2){}
+	public virtual void hitItem (DropItem _itemType , GameObject gameObject, int money){}
+	
+	public virtual bool getPowerUpMode(){
+		return false;
+	
+	}
+	public virtual float getPowerUpModeNumber(){
+	
+	return 0;
+	
+	}
+	public virtual bool getAmmoUnlimitedMode(){
+	
+	return false;
+	}
+	
+	public virtual void setGameOver(bool isDead){}
+	public virtual void setGameOver(bool isDead, bool isSlowMotion){}
+	
+	/// <summary>
+	/// Time scale is left alone after game over, while the menu is always shown or hidden; closing
+	/// during play also calls resetEffect.
+	/// </summary>
+	public virtual void showPauseMenu(bool isShowMenu){
+		
+		if(!isGameOver)
+			setPause(isShowMenu);
+		
+		gamePauseHandler.showPauseMenu(isShowMenu, true);
+		
+		if(!isShowMenu && !isGameOver)
+		    resetEffect();
+	}
+	
+	/// <summary>
+	/// Pause and Resume only set the flag read by isPaused and OnApplicationPause; they do not
+	/// touch Time.timeScale.
+	/// </summary>
+	public virtual void Pause(){
+	    isPause = true;
+	}
+	public virtual void Resume(){
+	    isPause = false;
+    }
+	public virtual void reset(){
+		Time.timeScale = 1.0f;
+	}
+	public virtual void resetEffect(){}
+
+	public virtual bool isPaused(){
+		return isPause;
+	}
+	
+	protected float currentTimeScale=1;
+	/// <summary>
+	/// Resuming restores currentTimeScale rather than 1, so a mode that changed it gets its own
+	/// scale back.
+	/// </summary>
+	public virtual void setPause(bool pause){
+		//copy from playmaker setPause
+		Time.timeScale = pause ? 0 : currentTimeScale;
+	}
+	
+	public virtual void setDelayPause(){
+	    isDelayPause = true;
+	}
+	
+	//long memory  預先加入 1M
+	public virtual void preAllocation(){
+		
+		const int itemSize = 1024; // bytes
+		const int total    = 1024; // KB
+
+        // Allocates 1024 arrays of 1024 bytes, 1 MB in all, then drops the only reference so all
+        // of it becomes garbage.
+        object[] objects = new object[total]; 
+
+        for (int i = 0; i < total; ++i)
+        {
+        	//byte 1KB = 1024bytes
+            objects[i] = new byte[itemSize];
+       	}
+       	objects = null;
+	}
+	
+	public virtual void updateHurtNum(GameObject gameObject, int _num , Vector3 _point){}
+	public virtual bool getCanShowLookCamera(){return false;}
+	public virtual void killNpc(GameObject gameObject, bool updateKill, bool isFlashed, HurtKind hurtKind){}
+	
+	public virtual void applyDamage (float damage){}
+    
+    public virtual void showHitEffect(GameObject  gameObject, HurtKind hurt_kind){}  
+
+	public virtual void appleObjectFail(){}
+	
+	//射擊武器-----暫時不啟用
+	public virtual void openSelectWeaponPage(){}
+	public virtual void setSelectWeapon(bool typeChange, bool primaryChange,bool secondaryChange){}
+	
+	public virtual bool createPlayerModel(bool isTraining, string model_name,int model_idx, int texture_idx, int[] equip_idx, int[] store_item_idx){return true;}
+	
+	//call from creatPlayerModelEquip ---- EXP 
+	public virtual void setPlayerLookAtDummy(){}
+
+    protected int gameStatus = GAME_STATUS_LOAD;
+
+	public virtual ModelPlayer getPlayerScript(){return playerScript;}
+	public virtual GameObject getPlayerGameObject(){return playerModel;}		
+			
+	public TestHUD testHUDScript;
+
+    public virtual void showTestHUD(bool y_n)
+    {
+        // Does nothing when no TestHUD is assigned.
+        if (testHUDScript) testHUDScript.gameObject.SetActive(y_n);
+    }
+    protected InputControl inputControl;
+
+	public virtual InputControl getInputControl(){
+		return inputControl;
+	}
+	
+	protected AnimatedNGUIObject animatedNGUIObject;
+	protected PlayerInfo playerInfo;
+	public virtual void testEnemyDead(){}
+	
+	public virtual int getGameStatus(){
+		return gameStatus;
+	}
+	
+	public virtual bool isShowMissionTip(){
+		return gameStatus == GAME_STATUS_SHOW_MISSION_TIPS;
+    }
+
+
+	public UnityEngine.Transform showStageLevelDummy;
+	public GameObject[] showStageLevelObject;
+	
+	protected GameObject myShowStageLevelObject;
+	protected bool isShowStageWord;
+
+	public virtual void ShowStageLevelObject(){AddShowStageLevelObject(0);}
+    public virtual void DestroyShowStageLevelObject()
+    {
+        if (myShowStageLevelObject != null) Destroy(myShowStageLevelObject);
+    }
+	
+	/// <summary>
+	/// Indices past the array or null entries only log in debug builds; otherwise any previous
+	/// banner is destroyed so one exists at a time, and aiming is paused through inputControl,
+	/// which must already be assigned.
+	/// </summary>
+	public virtual void AddShowStageLevelObject(int idx){
+		
+		if(idx >= showStageLevelObject.Length){
+			
+			if (Debug.isDebugBuild) Debug.LogError(" *GameControl - AddShowStageLevelObject - idx(" + idx + ") >= showStageLevelObject.Length(" + showStageLevelObject.Length + ")");
+		}else if (showStageLevelObject[idx] != null){
+            if (myShowStageLevelObject != null) Destroy(myShowStageLevelObject);
+            myShowStageLevelObject = Instantiate(showStageLevelObject[idx], showStageLevelDummy.position, showStageLevelDummy.rotation) as GameObject;
+	        inputControl.PauseAim();
+	        isShowStageWord = true;
+	    }else{if (Debug.isDebugBuild) Debug.LogError(" *GameControl - Start - showStageLevelObject is Empty !");}
+	}
+	
+    public virtual void OnApplicationPause(bool pause){
+        // Skips when the Pause flag is already set; only pausing, not resuming, opens the menu.
+        if(isPause)return;
+    
+        if(pause)
+           showPauseMenu(true);
+    } 
+    
+    protected int[] current_level_data;
+    public virtual int[] getLevelData(){return current_level_data;} 
+    
+	[HideInInspector]
+    public bool isSelfWantToExit=false;
+    
+    public FruitJuice juiceScript;
+    public virtual void setJuiceEffect(string _tag){
+    
+    // No juice effect in unDeadMode, and none when juiceScript is unassigned.
+    if(ConstInstance.unDeadMode)return;
+    
+	if(juiceScript)
+	        juiceScript.setJuiceShow(_tag);
+    }
+    
+    
+    public virtual void aniPlayHurt(){
+		// Resetting to opaque white first lets a new hit restart the flash, which fades to alpha 0
+		// over aniHurtTime, 0.5 seconds by default.
+		playerBloodMask.color = Color.white;
+	    TweenAlpha.Begin(playerBloodMask.gameObject, aniHurtTime, 0);
+    }
+    
+    public virtual void Main(){
+    }
+}

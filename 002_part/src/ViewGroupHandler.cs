@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class ViewGroupHandler : MonoBehaviour
+{
+    public GameObject[] viewGroups;
+
+    public GameObject[] viewGroupsVELNENO;
+
+    public TabHandler tabHandler;
+
+    private bool isCanPlaySound;
+
+    private bool showVELNENO;
+
+    public ViewGroupHandler()
+    {
+    }
+
+    /// <summary>
+    /// The VELNENO view groups are used only when the flag is on and the array is assigned and
+    /// non-empty; otherwise every tab toggles just viewGroups.
+    /// </summary>
+    public virtual void Awake()
+    {
+        ViewGroupHandler viewGroupHandler = this;
+        bool flag = ConstInstance.useVELNENO_IAP;
+        if (flag)
+            flag = !object.ReferenceEquals(this.viewGroupsVELNENO, (object)null);
+        if (flag)
+            flag = Extensions.get_length((Array)this.viewGroupsVELNENO) > 0;
+        viewGroupHandler.showVELNENO = flag;
+    }
+
+    public virtual void Start()
+    {
+        // Shows the current tab at startup; sound is enabled only afterwards, so the initial
+        // selection plays no click.
+        this.OnClickTab(this.viewGroups[this.tabHandler.getTabIndex()]);
+        this.isCanPlaySound = true;
+    }
+
+    public virtual void OnClickTab(GameObject gameObject)
+    {
+        // A locked tab handler plays sound 2 and leaves every view group as it is.
+        if (this.tabHandler.isLock())
+            ConstInstance.PlaySound(2);
+        else
+        {
+            if (this.isCanPlaySound)
+                ConstInstance.PlaySound(0);
+            // Exactly the group at the handler's tab index is activated, every other one is
+            // deactivated; the clicked object is not consulted.
+            for (int index = 0; index < Extensions.get_length((Array)this.viewGroups); ++index)
+            {
+                if (this.tabHandler.getTabIndex() == index)
+                    this.getFocus(index);
+                else
+                    this.lostFocus(index);
+            }
+        }
+    }
+
+    public virtual void getFocus(int index)
+    {
+        this.setTabDepth(index, true);
+    }
+
+    public virtual void lostFocus(int index)
+    {
+        this.setTabDepth(index, false);
+    }
+
+    /// <summary>
+    /// In VELNENO mode a tab shows its VELNENO group when the flag is set, or its plain group otherwise,
+    /// never both; a null VELNENO entry is skipped.
+    /// </summary>
+    public virtual void setTabDepth(int index, bool active)
+    {
+        if (this.showVELNENO)
+        {
+            GameObject local1 = this.viewGroups[index];
+            bool local2 = !ConstInstance.useVELNENO_IAP;
+            if (local2)
+                local2 = active;
+            local1.SetActive(local2);
+            if (this.viewGroupsVELNENO[index] != null)
+            {
+                GameObject local3 = this.viewGroupsVELNENO[index];
+                bool local4 = ConstInstance.useVELNENO_IAP;
+                if (local4)
+                    local4 = active;
+                local3.SetActive(local4);
+            }
+        }
+        else
+            this.viewGroups[index].SetActive(active);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
