@@ -22,4 +22,8 @@ public class MyAnimationEvent : MonoBehaviour
 	{
 		if (targetMove)transform.localPosition = targetMove.localPosition;
 	}
+
+	public virtual void Main()
+	{
+	}
 }
