@@ -44,6 +44,10 @@ namespace UnityEngine
 		/// <summary>Calls made to the device's Java classes (AndroidJavaObject / AndroidJavaClass).</summary>
 		public static readonly List<string> DeviceCalls = new List<string>();
 		public static readonly List<string> OpenedURLs = new List<string>();
+		/// <summary>Names of the audio clips that started playing (Play, PlayOneShot, PlayClipAtPoint), in order.</summary>
+		public static readonly List<string> PlayedSounds = new List<string>();
+		/// <summary>Texts of the GUI / GUILayout buttons drawn by the last frame's OnGUI.</summary>
+		public static IReadOnlyList<string> GUIButtons => GUI.drawn;
 		public static bool QuitRequested;
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		/// <summary>Raised by Reset so that plugin stand-ins can clear their own static state.</summary>
@@ -65,7 +69,9 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in scene) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
-			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); OpenedURLs.Clear();
+			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); OpenedURLs.Clear(); PlayedSounds.Clear();
+			GUI.ResetState(); LayerMask.ResetNames(); Physics.ResetState(); AudioListener.pause = false; AudioListener.volume = 1f;
+			Advertisements.Advertisement.ResetState();
 			QuitRequested = false; inStep = false;
 			Platform = RuntimePlatform.Android;
 			Application.dataDirOverride = dataDir;
@@ -93,8 +99,17 @@ namespace UnityEngine
 		public static void ReleaseKey(KeyCode key) => Input.Queue(key, false);
 		public static void SetMouse(Vector3 position, bool buttonDown) => Input.QueueMouse(position, buttonDown);
 		public static void SetTouches(params Touch[] touches) => Input.touchesNow = touches;
+		public static void SetAcceleration(Vector3 acceleration) => Input.acceleration = acceleration;
+		/// <summary>In the next frame's OnGUI, GUI.Button / GUILayout.Button with this text returns true.</summary>
+		public static void ClickGUI(string text) => GUI.QueueClick(text);
+		/// <summary>Sends OnApplicationPause(paused) to every behaviour, as the device does when the app leaves or returns.</summary>
+		public static void PauseApplication(bool paused)
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (mb.awoken && !mb.destroyed && mb.go.activeInHierarchy) CallMessage(mb, "OnApplicationPause", paused, out _);
+		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, level loads.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, animation/audio/particles, LateUpdate, OnGUI, end of frame, destroys, level loads.</summary>
 		public static void Step(float deltaTime = 1f / 60f)
 		{
 			inStep = true;
@@ -108,9 +123,13 @@ namespace UnityEngine
 				Phase("Update");
 				RunInvokes();
 				RunCoroutines(false);
+				foreach (Component c in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList())
+					if (!c.destroyed) c.Animate();
 				Phase("LateUpdate");
 				Event.current = new Event();
+				GUI.BeginFrame();
 				Phase("OnGUI");
+				GUI.EndFrame();
 				Event.current = null;
 				RunCoroutines(true);
 				foreach (var d in pendingDestroy.Where(d => d.time <= Time.time).ToList()) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
@@ -190,8 +209,9 @@ namespace UnityEngine
 		// ---- lifecycle ----
 		internal static void Awaken(Component c)
 		{
-			if (c.awoken || !(c is MonoBehaviour mb)) return;
+			if (c.awoken) return;
 			c.awoken = true;
+			if (!(c is MonoBehaviour mb)) { c.Awoken(); return; }
 			CallMessage(mb, "Awake", null, out _);
 			if (!mb.destroyed && mb.enabled && mb.go.activeInHierarchy) Enable(mb, true);
 		}
@@ -216,6 +236,7 @@ namespace UnityEngine
 				if (before[g] == now) continue;
 				foreach (Component c in g.components.ToList())
 				{
+					if (now && !c.awoken && !(c is MonoBehaviour)) Awaken(c);
 					if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
 					if (now)
 					{
@@ -421,7 +442,8 @@ namespace UnityEngine
 				bool engineType = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!engineType && (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+					if (!engineType && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))) continue;
 					object v = CopyValue(f.GetValue(src), f.FieldType, map, depth, engineType);
 					if (v != Skip) f.SetValue(dst, v);
 				}

@@ -327,6 +327,16 @@ namespace UnityEngine
 			distance = tmin;
 			return true;
 		}
+		public void Encapsulate(Vector3 p) { Vector3 lo = Vector3.Min(min, p), hi = Vector3.Max(max, p); center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f; }
+		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+		// The world box around a box of the given centre and size in t's own space.
+		internal static Bounds Around(Transform t, Vector3 center, Vector3 size)
+		{
+			Bounds b = new Bounds(t.TransformPoint(center), Vector3.zero);
+			for (int i = 0; i < 8; i++)
+				b.Encapsulate(t.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
+			return b;
+		}
 		public override string ToString() => "Center: " + center + ", Extents: " + extents;
 	}
 

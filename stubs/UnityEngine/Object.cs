@@ -128,6 +128,21 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public Component AddComponent(string className) =>
+			AddComponent(Prefab.FindType(className) ?? throw new ArgumentException("AddComponent: no component type " + className));
+
+		// Unity 4 shortcuts, as GetComponent.
+		public Animation animation => GetComponent<Animation>();
+		public AudioSource audio => GetComponent<AudioSource>();
+		public Camera camera => GetComponent<Camera>();
+		public Collider collider => GetComponent<Collider>();
+		public GUITexture guiTexture => GetComponent<GUITexture>();
+		public GUIText guiText => GetComponent<GUIText>();
+		public Light light => GetComponent<Light>();
+		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
+		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
+		public Renderer renderer => GetComponent<Renderer>();
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -223,6 +238,23 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => go.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
+		public Animation animation => go.animation;
+		public AudioSource audio => go.audio;
+		public Camera camera => go.camera;
+		public Collider collider => go.collider;
+		public GUITexture guiTexture => go.guiTexture;
+		public GUIText guiText => go.guiText;
+		public Light light => go.light;
+		public ParticleEmitter particleEmitter => go.particleEmitter;
+		public ParticleSystem particleSystem => go.particleSystem;
+		public Renderer renderer => go.renderer;
+		public Rigidbody rigidbody => go.rigidbody;
+
+		// Called each frame, after Update, on components of active objects: animation, audio and particles advance here.
+		internal virtual void Animate() { }
+		// Called when an engine component wakes up with its object (as a behaviour's Awake): play-on-awake starts here.
+		internal virtual void Awoken() { }
+
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
@@ -274,5 +306,6 @@ namespace UnityEngine
 	public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	[AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string name) { } }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -15,6 +15,7 @@ namespace UnityEngine
 		public static float smoothDeltaTime => deltaTime;
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
+		public static float fixedDeltaTime = 0.02f;
 		internal static float levelLoadTime;
 		public static float timeSinceLevelLoad => time - levelLoadTime;
 
@@ -23,6 +24,7 @@ namespace UnityEngine
 			deltaTime = unscaledDeltaTime = time = unscaledTime = levelLoadTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;
+			fixedDeltaTime = 0.02f;
 		}
 
 		internal static void Advance(float dt)
@@ -98,8 +100,10 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+		LeftShift = 304, LeftControl = 306, LeftAlt = 308, Menu = 319,
 		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
 	}
 
@@ -120,6 +124,8 @@ namespace UnityEngine
 		static readonly List<(KeyCode key, bool press)> queue = new List<(KeyCode, bool)>();
 		internal static Touch[] touchesNow = new Touch[0];
 		public static Vector3 mousePosition { get; private set; }
+		/// <summary>The device lying flat, screen up, unless the host sets it (Engine.SetAcceleration).</summary>
+		public static Vector3 acceleration { get; internal set; } = new Vector3(0f, 0f, -1f);
 		static Vector3? queuedMouse;
 
 		internal static void ResetState()
@@ -127,6 +133,7 @@ namespace UnityEngine
 			held.Clear(); down.Clear(); up.Clear(); queue.Clear();
 			touchesNow = new Touch[0];
 			mousePosition = Vector3.zero;
+			acceleration = new Vector3(0f, 0f, -1f);
 			queuedMouse = null;
 		}
 
@@ -154,9 +161,34 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
+		// Unity's key names: "a".."z", "0".."9", "space", "up", "escape"...
+		public static bool GetKeyDown(string name) => GetKeyDown(KeyNamed(name));
+		static KeyCode KeyNamed(string name)
+		{
+			switch (name)
+			{
+				case "space": return KeyCode.Space;
+				case "return": return KeyCode.Return;
+				case "escape": return KeyCode.Escape;
+				case "tab": return KeyCode.Tab;
+				case "backspace": return KeyCode.Backspace;
+				case "up": return KeyCode.UpArrow;
+				case "down": return KeyCode.DownArrow;
+				case "left": return KeyCode.LeftArrow;
+				case "right": return KeyCode.RightArrow;
+			}
+			if (name.Length == 1 && (char.IsDigit(name[0]) || (name[0] >= 'a' && name[0] <= 'z'))) return (KeyCode)name[0];
+			throw new ArgumentException("Input Key named: " + name + " is unknown");
+		}
 		public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
+		// Unity's default input axes: Fire1 = left Ctrl or mouse 0, Fire2 = left Alt or mouse 1, Fire3 = left Shift or mouse 2, Jump = space.
+		static KeyCode[] Button(string name) =>
+			name == "Fire1" ? new[] { KeyCode.LeftControl, KeyCode.Mouse0 } : name == "Fire2" ? new[] { KeyCode.LeftAlt, KeyCode.Mouse1 }
+			: name == "Fire3" ? new[] { KeyCode.LeftShift, KeyCode.Mouse2 } : name == "Jump" ? new[] { KeyCode.Space }
+			: throw new ArgumentException("Input Button " + name + " is not setup.");
+		public static bool GetButton(string buttonName) => Array.Exists(Button(buttonName), held.Contains);
 		public static int touchCount => touchesNow.Length;
 		public static Touch GetTouch(int index) => touchesNow[index];
 		public static Touch[] touches => (Touch[])touchesNow.Clone();
