@@ -14,6 +14,7 @@ static class Program
 
 		Console.WriteLine("scene: " + Application.loadedLevelName);
 		Console.WriteLine("horizontal field of view: " + Util.getHFOV().ToString("F1"));
+		Console.WriteLine("player: cash " + ConstInstance.getPlayerCash() + ", coin " + ConstInstance.getPlayerCoin());
 		foreach (Engine.LevelLoad load in Engine.LevelLoads)
 			Console.WriteLine("level requested: " + load);
 		foreach (string error in Engine.Errors)
@@ -21,9 +22,12 @@ static class Program
 		return Engine.Errors.Count == 0 ? 0 : 1;
 	}
 
-	// The boot scene: the main camera with `main`, and the scene loader with its (inactive) OBB download object.
+	// The boot scene: the game state with its level fader, the main camera with `main`, and the scene loader
+	// with its (inactive) OBB download object.
 	static void BuildMain()
 	{
+		new GameObject("ConstInstance").AddComponent<ConstInstance>();
+
 		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
 		camera.AddComponent<Camera>();
 		camera.AddComponent<main>();

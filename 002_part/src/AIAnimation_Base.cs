@@ -237,7 +237,7 @@ public class AIAnimation_Base : MonoBehaviour {
 		// Throws if modelBody has no boxScript.
 		modelBody.boxScript.play();
 	}
-	public virtual void setWeaponHP( float _hp, CompilerGenerated.ec _dead_event )
+	public virtual void setWeaponHP( float _hp, System.Action _dead_event )
 	{
 		modelBody.setWeaponHP( _hp, _dead_event );
 	}

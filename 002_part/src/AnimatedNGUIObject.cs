@@ -48,8 +48,8 @@ public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Maps a world point seen by the main camera to the same screen spot under the NGUI camera;
-	/// must be called before Update starts the rise.
+	/// Maps a world point seen by the main camera to the same screen spot under the NGUI camera,
+	/// shifted by offset; must be called before Update starts the rise.
 	/// </summary>
 	public virtual void setPoition(UnityEngine.Vector3 targetPosition, UnityEngine.Vector2 offset)
 	{
@@ -58,6 +58,15 @@ public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
 		// Flattened onto the UI plane at z 0.
 		position.z = 0f;
 		thisTransform.position = position;
+		setOffset(offset);
+	}
+
+	/// <summary>
+	/// Starts the rise from where the object stands, shifted by offset in NGUI local units.
+	/// </summary>
+	public virtual void setOffset(UnityEngine.Vector2 offset)
+	{
+		thisTransform.localPosition += new UnityEngine.Vector3(offset.x, offset.y, 0f);
 		startPosition = thisTransform.localPosition;
 		endPosition = thisTransform.localPosition + aniOffset;
 	}

@@ -623,6 +623,66 @@ public class ModelAnimationBase: MonoBehaviour
     public virtual void resetData()
     { }
 
+    // The members below are the Animator's (ModelAnimator); the legacy ModelAnimation has nothing to do
+    // for them, except the speed, which it takes through setSpeed.
+    public virtual void OnEnable()
+    { }
+
+    public virtual void init()
+    { }
+
+    public virtual void FixedUpdate()
+    { }
+
+    public virtual void OnAnimatorIK(int layerIndex)
+    { }
+
+    public virtual void setAnimatorLayerWeight(float _wn)
+    { }
+
+    public virtual int getAnimatorDataIdx()
+    {
+        return 0;
+    }
+
+    public virtual void SetSpeed(float _speed)
+    {
+        setSpeed(_speed);
+    }
+
+    public virtual void SetReloadSpeed(float _speed)
+    { }
+
+    public virtual void SetLoadSpeed(float _speed)
+    { }
+
+    public virtual bool AddStateArray(string _name, bool _auto_close, bool _is_true)
+    {
+        return false;
+    }
+
+    public virtual void setCullingModeBased()
+    { }
+
+    public virtual void initAllParameters()
+    { }
+
+    public virtual void setGunChangeLeftHand()
+    { }
+
+    public virtual void setGunChangeRightHand()
+    { }
+
+    public virtual bool getCanFire()
+    {
+        return true;
+    }
+
+    public virtual bool getCanThrowGrenade()
+    {
+        return true;
+    }
+
     public virtual void Main()
     {
     }

@@ -85,11 +85,10 @@ public class AudioDynamicObject : AudioObject {
 	}
 
 	/// <summary>
-	/// The priority and kind arguments are passed over; the object's own Priority, Kind and Volume
-	/// are used.
+	/// Plays at the object's own Volume.
 	/// </summary>
 	public virtual AudioSource PlaySound(int idx, int priority, AudioPriorityKind kind_ , bool is_break ){
-		return PlaySound(idx,Priority,Kind, is_break, Volume);
+		return PlaySound(idx,priority,kind_, is_break, Volume);
 	}
 
 	public virtual AudioSource PlaySound(int idx, int priority, AudioPriorityKind kind_ , bool is_break, float volume ){

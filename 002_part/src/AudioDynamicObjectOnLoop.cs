@@ -42,9 +42,8 @@ public class AudioDynamicObjectOnLoop : AudioDynamicObject {
 		if(UseLoop){
 			LoopTimeCnt += Time.deltaTime;
 			if(LoopTimeCnt >= LoopTime){
-				// A new sound starts only while no source is held, and the held one is never
-				// cleared here.
-				if(MyASObject == null){
+				// A new sound starts only once the held one has finished.
+				if(MyASObject == null || !MyASObject.isPlaying){
 					MyASObject = PlayFireSound();
 				}
 				if(LoopRandSeed > 0)

@@ -168,7 +168,7 @@ public class ModelAnimator : ModelAnimationBase {
 			if((close_data.cnt-=1)<=0){
 				animator.SetBool(string.Empty+close_data.name,false);
 				saveCloseStateArray[i] = null;
-				saveCloseStateArray.RemoveAt(i);
+				saveCloseStateArray.RemoveAt(i--);
 			}
 		}
 
@@ -183,7 +183,7 @@ public class ModelAnimator : ModelAnimationBase {
 
                     animator.SetBool(string.Empty+close_data.name,false);
                     completeNeedCloseArray[i] = null;
-                    completeNeedCloseArray.RemoveAt(i);
+                    completeNeedCloseArray.RemoveAt(i--);
                 }
             }
         }
@@ -879,7 +879,7 @@ public class ModelAnimator : ModelAnimationBase {
 			
 			// Giddy is a float and is reset with 0.0f. The other entries are bools reset to false,
 			// which does not queue them.
-			if(animatorDataIdx != AnimatorData.Animal){
+			if(animatorDataIdx != AnimatorData.Hostage && animatorDataIdx != AnimatorData.Animal){
 				if(myAnimationList[i].name == "Giddy")
 					Play(myAnimationList[i].name,0.0f,false);
 				else

@@ -456,7 +456,7 @@ public class ModelWeaponBase : MonoBehaviour
 		modelBodyScript = _script;
 	}
 
-	public virtual void setWeaponHP(float _hp, CompilerGenerated.ec _dead_event)
+	public virtual void setWeaponHP(float _hp, System.Action _dead_event)
 	{
 		// Does nothing when no RemoverBase is on this object.
 		RemoverBase removerBase = base.gameObject.GetComponent(typeof(RemoverBase)) as RemoverBase;

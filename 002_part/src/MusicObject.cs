@@ -52,11 +52,10 @@ public class MusicObject : AudioObject {
 		isBossMusic = true;
 		
 		
-		// The loop parameter is passed over; the Loop field decides.
 		if(bossClip != null)
-			AudioAmountManager.AddMusic(bossClip, Kind, IsBreak, Loop, Priority, Volume);
+			AudioAmountManager.AddMusic(bossClip, Kind, IsBreak, loop, Priority, Volume);
 		else
-			AudioAmountManager.AddMusic(Clips[0], Kind, IsBreak, Loop, Priority, Volume);
+			AudioAmountManager.AddMusic(Clips[0], Kind, IsBreak, loop, Priority, Volume);
 	}
 	
 	

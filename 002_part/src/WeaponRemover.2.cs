@@ -46,7 +46,7 @@ public class WeaponRemover : RemoverBase
 		}
 	}
 	
-	public override void setHP(float _hp, clickRemoverDeadEvent _dead_event)
+	public override void setHP(float _hp, System.Action _dead_event)
 	{
 		base.setHP(_hp, _dead_event);
 		if(dynamicTexture)

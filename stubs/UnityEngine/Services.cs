@@ -58,6 +58,7 @@ namespace UnityEngine
 		}
 		public static string dataPath => Path.Combine(persistentDataPath, "app", "Game.app", "Data");
 
+		public static void LoadLevel(string name) => Engine.RequestLevel(name, false);
 		public static void LoadLevelAdditive(string name) => Engine.RequestLevel(name, true);
 		public static void OpenURL(string url) => Engine.OpenedURLs.Add(url);
 		public static void Quit() => Engine.QuitRequested = true;

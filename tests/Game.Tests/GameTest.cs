@@ -10,10 +10,17 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-	protected GameTest() { Engine.Reset(dataDir); }
+	protected GameTest()
+	{
+		Engine.Reset(dataDir);
+		ConstInstance.readFile();
+	}
 
 	/// <summary>Starts the game again on the same saved data.</summary>
 	protected void Restart() { Engine.Reset(dataDir); }
+
+	/// <summary>The boot scene's game-state object, as the game starts it.</summary>
+	protected static ConstInstance BootState() => new GameObject("ConstInstance").AddComponent<ConstInstance>();
 
 	public virtual void Dispose()
 	{

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class MyHandWeapon {
+    [UnityEngine.HideInInspector]
+    public UnityEngine.GameObject dynamicWeaponObj;
+    public MyModel weaponObj;
+    public MyHandWeapon() { weaponObj = new MyModel(); }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Index into ConstInstance.webURL.
+/// </summary>
+[System.Serializable]
+public enum web
+{
+	kefu,	// customer service
+}
