@@ -197,18 +197,18 @@ public class DailyGiftHandler : MonoBehaviour {
         }
 
         if (rewardData[0] > 1) {            
-            // The rewarded row is addressed directly by the reward id and set to state 2, while
-            // getHasWeapon matches on column 0.
-            ConstInstance.StoreItemData[kindIndex][rewardData[1]][1] = 2;
+            // The rewarded row is the one whose column 0 holds the reward id, as getHasWeapon finds it.
+            int row = System.Array.FindIndex(ConstInstance.StoreItemData[kindIndex], item => item[0] == rewardData[1]);
+            ConstInstance.StoreItemData[kindIndex][row][1] = 2;
             int preEquip = ConstInstance.playerInfo.EquipmentIndex[kindIndex];
 
             if (Debug.isDebugBuild) Debug.Log("OnButtonAwardReceived preEquip Index =" + preEquip);
 
-            // With an item already equipped, it drops to state 1 and the new item takes its slot.
+            // An item already equipped drops to state 1; the new item takes the slot, empty or not.
             if(preEquip != -1) {
                 ConstInstance.StoreItemData[kindIndex][preEquip][1] = 1;
-                ConstInstance.playerInfo.EquipmentIndex[kindIndex] = rewardData[1];
             }
+            ConstInstance.playerInfo.EquipmentIndex[kindIndex] = row;
                  
             ConstInstance.storeData(StoreDataType.Equipments, true);
             ConstInstance.storeData(StoreDataType.PlayerInfo, true);

@@ -104,4 +104,8 @@ public class GameItem : UnityEngine.MonoBehaviour
         }
         return result;
     }
+
+    public void Main()
+    {
+    }
 }
