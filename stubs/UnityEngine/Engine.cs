@@ -67,7 +67,8 @@ namespace UnityEngine
 		/// becomes Application.persistentDataPath (else env GAME_DATA_DIR, else a folder under the temp dir).</summary>
 		public static void Reset(string dataDir = null)
 		{
-			foreach (GameObject g in scene) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
+			// The world ends as a quitting game's does: OnDisable and OnDestroy run on what is left.
+			foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null)) DestroyNow(g);
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
 			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); OpenedURLs.Clear(); PlayedSounds.Clear();
 			GUI.ResetState(); LayerMask.ResetNames(); Physics.ResetState(); AudioListener.pause = false; AudioListener.volume = 1f;
