@@ -122,6 +122,7 @@ public class ConstInstance : MonoBehaviour
 				soundClips[i] = Resources.Load("Sound/UI/" + (SoundIdx)i, typeof(AudioClip)) as AudioClip;
 		}
 		readFile();
+		FlurryUtil.FlurryInit();
 	}
 
 	// ---- sounds ----

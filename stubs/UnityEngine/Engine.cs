@@ -43,6 +43,9 @@ namespace UnityEngine
 		public static readonly List<LevelLoad> LevelLoads = new List<LevelLoad>();
 		/// <summary>Calls made to the device's Java classes (AndroidJavaObject / AndroidJavaClass).</summary>
 		public static readonly List<string> DeviceCalls = new List<string>();
+		/// <summary>What the device's Java methods answer, by "class.method" (as DeviceCalls names them): set by the host,
+		/// or kept from the game's setX(value) calls for getX. Unanswered methods give no value.</summary>
+		public static readonly Dictionary<string, object> DeviceAnswers = new Dictionary<string, object>();
 		public static readonly List<string> OpenedURLs = new List<string>();
 		/// <summary>Names of the audio clips that started playing (Play, PlayOneShot, PlayClipAtPoint), in order.</summary>
 		public static readonly List<string> PlayedSounds = new List<string>();
@@ -69,7 +72,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in scene) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
-			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); OpenedURLs.Clear(); PlayedSounds.Clear();
+			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); DeviceAnswers.Clear(); OpenedURLs.Clear(); PlayedSounds.Clear();
 			GUI.ResetState(); LayerMask.ResetNames(); Physics.ResetState(); AudioListener.pause = false; AudioListener.volume = 1f;
 			Advertisements.Advertisement.ResetState();
 			QuitRequested = false; inStep = false;
