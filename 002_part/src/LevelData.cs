@@ -731,6 +731,7 @@ public partial class LevelData : MonoBehaviour
 		new string[][] {
 			new string[] { "icon_walther_p38", "weapon_Walther_p38", "Walther P38", "1", "0", "0", "0", "0", "20", "22", "24", "26", "28", "30", "8", "9", "10", "11", "12", "13", "70", "73", "76", "79", "82", "85", "800", "1600", "2400", "3200", "4000" },
 			new string[] { "icon_colt_anaconda", "weapon_colt_anaconda", "Colt Anaconda", "1", "1", "0", "6000", "0", "45", "50", "55", "60", "65", "70", "6", "6", "7", "7", "8", "8", "60", "63", "66", "69", "72", "75", "1200", "2400", "3600", "4800", "6000" },
+			new string[] { "icon_desert_eagle", "weapon_desert_eagle", "Desert Eagle", "0", "6", "1", "60", "0", "55", "60", "65", "70", "75", "80", "7", "7", "8", "8", "9", "9", "55", "58", "61", "64", "67", "70", "1500", "3000", "4500", "6000", "7500" },
 		},
 		new string[][] {
 			new string[] { "icon_m67", "weapon_m67", "M67 Grenade", "1", "0", "0", "0", "0", "20", "22", "24", "26", "28", "30", "3", "3", "4", "4", "5", "5", "35", "38", "41", "44", "47", "50", "1000", "2000", "3000", "4000", "5000" },
@@ -796,7 +797,7 @@ public partial class LevelData : MonoBehaviour
 	/// </summary>
 	public static float[][][] Weapons_Data_List = new float[][][] {
 		new float[][] { new float[] { 1, 1, 0, 0, 0, 0, 0, 0 }, new float[] { 1, 1, 0, 0, 0, 0, 0, 0 }, new float[] { 0, 2, 0, 0, 0, 0, 0, 0 } },
-		new float[][] { new float[] { 0, 1, 0, 0, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0, 0, 0, 0 } },
+		new float[][] { new float[] { 0, 1, 0, 0, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0, 0, 0, 0 } },
 		new float[][] { new float[] { 0, 1, 0, 0, 0, 200, 0, 0 }, new float[] { 0, 1, 0, 0, 0, 150, 0, 3 }, new float[] { 0, 1, 0, 0, 0, 100, 0, 4 }, new float[] { 0, 1, 0, 0, 0, 120, 0, 2 } },
 	};
 
