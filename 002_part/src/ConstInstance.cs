@@ -49,6 +49,10 @@ public class ConstInstance : MonoBehaviour
 	public static bool openStorefromGame;
 	public static Effect_Level effectLevel = Effect_Level.Normal;
 	/// <summary>
+	/// The running level's control, which the enemies and blasts call back.
+	/// </summary>
+	public static GameControlBase gameControl;
+	/// <summary>
 	/// The signed-in player's online id, null when not signed in.
 	/// </summary>
 	public static string playerId;

@@ -155,8 +155,10 @@ public class GameControlBase : MonoBehaviour {
 	public virtual void updateHurtNum(GameObject gameObject, int _num , Vector3 _point){}
 	public virtual bool getCanShowLookCamera(){return false;}
 	public virtual void killNpc(GameObject gameObject, bool updateKill, bool isFlashed, HurtKind hurtKind){}
+	public virtual void eraseNpc(GameObject gameObject){}
 	
 	public virtual void applyDamage (float damage){}
+	public virtual void applyStageHitPoint(){}
     
     public virtual void showHitEffect(GameObject  gameObject, HurtKind hurt_kind){}  
 
