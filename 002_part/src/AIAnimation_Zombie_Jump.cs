@@ -181,5 +181,6 @@ public class AIAnimation_Zombie_Jump : AIAnimation_Base
 		setFlashResumeAction(	ANIMATION_FLASH_RESUME);
 		setEatenAction(	ANIMATION_EATEN);
 		setEatResumeAction(	ANIMATION_EAT_RESUME);
+		modelAnimation.initAnimationData(AnimationData.getAnimationData(AnimationData.Zombie_Jump), AnimationData.Zombie_Jump);
 	}
 }

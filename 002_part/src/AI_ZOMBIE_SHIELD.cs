@@ -91,13 +91,13 @@ public class AI_ZOMBIE_SHIELD : AI_ZOMBIE_BASE
 		{
 			tempArray = (UnityScript.Lang.Array)RuntimeServices.Coerce(AI_Attack_Wait_Action[i], typeof(UnityScript.Lang.Array));
 			temp_wait_action = ArrayConvertToFloat(tempArray);
-			if (temp_wait_action[i] == AIAnimation_Zombie_Shield.ANIMATION_SHIELD_IDLE)
+			if (temp_wait_action[0] == AIAnimation_Zombie_Shield.ANIMATION_SHIELD_IDLE)
 			{
 				if (UnityEngine.Debug.isDebugBuild)
 				{
 					UnityEngine.Debug.LogWarning(RuntimeServices.op_Addition(base.name, "->changeWaitAction"));
 				}
-				temp_wait_action[i] = AIAnimation_Zombie_Shield.ANIMATION_WAIT_ATTACK;
+				AI_Attack_Wait_Action[i] = new UnityScript.Lang.Array(AIAnimation_Zombie_Shield.ANIMATION_WAIT_ATTACK);
 			}
 		}
 	}

@@ -107,6 +107,7 @@ public class AI_ZOMBIE_TELEPORT : AI_ZOMBIE_BASE
 		{
 			hpScript.setDodgingStatus(false);
 			setCanEffect(true);
+			resetActionData();
 			ai_status = STATUS_IDLE;
 		}
 		else

@@ -528,7 +528,7 @@ public partial class LevelData : MonoBehaviour
 				0, 0, 0, 0, 6, 2, 0, 1 },
 			new int[] { 2, 0, 15, 0, 0, 0, 0, 50, 0, 3, 2, 8, 15, 50, 0, 0, 0, 20, 2,
 				MODELzombie_01_Move_S, -1, -1, -1, PROFILE_ZOMBIE_MOVE_SLOW_01, 0, 0, 1, 100, 10, 5, 1, 100, 10,
-				MODELzombie_03_Jump, -1, -1, -1, PROFILE_ZOMBIE_JUMP_01, 0, 0, 1, 80, 5, 3, 1, 200, 20,
+				MODELzombie_05_Teleport, -1, -1, -1, PROFILE_ZOMBIE_TELEPORT_01, 0, 0, 1, 80, 5, 3, 1, 200, 20,
 				0, 0, 0, 0, 4, 1, 0,
 				0, 0, 0, 0, 5, 2, 0, 1,
 				0, 0, 0, 0, 6, 2, 0, 1 },
@@ -574,7 +574,7 @@ public partial class LevelData : MonoBehaviour
 				0, 10, 2, 20, 6, 2, 0, 1 },
 			new int[] { 2, 0, 15, 0, 0, 0, 0, 0, 0, 3, 2, 8, 15, 50, 0, 0, 0, 20, 2,
 				MODELzombie_02_PowerUp, -1, -1, -1, PROFILE_ZOMBIE_POWERUP_01, 0, 0, 2, 200, 6, 3, 1, 300, 30,
-				MODELzombie_03_Jump, -1, -1, -1, PROFILE_ZOMBIE_JUMP_01, 0, 0, 1, 80, 9, 5, 1, 200, 20,
+				MODELzombie_05_Teleport, -1, -1, -1, PROFILE_ZOMBIE_TELEPORT_01, 0, 0, 1, 80, 9, 5, 1, 200, 20,
 				0, 15, 1, 20, 4, 1, 1,
 				0, 15, 1, 20, 5, 2, 0, 1,
 				0, 10, 2, 20, 6, 2, 0, 1 },
@@ -669,7 +669,8 @@ public partial class LevelData : MonoBehaviour
 	};
 
 	/// <summary>
-	/// [AI type]: the AI class and its animation class, for Type.GetType.
+	/// [AI type]: the AI class and its animation class, for Type.GetType. No AI_ZOMBIE_JUMP class
+	/// exists, so no stage row may use the jump profile.
 	/// </summary>
 	public static string[][] NPC_AI_NAME = new string[][] {
 		new string[] { "AI_ZOMBIE_MOVE", "AIAnimation_Zombie_Move" },
@@ -688,31 +689,31 @@ public partial class LevelData : MonoBehaviour
 		new Array[][] {
 			// special move %, enter speed, forward speed, shift, attack wait, attack period, attacks, throw loops
 			new Array[] { new Array(new float[] { 30, 1.5f, 1, 0.5f, 1, 2, 1, 3 }, new Array[0],
-				new Array[] { new Array(/* AIAnimation_Zombie_Move.ANIMATION_ATTACK */ 0, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_Move.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 			new Array[] { new Array(new float[] { 50, 3, 2.5f, 1, 0.5f, 1.5f, 1, 3 }, new Array[0],
-				new Array[] { new Array(/* AIAnimation_Zombie_Move.ANIMATION_ATTACK */ 0, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_Move.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 		},
 		new Array[][] {
 			// as Move to attacks, then power-up time, power-up multiplier, scale, HP multiplier while entering
 			new Array[] { new Array(new float[] { 30, 1.5f, 1.2f, 0.3f, 1, 2, 1, 3, 2, 1.3f, 1.5f }, new Array[0],
-				new Array[] { new Array(/* AIAnimation_Zombie_PowerUp.ANIMATION_ATTACK */ 0, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_PowerUp.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 		},
 		new Array[][] {
 			// as Move
 			new Array[] { new Array(new float[] { 0, 2, 2, 1, 1, 2, 1, 3 },
-				new Array[] { new Array(/* AIAnimation_Zombie_Jump.ANIMATION_WAIT_ATTACK */ 6) },
-				new Array[] { new Array(/* AIAnimation_Zombie_Jump.ANIMATION_ATTACK */ 8, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_Jump.ANIMATION_WAIT_ATTACK) },
+				new Array[] { new Array(AIAnimation_Zombie_Jump.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 		},
 		new Array[][] {
 			// shield speed, forward speed, shift, attack wait, attack period, attacks, shield HP %
 			new Array[] { new Array(new float[] { 0.8f, 1.2f, 0.3f, 1, 2, 1, 50 },
-				new Array[] { new Array(/* AIAnimation_Zombie_Shield.ANIMATION_SHIELD_IDLE */ 0) },
-				new Array[] { new Array(/* AIAnimation_Zombie_Shield.ANIMATION_ATTACK */ 0, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_Shield.ANIMATION_SHIELD_IDLE) },
+				new Array[] { new Array(AIAnimation_Zombie_Shield.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 		},
 		new Array[][] {
 			// enter speed, forward speed, shift, attack wait, attack period, attacks, rest time, teleport distance
 			new Array[] { new Array(new float[] { 1.5f, 1.5f, 0.5f, 1, 2, 1, 3, 2 }, new Array[0],
-				new Array[] { new Array(/* AIAnimation_Zombie_Teleport.ANIMATION_ATTACK */ 0, 0.4f, 1, 1, 0) }) },
+				new Array[] { new Array(AIAnimation_Zombie_Teleport.ANIMATION_ATTACK, 0.4f, 1, 1, 0) }) },
 		},
 	};
 
