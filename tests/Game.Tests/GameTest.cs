@@ -14,6 +14,9 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset(dataDir);
 		ConstInstance.readFile();
+		ConstInstance.gameMode = GameMode.Endless;
+		ConstInstance.mainLevelSelectIndex = ConstInstance.subLevelSelectIndex = 0;
+		LevelData.setModeData();
 	}
 
 	/// <summary>Starts the game again on the same saved data.</summary>
