@@ -349,8 +349,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 	public virtual IEnumerator setUserMVPMedal()
 	{
 		String medalUserID = null;
-		// Only string.Empty skips the lookup below; the Amazon branch leaves the ID null, so the
-		// lookup still runs.
+		// string.Empty (nobody signed in) skips the lookup below.
 		if(ConstInstance.useGPGS)
 		{
 			if(PlayGameServices.isSignedIn())
@@ -367,7 +366,10 @@ public class WeeklyMVPHandler : MonoBehaviour {
 			}
 		}
 		else if(ConstInstance.useAmazonIAP)
+		{
+			medalUserID = ConstInstance.playerId ?? string.Empty;
 			buttonUserInfo.gameObject.SetActive(ConstInstance.playerId != null);
+		}
 		else
 		{
 			medalUserID = string.Empty;
