@@ -27,4 +27,8 @@ public class MyTestACTJS : MonoBehaviour
 	public virtual void  Update()
 	{
 	}
+
+	public virtual void Main()
+	{
+	}
 }

@@ -177,7 +177,9 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public Material material;
+		Material m_Material;
+		/// <summary>The font's material unless one is set.</summary>
+		public Material material { get => m_Material ??= new Material((Shader)null) { name = "Font Material" }; set => m_Material = value; }
 		public TextAnchor anchor;
 		public Vector2 pixelOffset;
 	}

@@ -17,6 +17,7 @@ public class LTDescr
 	internal bool started;
 	internal Quaternion startRotation;
 	LeanTweenType ease = LeanTweenType.linear;
+	AnimationCurve curve;
 	int passes = 1, passesDone;
 	bool pingPong, reverse, completeOnStart, destroyOnComplete;
 	Action onComplete;
@@ -26,6 +27,8 @@ public class LTDescr
 
 	public LTDescr setDelay(float delay) { this.delay = delay; return this; }
 	public LTDescr setEase(LeanTweenType ease) { this.ease = ease; return this; }
+	/// <summary>Eases along the curve (its value at the ratio of time passed) instead of an easing type.</summary>
+	public LTDescr setEase(AnimationCurve curve) { this.curve = curve; return this; }
 	/// <summary>Runs the tween this many times (-1: for ever), each time from the start.</summary>
 	public LTDescr setRepeat(int repeat) { passes = repeat; return this; }
 	/// <summary>Runs the tween there and back (a set repeat counts each way; otherwise for ever).</summary>
@@ -114,6 +117,7 @@ public class LTDescr
 
 	float Ease(float t)
 	{
+		if (curve != null) return curve.Evaluate(t);
 		switch (ease)
 		{
 			case LeanTweenType.easeOutQuad: return 1f - (1f - t) * (1f - t);
