@@ -148,7 +148,7 @@ public class Boom_Remover : MonoBehaviour {
 		GameObject prootGO= null,effect=null;
 		// effect, effect_kind and the other scratch variables are reused across iterations and
 		// overwritten before each use.
-		EFFECTKIND effect_kind = EFFECTKIND.NONE;
+		EFFECTKIND effect_kind = EFFECTKIND.Max;
 		if(cols!=null){
 			if(UnityEngine.Debug.isDebugBuild)
 				Debug.LogWarning(" ** Boom_Remover - Boom() ");
@@ -491,7 +491,7 @@ public class Boom_Remover : MonoBehaviour {
 						hp = (ModelHP)prootGO.GetComponent(typeof(ModelHP));
 						if(hp != null){
 							if(hp.isCivilian && (boomKind == BOOMKIND.BigBomb || boomKind == BOOMKIND.NormalBigBomb)){ // 偵測到平民碰到炸彈
-								break;
+								continue;
 							}
 
 							if(!hp.getIsHit()){
@@ -698,8 +698,8 @@ public class Boom_Remover : MonoBehaviour {
 						if(boomKind == BOOMKIND.BigBomb){
 							damageIn = bombEnemyDamage;
 						}else{
-							// Same falloff as for enemies, using the damage distance value held at
-							// this point.
+							// Same falloff as for enemies, by this object's distance.
+							damage=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
 							damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - damage)/radius);
 						}
 

@@ -299,7 +299,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (dustParticle && openDustEffect)
                 {
-                    pbj = EffectAmountManager.addObject(14, dustParticle, hitPoint,
+                    pbj = EffectAmountManager.addObject(15, dustParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }

@@ -40,7 +40,7 @@ public class BulletMarks : MonoBehaviour
                     return;
                 
                 material = wood;
-                return;
+                break;
         }
 
         // The random roll of up to half a turn either way keeps repeated marks from looking

@@ -107,7 +107,7 @@ public class ModelWeapon : ModelWeaponBase
 		goModule[3] = new UnityScript.Lang.Array((IEnumerable)goModMagazine);
 	}
 
-	public virtual void Start()
+	public override void Start()
 	{
 		if (Debug.isDebugBuild)
 		{
@@ -400,7 +400,7 @@ public class ModelWeapon : ModelWeaponBase
 		dynamicGunFireTimes = 0f;
 	}
 
-	public virtual void gunFireParticle()
+	public override void gunFireParticle()
 	{
 		if (dynamicGunFire == null)
 		{

@@ -64,6 +64,10 @@ public class ModelWeaponBase : MonoBehaviour
 		ThrowSpeed = 15;
 	}
 
+	public virtual void Start()
+	{
+	}
+
 	public virtual void setWDamage(int _damage)
 	{
 		damage = _damage;
@@ -199,6 +203,27 @@ public class ModelWeaponBase : MonoBehaviour
 	}
 
 	public virtual void FireGrenade(int _damage, Vector3 target_pos, GameObject go_collider, int _boss_damage)
+	{
+	}
+
+	public virtual void gunFireParticle()
+	{
+	}
+
+	/// <summary>
+	/// Lobs a copy of grenade_out_obj from dynamic_obj onto weapons_target; a thrower weapon
+	/// answers the projectile.
+	/// </summary>
+	public virtual GameObject addITweenGrenadeObject(GameObject dynamic_obj, GameObject grenade_out_obj, Transform weapons_target)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// Throws a copy of grenade_out_obj from dynamic_obj toward target_pos by its Rigidbody, as a
+	/// rocket or on a lob.
+	/// </summary>
+	public virtual void throwGenerateStuff(GameObject dynamic_obj, GameObject grenade_out_obj, Vector3 target_pos, bool is_rocket, GameObject go_collider)
 	{
 	}
 

@@ -7,6 +7,7 @@
 using System;
 using UnityEngine;
 
+[Serializable]
 public class WeaponRemover : RemoverBase
 {
     /// <summary>

@@ -6,8 +6,9 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-	/// <summary>The level's control on the player, as the enemies reach it; it notes their calls back.</summary>
-	class Level : GameControlBase
+	/// <summary>The level's control on the player, as the enemies, the blasts and the player's input reach it: it notes
+	/// their calls back, and passes shots and hits to the player's record as the level does.</summary>
+	internal class Level : GameControlBase
 	{
 		public readonly List<string> calls = new List<string>();
 		public override void applyDamage(float damage) => calls.Add("applyDamage " + damage);
@@ -15,9 +16,14 @@ public class EnemyTests : GameTest
 		public override void killNpc(GameObject go, bool updateKill, bool isFlashed, HurtKind kind) => calls.Add("killNpc " + kind);
 		public override void eraseNpc(GameObject go) => calls.Add("eraseNpc");
 		public override void showHitEffect(GameObject go, HurtKind kind) => calls.Add("showHitEffect " + kind);
+		public override void hitItem(DropItem item, GameObject go, int money) => calls.Add("hitItem " + item + " " + money);
+		public override void updateTNTComboKill(int killNum) => calls.Add("updateTNTComboKill " + killNum);
+		public override void updateShot() => ConstInstance.getPlayerInfo().updateShot();
+		public override void updateHit(bool isHit) => ConstInstance.getPlayerInfo().updateHit(isHit);
+		public override InputControl getInputControl() => GetComponent<InputControl>();
 	}
 
-	static Level Player()
+	internal static Level Player()
 	{
 		GameObject player = new GameObject("Player") { tag = "Player" };
 		return (Level)(ConstInstance.gameControl = player.AddComponent<Level>());
@@ -31,7 +37,7 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>Path 1 from its spawn point, step 0, toward the player at the origin: one point a z.</summary>
-	static EnemyWayPoint[] Path(params float[] zs)
+	internal static EnemyWayPoint[] Path(params float[] zs)
 	{
 		EnemyWayPoint[] points = zs.Select((z, i) => new GameObject("point1-" + i).AddComponent<EnemyWayPoint>()).ToArray();
 		for (int i = 0; i < zs.Length; i++)
@@ -47,7 +53,7 @@ public class EnemyTests : GameTest
 
 	/// <summary>A zombie as its prefab holds it (body, clips, HP) and as GameControlZombie spawns it: its HP
 	/// and attack set, then setNpcAI's steps at the first spawn point of kind 0, then activated.</summary>
-	static AI_ZOMBIE_BASE Zombie(int profile, int attack, float hp, string weapon = "")
+	internal static AI_ZOMBIE_BASE Zombie(int profile, int attack, float hp, string weapon = "")
 	{
 		GameObject go = new GameObject("zombie");
 		go.SetActive(false);
