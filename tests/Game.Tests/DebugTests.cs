@@ -317,4 +317,42 @@ public class DebugTests : GameTest
 		Assert.Equal(200f, panel.transform.Find("rotator0/dude0").position.x, 1);
 		Assert.Equal(100f, panel.transform.Find("rotator2/dude2").position.x, 1);
 	}
+
+	[Fact]
+	public void TestAimCtlMovesTheCrosshairFiresAndThrowsThroughTheWeaponsManager()
+	{
+		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+		AimControl aim = null;
+		TestAimCtl screen = InScene<TestAimCtl>("AimTest", t =>
+		{
+			aim = t.gameObject.AddComponent<AimControl>();
+			aim.aimNguiUp = Child(t.gameObject, "up").gameObject.AddComponent<UISprite>();
+			aim.aimNguiDown = Child(t.gameObject, "down").gameObject.AddComponent<UISprite>();
+			aim.aimNguiLeft = Child(t.gameObject, "left").gameObject.AddComponent<UISprite>();
+			aim.aimNguiRight = Child(t.gameObject, "right").gameObject.AddComponent<UISprite>();
+			t.aimCtrScript = aim;
+			t.accuracyCtrScript = t.gameObject.AddComponent<AccuracyControl>();
+			t.weaponMgrScript = t.gameObject.AddComponent<WeaponsManager>();
+			t.weaponMgrScript.throwWeapon = Resources.Load<GameObject>("prefab/weapons/weapon_m67");
+		});
+		aim.showAim(true);
+		GameObject target = new GameObject("zombie(Clone)") { tag = "Tag_Blood" };
+		ModelHP hp = target.AddComponent<ModelHP>();
+		hp.setDamageHP(5, 100f);
+
+		Engine.SetMouse(new Vector3(640f, 400f, 0f), true);
+		Engine.Run(0.1f);
+		Assert.Equal(new Vector2(640f, 400f), aim.aimPos);
+		Assert.True(aim.stability > 0f);
+		Assert.True(hp.getHP() > 0f);
+
+		Engine.SetMouse(new Vector3(20f, 20f, 0f), true);
+		Engine.Run(0.1f);
+		Assert.True(hp.getHP() <= 0f);
+
+		Engine.SetMouse(new Vector3(640f, 400f, 0f), false);
+		Engine.PressKey(KeyCode.Mouse1);
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("grenade_m67(Clone)"));
+	}
 }
