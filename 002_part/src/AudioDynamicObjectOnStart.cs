@@ -11,8 +11,8 @@ public class AudioDynamicObjectOnStart : AudioDynamicObject {
 	private int randNum;
 	public bool isRandMaxSeed = true;
 
-	public virtual void SetTurnOff(bool on_off){
-		TurnOff = on_off;
+	public virtual void SetTurnOff(bool _set){
+		TurnOff = _set;
 	}
 
 	public override void Awake() {

@@ -322,11 +322,12 @@ public class Boom_Remover : MonoBehaviour {
 													effect_kind = wm.getParticleEffectKind("Tag_Lightning");
 													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
 													if(effect != null){
-														// EffectAmountManager hands back the spawned object,
-														// whose position is then set again to the blast
-														// centre.
+														// EffectAmountManager hands back the spawned object;
+														// init shows the bolt, whose position is then set
+														// again to the blast centre.
 														bombGO = EffectAmountManager.addObject((int)(effect_kind),effect,
 	                                                         transform.position, Quaternion.identity);
+														bombGO.GetComponent<Lightning>().init();
 														
 														bombGO.transform.position = transform.position;
 														lightingScript = bombGO.GetComponent<Lightning>();
@@ -563,6 +564,7 @@ public class Boom_Remover : MonoBehaviour {
 												if(effect != null){
 													bombGO = EffectAmountManager.addObject((int)(effect_kind),effect,
 	                                                     transform.position, Quaternion.identity);
+													bombGO.GetComponent<Lightning>().init();
 													
 													bombGO.transform.position = transform.position;
 													lightingScript = bombGO.GetComponent<Lightning>();

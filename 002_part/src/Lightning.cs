@@ -10,6 +10,7 @@
 using System;
 using UnityEngine;
 
+[Serializable]
 public class Lightning : UnityEngine.MonoBehaviour
 {
     /// <summary>
@@ -355,5 +356,9 @@ public class Lightning : UnityEngine.MonoBehaviour
         {
             this.showClose();
         }
+    }
+
+    public virtual void Main()
+    {
     }
 }

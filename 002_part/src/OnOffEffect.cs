@@ -86,8 +86,8 @@ public class OnOffEffect : MonoBehaviour {
 		}
 	}
 
-	public virtual void setOnOffEffect(bool _y_n){
-		if(_y_n)
+	public virtual void setOnOffEffect(bool _value){
+		if(_value)
 			openState = 1;
         else
             openState = -1;

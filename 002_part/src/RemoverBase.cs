@@ -64,6 +64,11 @@ public class RemoverBase : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Refills the HP and keeps the dead event (a stage prop made again).
+	/// </summary>
+	public virtual void setHP(float _hp) { setHP(_hp, setDeadEvent); }
+
+	/// <summary>
 	/// True when this hit took the last HP.
 	/// </summary>
 	public virtual bool applyDamage(float _damage)

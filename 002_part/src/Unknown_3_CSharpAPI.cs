@@ -358,8 +358,8 @@ public class StageHitPoint : UnityEngine.MonoBehaviour {
     }
 
     public virtual EFFECTKIND getHitPointEffectKind(int _idx) {
-        // Indexes past the end give MaxCnt instead of throwing.
-        return _idx < hitPoint.Length ? hitPoint[_idx].effectKind : EFFECTKIND.MaxCnt;
+        // Indexes past the end give Max (no kind) instead of throwing.
+        return _idx < hitPoint.Length ? hitPoint[_idx].effectKind : EFFECTKIND.Max;
     }
 
     public virtual void setAllHitPointEffectKind(UnityEngine.GameObject _particle_obj) {
@@ -381,7 +381,7 @@ public class StageHitPoint : UnityEngine.MonoBehaviour {
         // The integer Random.Range excludes its upper bound, so every hit point can be picked.
         var rnd = UnityEngine.Random.Range(0, hitPoint.Length);
         UnityEngine.Transform tf = hitPoint[rnd].dummy;
-        // Kinds outside the particle table, such as MaxCnt, spawn nothing.
+        // Kinds outside the particle table, such as Max, spawn nothing.
         if ((int) hitPoint[rnd].effectKind < hitParticleObj.Length)
             EffectAmountManager.addObject((int) hitPoint[rnd].effectKind, hitParticleObj[(int) hitPoint[rnd].effectKind], tf.position, tf.rotation);
     }

@@ -1,0 +1,194 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StageTests : GameTest
+{
+	static GameObject Particle(string name) => Resources.Load<GameObject>("Prefab/particles/WeaponEffect/" + name);
+	static string[] Pooled() => GameObject.Find("EffectAmountManager").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
+
+	static GameObject Child(GameObject parent, string name, Vector3 pos)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = pos;
+		return go;
+	}
+
+	[Fact]
+	public void TheStageLoaderBuildsTheSelectedMapsEnemyPointsBombsAndCamerasInEveryMode()
+	{
+		foreach (GameMode mode in System.Enum.GetValues(typeof(GameMode)))
+		{
+			ConstInstance.gameMode = mode;
+			new GameObject("LevelResourceLoader").AddComponent<LevelResourceLoader>();
+		}
+		string[] made = Object.FindObjectsOfType<Transform>().Select(t => t.name).Where(n => n.EndsWith("(Clone)")).ToArray();
+		Assert.Equal(4, made.Count(n => n == "EnemyPoints_Dust_Zombie(Clone)"));
+		Assert.Equal(4, made.Count(n => n == "CameraPrefabs_Zombie(Clone)"));
+		Assert.Equal(new[] { "Dust_Bombs_0(Clone)", "Dust_Bombs_1(Clone)", "Dust_Bombs_2(Clone)", "Dust_Bombs_1(Clone)" }, made.Where(n => n.Contains("Bombs")));
+		Assert.Equal("Stage_Dust", LevelResourceLoader.getLevelName());
+	}
+
+	[Fact]
+	public void TheStagesHitPointsBurstTheParticleOfTheirSurfaceWhereAnEnemyStrikes()
+	{
+		GameObject stage = new GameObject("Stage");
+		Child(stage, "Dummy_Metal_01", new Vector3(1f, 2f, 3f));
+		Child(stage, "Dummy_01", new Vector3(-1f, 0f, 3f));
+		StageHitPoint points = stage.AddComponent<StageHitPoint>();
+		points.moveEffectKind = EFFECTKIND.Wood;
+		// As the editor's menu filled it from the dummies' names.
+		points.setDummyData();
+		Assert.Equal(new[] { EFFECTKIND.Metal, EFFECTKIND.Wood }, points.hitPoint.Select(p => p.effectKind));
+		Assert.Equal(EFFECTKIND.Max, points.getHitPointEffectKind(2));
+
+		// As the level hands it the hit particles and calls it when an enemy's blow strikes the stage.
+		GameObject[] particles = new GameObject[(int)EFFECTKIND.Max];
+		particles[(int)EFFECTKIND.Metal] = Particle("HitMetal");
+		particles[(int)EFFECTKIND.Wood] = Particle("HitWood");
+		points.setHitPointParticleObjs(particles);
+		for (int i = 0; i < 20; i++)
+			points.createHitPointParticle();
+		Assert.Equal(new[] { "HitMetal(Clone)", "HitWood(Clone)" }, Pooled().Distinct().OrderBy(n => n));
+		Assert.Equal(new Vector3(1f, 2f, 3f), GameObject.Find("HitMetal(Clone)").transform.position);
+	}
+
+	[Fact]
+	public void WaterSplashesUnderAnEnemyOnceASecondAndUnderADroppedWeaponOnlyOnce()
+	{
+		GameObject water = new GameObject("water");
+		Collider surface = water.AddComponent<BoxCollider>();
+		StageCollider splash = water.AddComponent<StageCollider>();
+		splash.object1Particle = Particle("Water3");
+		splash.object2Particle = Particle("Water4");
+		GameObject enemy = new GameObject("zombie") { layer = LayerMask.NameToLayer("Enemy") };
+		enemy.transform.position = new Vector3(0f, 0f, 2f);
+		Collider body = enemy.AddComponent<BoxCollider>();
+		GameObject gun = new GameObject("gun") { layer = LayerMask.NameToLayer("Weapon") };
+		Collider gunCollider = Child(gun, "barrel", Vector3.zero).AddComponent<BoxCollider>();
+		Engine.Step();
+
+		// As the physics reports what enters the water.
+		splash.OnTriggerEnter(body);
+		enemy.transform.position = new Vector3(0f, 0f, 3f);
+		splash.OnTriggerEnter(body);
+		Assert.Equal(new[] { "Water3_low(Clone)" }, Pooled());
+		Transform drops = GameObject.Find("Water3_low(Clone)").transform;
+		Assert.Equal(new Vector3(0f, 0f, 1.5f), drops.position);
+		Engine.Run(1.1f);
+		splash.OnTriggerEnter(body);
+		Assert.Equal(new Vector3(0f, 0f, 2.5f), drops.position);
+		Assert.False(Physics.GetIgnoreCollision(body, surface));
+
+		splash.OnTriggerEnter(gunCollider);
+		Assert.Contains("Water4_low(Clone)", Pooled());
+		Assert.True(Physics.GetIgnoreCollision(gunCollider, surface));
+	}
+
+	[Fact]
+	public void AGeneratedPropBreaksHidesAndComesBackWholeAfterItsTime()
+	{
+		GameObject barrel = new GameObject("barrel");
+		WeaponRemover prefab = barrel.AddComponent<WeaponRemover>();
+		prefab.isDeadToHide = true;
+		prefab.hp = prefab.hpMax = 30f;
+		GameObject spot = new GameObject("spot");
+		spot.SetActive(false);
+		GenerateObj generate = spot.AddComponent<GenerateObj>();
+		generate.gObj = barrel;
+		generate.power = 80f;
+		generate.radius = 4f;
+		spot.SetActive(true);
+
+		WeaponRemover prop = generate.dynamicGObj.GetComponent<WeaponRemover>();
+		Assert.Same(spot.transform, prop.transform.parent);
+		Assert.Equal((80f, 4f, 2f), (prop.bombEnemyDamage, prop.Radius, prop.effectTime));
+		Assert.True(prop.applyDamage(30f));
+		Assert.False(prop.gameObject.activeSelf);
+		Engine.Run(2.9f);
+		Assert.False(prop.gameObject.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(prop.gameObject.activeSelf);
+		Assert.Equal(30f, prop.hp);
+	}
+
+	[Fact]
+	public void AnEnemyHeldForItsEntranceShowStartsWhenTheShowEnds()
+	{
+		EnemyTests.Player();
+		EnemyTests.Path(20f, 12f, 5f);
+		AI_ZOMBIE_BASE zombie = EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
+		Engine.Step();
+		// As the level holds it back, and the show object names it; the show's animation runs 1 s.
+		zombie.Pause();
+		zombie.GetComponent<ModelHP>().startAI = zombie.Resume;
+		GameObject show = new GameObject("boss_show");
+		show.AddComponent<Animation>().AddClip(Resources.Load<AnimationClip>("Animations/boss_show"), "boss_show");
+		show.animation.Play("boss_show");
+		show.AddComponent<AnimationCloseDelMySelf>();
+		show.AddComponent<OutShow>().outObj = zombie.gameObject;
+
+		float z = zombie.transform.position.z;
+		Engine.Run(0.9f);
+		Assert.Equal(z, zombie.transform.position.z);
+		Engine.Run(0.6f);
+		Assert.True(show == null);
+		Assert.True(zombie.transform.position.z < z);
+	}
+
+	[Fact]
+	public void TheStageBannerShowsItsLevelDigitsAndPanels()
+	{
+		GameObject banner = new GameObject("ShowStage");
+		ShowStageEvent stage = banner.AddComponent<ShowStageEvent>();
+		stage.DummyLevelBig = Child(banner, "big", new Vector3(-1f, 0f, 0f)).transform;
+		stage.DummyLevelSmall = Child(banner, "small", new Vector3(1f, 0f, 0f)).transform;
+		stage.LevelNumberObject = Enumerable.Range(1, 3).Select(n => new GameObject("Number" + n)).ToArray();
+		stage.Stage2 = Child(banner, "Stage2", Vector3.zero);
+		stage.Stage2.SetActive(false);
+
+		// As its animation's events call it.
+		stage.SetLevel(2, 3);
+		stage.SetLevel(2, 1);
+		Engine.Step();
+		Assert.Equal(new[] { "Number2(Clone)" }, stage.DummyLevelBig.Cast<Transform>().Select(t => t.name));
+		Assert.Equal(new[] { "Number1(Clone)" }, stage.DummyLevelSmall.Cast<Transform>().Select(t => t.name));
+		Assert.Equal(new Vector3(1f, 0f, 0f), stage.DummyLevelSmall.GetChild(0).position);
+		stage.Open2();
+		Assert.True(stage.Stage2.activeSelf);
+		stage.Close2();
+		Assert.False(stage.Stage2.activeSelf);
+		stage.DelRoot();
+		Engine.Step();
+		Assert.True(banner == null);
+	}
+
+	[Fact]
+	public void LinkedObjectsFollowAnObjectsSwitchAndASpawnerThrowsACopyEveryHalfSecond()
+	{
+		GameObject panel = new GameObject("panel");
+		panel.SetActive(false);
+		RelativeObjectOnOff same = panel.AddComponent<RelativeObjectOnOff>();
+		same.retiveObjects = new[] { new GameObject("shade") };
+		RelativeObjectOnOff inverse = panel.AddComponent<RelativeObjectOnOff>();
+		inverse.OnOff = false;
+		inverse.retiveObjects = new[] { new GameObject("button") };
+		panel.SetActive(true);
+		Assert.Equal((true, false), (same.retiveObjects[0].activeSelf, inverse.retiveObjects[0].activeSelf));
+		panel.SetActive(false);
+		Assert.Equal((false, true), (same.retiveObjects[0].activeSelf, inverse.retiveObjects[0].activeSelf));
+		UISprite sprite = inverse.retiveObjects[0].AddComponent<UISprite>();
+		inverse.TweenColorRelativeObjects(Color.red, 0.2f);
+		Engine.Run(0.3f);
+		Assert.Equal(Color.red, sprite.color);
+
+		GameObject crate = new GameObject("crate");
+		crate.AddComponent<Rigidbody>().useGravity = false;
+		new GameObject("spawner").AddComponent<objectInstantiate>().obj = crate;
+		Engine.Run(1.1f);
+		Rigidbody[] thrown = Object.FindObjectsOfType<Rigidbody>().Where(r => r.name == "crate(Clone)").ToArray();
+		Assert.Equal(2, thrown.Length);
+		Assert.All(thrown, r => Assert.Equal(100f * Time.fixedDeltaTime, r.angularVelocity.y, 3));
+	}
+}
