@@ -703,7 +703,10 @@ public class AI_Base : MonoBehaviour
             Debug.LogWarning((object)RuntimeServices.op_Addition(name, "-> AI Pause"));
         }
         isPaused = true;
-        aiAnimation.modelAnimation.pausePlay();
+        // An AI spawned this frame has not started, and a corpse's switched-off copy never does: neither
+        // has its animation script yet.
+        if (aiAnimation != null)
+            aiAnimation.modelAnimation.pausePlay();
     }
 
     public virtual void Resume()
@@ -724,7 +727,7 @@ public class AI_Base : MonoBehaviour
         }
         isPaused = false;
         // A frozen enemy stays still after a pause ends; only freezeResume restarts its animation.
-        if (!isFreeze)
+        if (!isFreeze && aiAnimation != null)
         {
             aiAnimation.modelAnimation.resumePlay();
         }

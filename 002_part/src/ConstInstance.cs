@@ -271,7 +271,8 @@ public class ConstInstance : MonoBehaviour
 	{
 		levelProgress = getMissionEventDataFinishAmount();
 		int[] unlocked = new int[] { -1, -1, -1, -1 };
-		for (int mode = 0; mode < SubLevelData.Length; mode++)
+		// The four modes of the level select; the stage mode's rows open by their data alone.
+		for (int mode = 0; mode < unlocked.Length; mode++)
 			for (int stage = 0; stage < SubLevelData[mode].Length; stage++)
 				if (SubLevelData[mode][stage][0] == 0 && LevelData.Mode_Level_Data[mode][stage][0] <= levelProgress)
 				{
@@ -510,6 +511,7 @@ public class ConstInstance : MonoBehaviour
 			saveRecord["coin"] = "" + getPlayerCoin();
 			saveRecord["equipment"] = join(playerInfo.EquipmentIndex);
 			saveRecord["help"] = "" + playerInfo.showHelpCnt;
+			saveRecord["rated"] = "" + playerInfo.isRated;
 			saveRecord["progress"] = "" + levelProgress;
 			saveRecord["subLevel"] = joinTable(SubLevelData);
 			break;
@@ -568,6 +570,7 @@ public class ConstInstance : MonoBehaviour
 		if (saveRecord.TryGetValue("coin", out value)) playerInfo.coin = int.Parse(value);
 		if (saveRecord.TryGetValue("equipment", out value)) playerInfo.EquipmentIndex = ConstInstance.split(value);
 		if (saveRecord.TryGetValue("help", out value)) playerInfo.showHelpCnt = int.Parse(value);
+		if (saveRecord.TryGetValue("rated", out value)) playerInfo.isRated = bool.Parse(value);
 		if (saveRecord.TryGetValue("progress", out value)) levelProgress = int.Parse(value);
 		if (saveRecord.TryGetValue("subLevel", out value)) SubLevelData = splitTable(value);
 		if (saveRecord.TryGetValue("store", out value)) StoreItemData = splitTable(value);

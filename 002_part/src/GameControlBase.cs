@@ -61,6 +61,74 @@ public class GameControlBase : MonoBehaviour {
     public virtual void Start() {
         showTestHUD(ConstInstance.showFPS);
     }
+	public virtual void Update(){}
+	public virtual void LateUpdate(){}
+	public virtual void OnGUI(){}
+	public virtual void OnDestroy(){}
+	
+	//waves and their enemies
+	public virtual void InitWaves(){}
+	public virtual int findIDIndex(UnityScript.Lang.Array IDArray, int newID){return 0;}
+	public virtual int setNpcPoint(int npcIdx, int waveIndex){return -1;}
+	public virtual int checkPoint(int[] tempArray2, int npcIdx, int waveIndex){return -1;}
+	public virtual void setNpctoWave(int NpcIdx, int NpcCount){}
+	public virtual void setNpctoWave(int NpcIdx){}
+	public virtual bool chectWaveLimit(int waveID, int newNpcIdx){return false;}
+	public virtual bool checkStartWave(int waveID, int newNpcIdx){return false;}
+	public virtual void checkNpcWeight(){}
+	public virtual bool checkModelLimit(int waveID, int newNpcIdx){return false;}
+	public virtual int getModelCount(int waveID){return 0;}
+	public virtual void checkSpecialModelLimit(){}
+	public virtual bool checkSpecialNpc(int AIType){return false;}
+	public virtual int[] resetNpctoWave(int[] NpcArray, int swapIdx, int start){return NpcArray;}
+	public virtual bool checkWaveInterval(){return false;}
+	public virtual void setNextWave(){}
+	public virtual void addUpWaveGameObject(GameObject _go){}
+	public virtual void prepareGenerateAllNpc(){}
+	public virtual GameObject preGenerateNpc(int index){return null;}
+	public virtual void prepareGenerateUnlimitedNpc(){}
+	public virtual void generateNpcCheck(){}
+	public virtual int generateNpc(int _pointIdx, UnityScript.Lang.Array tempArray){return -1;}
+	public virtual int generateNpc(int _pointIdx, UnityScript.Lang.Array tempArray, bool getHPScript){return -1;}
+	public virtual int setNpcAI(GameObject model_go, UnityScript.Lang.Array npcData, int _pointIdx, int waveIndex){return -1;}
+	public virtual void setAIPause(bool pause){}
+	public virtual float GetNpcToPlayerOffset(){return 0;}
+	public virtual int getTotalNPCCount(){return 0;}
+	public virtual void addHitPointDummy(GameObject _go, string model_name){}
+	public virtual void setStageHitPoint(bool y_n){}
+	
+	//score, combos and the HUD
+	public virtual void updateKill(GameObject gameObject, bool updateKill, bool isFlashed, HurtKind hurtKind){}
+	public virtual void showHeadShot(GameObject gameObject){}
+	public virtual void checkHitCombo(bool isHit){}
+	public virtual void checkTNTCombo(){}
+	public virtual void checkHeadShotCombo(){}
+	public virtual void checkKillCombo(){}
+	public virtual void showComboBonus(GameObject gameObject, string bonus, int index, Color color, bool isHeadShot){}
+	public virtual void showUIScoreAnimation(GameObject gameObject, string addScore, Color color){}
+	public virtual void updateCivilianKill(){}
+	public virtual void updateLeft(){}
+	public virtual void updateGUI(){}
+	public virtual void showTime(bool showNewHiScore){}
+	public virtual void setScore(int newScore, bool showAnimation){}
+	public virtual void showScore(bool showNewHiScore){}
+	public virtual void updatePlayerHP(){}
+	public virtual void doHighLightAnimation(int checkVal1, int checkVal2){}
+	public virtual void doUIAnimation1(){}
+	public virtual void doUIAnimation2(){}
+	public virtual void updateHeadShot(){}
+	public virtual void updateHPCombo(){}
+	public virtual void clearAnimatedNGUI(){}
+	
+	//items, the start and the end
+	public virtual void generateItem(GameObject gameObject){}
+	public virtual void generateMoneyItem(GameObject gameObject, int money){}
+	public virtual void hitAllItem(){}
+	public virtual void doGameStart(){}
+	public virtual void doGameOver(){}
+	public virtual GameObject createPlayerParticle(GameObject particle_go){return null;}
+	public virtual void setPlayerWalk(){}
+	public virtual void setPlayerStop(){}
 	
 	public virtual void updateShot (){}
 	public virtual void updateHit (bool isHit){}

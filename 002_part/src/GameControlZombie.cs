@@ -701,13 +701,14 @@ public class GameControlZombie : GameControlBase
 
 	/// <summary>
 	/// Opening the menu is allowed only once play has moved past GAME_STATUS_INIT (a numeric
-	/// comparison) and the game is not over. Closing always goes through.
+	/// comparison, which leaves out the loading state GAME_STATUS_LOAD_DEAD) and the game is not
+	/// over. Closing always goes through.
 	/// </summary>
 	public override void showPauseMenu(bool isShowMenu)
 	{
 		if (isShowMenu)
 		{
-			if (!isGameOver && gameStatus > GAME_STATUS_INIT)
+			if (!isGameOver && gameStatus > GAME_STATUS_INIT && gameStatus != GAME_STATUS_LOAD_DEAD)
 			{
 				base.showPauseMenu(isShowMenu);
 			}
@@ -822,7 +823,7 @@ public class GameControlZombie : GameControlBase
 				if (playerInfo.showHelpCnt > 0)
 				{
 					playerInfo.updateShowHelpCnt();
-					helpHandler.showGameHelp(isShow: true);
+					helpHandler.showGameHelp(_isShow: true);
 				}
 			}
 		}
@@ -3104,12 +3105,12 @@ public class GameControlZombie : GameControlBase
 				if (child.GetComponent<Rigidbody>() != null && child.gameObject != item)
 				{
 					itemHandler = (ItemHandler)child.gameObject.AddComponent(typeof(ItemHandler));
-					itemHandler.itemType = (DropItem)itemIdx;
 					child.GetComponent<Rigidbody>().AddForce(Vector3.up * 150f + Vector3.forward * 50f);
 					break;
 				}
 			}
 		}
+		itemHandler.itemType = (DropItem)itemIdx;
 	}
 
 	/// <summary>

@@ -488,7 +488,9 @@ public partial class LevelData : MonoBehaviour
 	/// kind (19..32 for kind 0): model, animator (AnimatorData, -1 none), equipment 1 and 2 (EQUIPLIST,
 	/// -1 none), profile, point kind, start wave, attack, HP, count, limit a wave, weight, score, money.
 	/// Then one row a wave: loop start (1), spawn step (tenths), overlap, interval (tenths), spawn
-	/// count, kind count, kinds.
+	/// count, kind count, kinds. [4] is the stage mode, the level control's path for a mode other than
+	/// the four (GameControlZombie.test_gameMode 4): no wave rows, its kinds are spread over the waves at
+	/// load within the kinds, weight and start wave a wave allows, and their points fixed then.
 	/// </summary>
 	public static int[][][] Mode_Level_Data = new int[][][] {
 		new int[][] {	// Endless
@@ -579,6 +581,17 @@ public partial class LevelData : MonoBehaviour
 				0, 15, 1, 20, 5, 2, 0, 1,
 				0, 10, 2, 20, 6, 2, 0, 1 },
 		},
+		new int[][] {	// the stage mode
+			new int[] { 0, 0, 10, 0, 0, 0, 0, 0, 0, 4, 2, 4, 15, 50, 0, 0, 0, 20, 2,
+				MODELzombie_01_Move_S, -1, -1, -1, PROFILE_ZOMBIE_MOVE_SLOW_01, 0, 0, 1, 100, 6, 3, 1, 100, 10,
+				MODELzombie_01_Move_F, -1, -1, -1, PROFILE_ZOMBIE_MOVE_FAST_01, 0, 1, 1, 60, 4, 2, 1, 150, 15 },
+			new int[] { 1, 0, 10, 0, 0, 0, 0, 0, 0, 4, 2, 4, 15, 50, 0, 0, 0, 20, 2,
+				MODELzombie_01_Move_F, -1, -1, -1, PROFILE_ZOMBIE_MOVE_FAST_01, 0, 0, 1, 60, 6, 3, 1, 150, 15,
+				MODELzombie_04_Shield, -1, EQUIPMENT_SHIELD, -1, PROFILE_ZOMBIE_SHIELD_01, 0, 1, 1, 150, 4, 2, 1, 250, 25 },
+			new int[] { 2, 0, 10, 0, 0, 0, 0, 0, 0, 4, 2, 4, 15, 50, 0, 0, 0, 20, 2,
+				MODELzombie_01_Move_S, -1, -1, -1, PROFILE_ZOMBIE_MOVE_SLOW_01, 0, 0, 1, 100, 6, 3, 1, 100, 10,
+				MODELzombie_05_Teleport, -1, -1, -1, PROFILE_ZOMBIE_TELEPORT_01, 0, 1, 1, 80, 4, 2, 1, 200, 20 },
+		},
 	};
 
 	/// <summary>
@@ -605,6 +618,7 @@ public partial class LevelData : MonoBehaviour
 			new int[] { 0, 10000, 20000, 40000, 60000, 0, 10, 100, 300, 2, 4, 6, 10, 20 },
 			new int[] { 0, 15000, 30000, 60000, 90000, 0, 10, 100, 300, 2, 4, 6, 10, 20 },
 		},
+		new int[][] { new int[] { 0, 0, 0, 0, 0 }, new int[] { 0, 0, 0, 0, 0 }, new int[] { 0, 0, 0, 0, 0 } },
 	};
 
 	/// <summary>
@@ -615,6 +629,7 @@ public partial class LevelData : MonoBehaviour
 		new int[] { 10, 10, 10, 10, 10, 10, 5, 10, 1 },
 		new int[] { 10, 10, 10, 10, 10, 10, 5, 10, 1 },
 		new int[] { 10, 20, 10, 5, 5, 10, 5, 5, 1 },
+		new int[] { 10, 10, 10, 10, 10, 10, 5, 10, 1 },
 		new int[] { 10, 10, 10, 10, 10, 10, 5, 10, 1 },
 	};
 	public static int DropItemCashKindNum = 1;

@@ -31,7 +31,7 @@ public class LevelResourceLoader : MonoBehaviour
         gameMode = (int)ConstInstance.gameMode;
 
         // The game mode indexes prefab_resource, one row a mode; Expert, a wave mode like Blitz,
-        // takes Blitz's bombs.
+        // takes Blitz's bombs, and the stage mode (4) Endless's.
         for (int i = 0; i < prefab_resource[gameMode].Length; i++)
         {
             // ##0 and ##1 in each path are filled from the stage's level_name row. For example,
@@ -161,6 +161,6 @@ public class LevelResourceLoader : MonoBehaviour
     public static string[][] Level_Map_Name = new string[][]{new string[]{"Dust", "Port", "Warehouse", "Bar", "Dark Street"}, new string[]{"砂漠", "ポート", "倉庫", "バー", "ダーク·ストリート"}, new string[]{"沙漠风暴", "货柜港口", "生化仓库", "阴暗酒吧", "嗜血黑街"}, new string[]{"沙漠風暴", "貨櫃港口", "生化倉庫", "陰暗酒吧", "嗜血黑街"}, new string[]{"Dust", "Port", "Warehouse", "Bar", "Street"}};
 
     private int gameMode;
-    private string[][] prefab_resource = new string[][]{new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_0"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_1"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_2"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_1"}};
+    private string[][] prefab_resource = new string[][]{new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_0"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_1"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_2"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_1"}, new string[]{"Scenes/GameLevel/EnemyPoints_##0##1", "Scenes/GameLevel/##0_Bombs_0"}};
     private string[] prefab_common = new string[]{"Scenes/GameLevel/CameraPrefabs_Zombie"};
 }

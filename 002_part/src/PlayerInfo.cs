@@ -24,6 +24,10 @@ public class PlayerInfo
 	/// </summary>
 	public int[] itemIndex = new int[] { -1, -1, -1 };
 	public int showHelpCnt = 1;
+	/// <summary>
+	/// The player rated the game (the result page's rating prompt).
+	/// </summary>
+	public bool isRated;
 
 	public ObscuredFloat hp = MAX_HP;
 	public int totalShotCount;
