@@ -129,6 +129,9 @@ public static class StageScene
 		Fill(result.expertScoreHandler, result.expertScoreHandler.gameObject);
 		Button("OK", result.expertScoreHandler.gameObject, result.expertScoreHandler, "OnButtonCancel");
 		Fill(level, hud.gameObject);
+		foreach (GameObject shown in new[] { level.ui_HitCombo, level.ui_HeadShotCombo, level.ui_KillCombo, level.ui_TNTCombo, level.ui_HPCombo,
+			level.gui_failMask, level.gui_newHiScoew.gameObject, level.missionTipsHandler.continueLabel.gameObject, result.newHighScore })
+			shown.SetActive(false);
 
 		MusicObject music = Top("Music").AddComponent<MusicObject>();
 		music.playOnAwake = false;

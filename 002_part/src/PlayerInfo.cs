@@ -48,6 +48,9 @@ public class PlayerInfo
 	public int bestKeepCombo;
 	public int[] cumulativeScore = new int[10];
 	public int killScore, killMoney;
+	/// <summary>
+	/// The penalties of the kills that cost (a civilian's negative score and money), summed as they are.
+	/// </summary>
 	public int casualtyScore, casualtyMoney;
 	public int hitItemCount;
 	public int casualtyCount;
@@ -164,7 +167,7 @@ public class PlayerInfo
 	public virtual int[] getResult()
 	{
 		endShot();
-		return new int[] { killScore - casualtyScore, hitCount, killCount, headShotCount, totalShotCount,
-			killMoney - casualtyMoney, casualtyCount, hitItemCount, 0, gunDoubleKill, bombTripleKill };
+		return new int[] { killScore + casualtyScore, hitCount, killCount, headShotCount, totalShotCount,
+			killMoney + casualtyMoney, casualtyCount, hitItemCount, 0, gunDoubleKill, bombTripleKill };
 	}
 }

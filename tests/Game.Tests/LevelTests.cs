@@ -1,0 +1,170 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	const int RUN = 5;
+	const GameMode StageMode = (GameMode)4;
+
+	/// <summary>The stage scene of a mode and a stage, as the level select loads it.</summary>
+	static GameControlZombie Level(GameMode mode, int stage = 0)
+	{
+		ConstInstance.gameMode = mode;
+		ConstInstance.mainLevelSelectIndex = stage;
+		LevelData.setModeData();
+		return StageScene.Build();
+	}
+
+	static void Click(Component panel, string button) => UICamera.Notify(panel.transform.Find(button).gameObject, "OnClick", null);
+
+	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
+	static void Play(GameControlZombie level)
+	{
+		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
+		Click(level.missionTipsHandler, "Continue");
+		Engine.Step();
+		GameHelpHandler help = level.helpHandler;
+		UICamera.Notify(help.helpFocus[0], "OnPress", false);
+		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
+		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+		Assert.True(Engine.RunUntil(() => level.getGameStatus() == RUN, 5f));
+	}
+
+	static ModelHP[] Zombies() => Object.FindObjectsOfType<ModelHP>().Where(z => z.hp > 0f).OrderBy(z => z.transform.position.sqrMagnitude).ToArray();
+
+	/// <summary>A tap at a point of the world, then the time the gun needs to fire again.</summary>
+	static void Shoot(Vector3 world)
+	{
+		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(world), phase = TouchPhase.Began });
+		Engine.Step();
+		Engine.SetTouches();
+		Engine.Run(0.1f);
+	}
+
+	/// <summary>Until n zombies are out, and one frame more for the last to take its place.</summary>
+	static void Await(int n)
+	{
+		Assert.True(Engine.RunUntil(() => Zombies().Length >= n, 10f));
+		Engine.Step();
+	}
+
+	static ModelHP HeadShot()
+	{
+		ModelHP zombie = Zombies().First();
+		Shoot(zombie.getHeadTransform().position);
+		return zombie;
+	}
+
+	[Theory]
+	[InlineData(GameMode.Endless)]
+	[InlineData(GameMode.Blitz)]
+	[InlineData(GameMode.Defense)]
+	[InlineData(GameMode.Expert)]
+	[InlineData(StageMode)]
+	public void EachModeShowsItsTipsAppliesItsItemsHelpsTheFirstTimeShowsItsBannerAndSpawnsItsWavesAtTheirPointsOnTime(GameMode mode)
+	{
+		GameControlZombie level = Level(mode);
+		Engine.Step();
+		InputControl input = level.getInputControl();
+		Assert.True(level.missionTipsHandler.isShow);
+		Assert.Equal("Dust 1", level.missionTipsHandler.mapLabel.text);
+		Assert.False(level.gamePanel.gameObject.activeSelf);
+		Assert.Equal(mode == GameMode.Defense, input.isLimitedMode);
+		Assert.Equal(mode == GameMode.Defense ? 6 : 0, input.getMagazineCount(0));
+		Assert.Equal(mode == GameMode.Expert, level.ui_HPCombo.activeSelf);
+		Click(level.missionTipsHandler, "Continue");
+		Assert.True(level.missionTipsHandler.isShow);
+
+		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
+		Click(level.missionTipsHandler, "Continue");
+		Engine.Step();
+		Assert.True(level.gamePanel.gameObject.activeSelf);
+		GameHelpHandler help = level.helpHandler;
+		Assert.True(help.isShow);
+		UICamera.Notify(help.helpFocus[0], "OnPress", false);
+		Assert.True(help.viewPages[1].activeSelf);
+		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+		Assert.True(help.isShow);
+		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
+		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+		Assert.False(help.isShow);
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("StageStart(Clone)"));
+		Assert.Equal(0, ConstInstance.getPlayerInfo().showHelpCnt);
+		Assert.True(Engine.RunUntil(() => level.getGameStatus() == RUN, 5f));
+		Assert.True(help == null);
+
+		// The first wave: Blitz and Defense send theirs out at once, the others one each spawn step (1.5 s); each
+		// enemy from a spawn point of the map (step 0 of a path, 30 m down the street).
+		bool atOnce = mode == GameMode.Blitz || mode == GameMode.Defense;
+		Engine.Run(atOnce ? 0.2f : 1.4f);
+		Assert.Equal(atOnce ? 4 : 1, Zombies().Length);
+		if (!atOnce)
+		{
+			Engine.Run(0.2f);
+			Assert.Equal(mode == StageMode ? Zombies().Length : 2, Zombies().Length);
+		}
+		foreach (ModelHP zombie in Zombies())
+		{
+			Vector3 spawn = EnemyWayPoint.Find(EnemyWayPoint.getPointIdx(zombie.GetComponent<AI_Base>().enemyWayPointID, 0)).transform.position;
+			Assert.Equal(30f, spawn.z);
+			Assert.InRange(zombie.transform.position.x, spawn.x - 1f, spawn.x + 1f);
+			Assert.InRange(zombie.transform.position.z, 25f, 30.5f);
+		}
+	}
+
+	[Fact]
+	public void KillsPayScoreAndMoneyAndInExpertHeadShotsAndCombosPayTheirBonusesOnTheHUD()
+	{
+		GameControlZombie level = Level(GameMode.Expert);
+		Play(level);
+		PlayerInfo info = ConstInstance.getPlayerInfo();
+		UILabel score = level.gui_gameModeText1[(int)GameMode.Expert], left = level.gui_gameModeText2[(int)GameMode.Expert];
+		Assert.Equal("015", left.text);
+		Await(3);
+		// Three head-shot kills in a row: each pays its score twice (100), the second and third their head-shot
+		// and kill streaks (4 and 6 a kill of the streak), the third its hit streak too (2 a hit past the first).
+		for (int i = 0; i < 3; i++)
+			HeadShot();
+		Engine.Run(0.6f);
+		Assert.Equal("0000652", score.text);
+		Assert.Equal("012", left.text);
+		Assert.Equal((300, 30, 3), (info.killScore, info.killMoney, info.headShotCount));
+
+		// A blast's kill after two blasts that killed: the kill, the kill streak of 4 and the TNT streak of 2 (10).
+		level.updateTNTComboKill(1);
+		level.updateTNTComboKill(1);
+		Await(1);
+		Zombies()[0].applyDamage(1000f, true, HurtKind.TNTBomb);
+		Engine.Run(0.6f);
+		Assert.Equal("0000796", score.text);
+		Assert.Equal("011", left.text);
+	}
+
+	[Fact]
+	public void ACivilianKillCostsItsPenaltyWhichFloatsInRedAndLowersTheResult()
+	{
+		int[] row = LevelData.Mode_Level_Data[(int)GameMode.Endless][0];
+		int scoreCol = LevelData.NPC_DATA_START + 12, moneyCol = LevelData.NPC_DATA_START + 13;
+		(int score, int money) = (row[scoreCol], row[moneyCol]);
+		// The stage's first kind made a civilian: its score and money are penalties.
+		(row[scoreCol], row[moneyCol]) = (-50, -20);
+		try
+		{
+			GameControlZombie level = Level(GameMode.Endless);
+			Play(level);
+			Await(1);
+			HeadShot();
+			// Red score and orange money over the enemy (they fade out from full colour).
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-50" && (l.color.r, l.color.g) == (1f, 0f));
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-20" && (l.color.r, l.color.g) == (1f, 0.5f));
+			int[] result = ConstInstance.getPlayerInfo().getResult();
+			Assert.Equal((-50, -20), (result[0], result[5]));
+		}
+		finally
+		{
+			(row[scoreCol], row[moneyCol]) = (score, money);
+		}
+	}
+}
