@@ -167,4 +167,103 @@ public class LevelTests : GameTest
 			(row[scoreCol], row[moneyCol]) = (score, money);
 		}
 	}
+
+	[Fact]
+	public void AnItemZombieDropsAPowerUpThatAShotPicksUp()
+	{
+		int[] row = LevelData.Mode_Level_Data[(int)GameMode.Endless][0];
+		int profileCol = LevelData.NPC_DATA_START + 4;
+		int profile = row[profileCol];
+		// The stage's first kind carries an item.
+		row[profileCol] = LevelData.PROFILE_ZOMBIE_ITEM_01;
+		try
+		{
+			GameControlZombie level = Level(GameMode.Endless);
+			Play(level);
+			Await(1);
+			ModelHP zombie = HeadShot();
+			ItemHandler item = Object.FindObjectOfType<ItemHandler>();
+			Assert.Equal("Item_" + LevelData.Drop_Item_Prefab[(int)item.itemType], item.name);
+			Assert.InRange((int)item.itemType, 0, 7);
+			Shoot(item.transform.position);
+			Assert.Equal(1, ConstInstance.getPlayerInfo().hitItemCount);
+			Engine.Step();
+			Assert.True(item == null);
+		}
+		finally
+		{
+			row[profileCol] = profile;
+		}
+	}
+
+	[Theory]
+	[InlineData(DropItem.Medic)]
+	[InlineData(DropItem.Scope)]
+	[InlineData(DropItem.SlowMotion)]
+	[InlineData(DropItem.Helmet)]
+	[InlineData(DropItem.WalkieTalkie)]
+	[InlineData(DropItem.Beverages)]
+	[InlineData(DropItem.Cash)]
+	public void AShotDropActsAndItsEffectEndsAfterItsTime(DropItem type)
+	{
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		Await(2);
+		PlayerInfo info = ConstInstance.getPlayerInfo();
+		// A zombie's blow, then a drop where an enemy fell, as the level leaves it.
+		level.applyDamage(4f);
+		GameObject drop = (GameObject)Object.Instantiate(Resources.Load(LevelData.Drop_Item_Path + LevelData.Drop_Item_Prefab[(int)type]));
+		drop.transform.position = new Vector3(1f, 1f, 6f);
+		ItemHandler handler = drop.AddComponent<ItemHandler>();
+		handler.itemType = type;
+		handler.SetMoney(40);
+		Shoot(drop.transform.position);
+		Assert.Equal(1, info.hitItemCount);
+		ModelHP zombie = Zombies()[0];
+		switch (type)
+		{
+		case DropItem.Medic:
+			Assert.Equal(8f, (float)info.hp);
+			Assert.Equal(4, level.gui_playerHP.Count(hp => hp.gameObject.activeSelf));
+			break;
+		case DropItem.Scope:
+			Engine.Step();
+			Assert.Equal(2f, zombie.getHeadTransform().localScale.x);
+			Engine.Run(LevelData.BIG_HEAD_TIME);
+			Assert.Equal(1f, zombie.getHeadTransform().localScale.x);
+			break;
+		case DropItem.SlowMotion:
+			Assert.Equal(LevelData.SLOW_MOTION_NUMBER, Time.timeScale);
+			Engine.Run(LevelData.SLOW_MOTION_TIME - 0.2f);
+			Assert.Equal(LevelData.SLOW_MOTION_NUMBER, Time.timeScale);
+			Engine.Run(0.3f);
+			Assert.Equal(1f, Time.timeScale);
+			break;
+		case DropItem.Helmet:
+			level.applyDamage(2f);
+			Assert.Equal(6f, (float)info.hp);
+			Engine.Run(LevelData.I_AM_GOD_TIME);
+			float hp = info.hp;
+			level.applyDamage(2f);
+			Assert.Equal(hp - 2f, (float)info.hp);
+			break;
+		case DropItem.WalkieTalkie:
+			ModelHP[] zombies = Zombies();
+			Engine.Run(1.2f);
+			Assert.All(zombies, z => Assert.True(z == null));
+			Assert.Equal(zombies.Length, info.killCount);
+			break;
+		case DropItem.Beverages:
+			Assert.True(level.getPowerUpMode());
+			Shoot(zombie.transform.position + Vector3.up);
+			Assert.Equal(100f - 30f * LevelData.POWER_UP_NUMBER, zombie.hp);
+			Engine.Run(LevelData.ENERGY_TIME);
+			Assert.False(level.getPowerUpMode());
+			break;
+		case DropItem.Cash:
+			Assert.Equal(80, info.killMoney);
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "80");
+			break;
+		}
+	}
 }
