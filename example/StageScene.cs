@@ -123,6 +123,8 @@ public static class StageScene
 		result.gameTrialHandler.ratingPanel = result.gameTrialHandler.gameObject;
 		result.gameTrialHandler.resultCamera = resultCamera;
 		Fill(result.gameTrialHandler, result.gameTrialHandler.gameObject);
+		Button("Later", result.gameTrialHandler.gameObject, result.gameTrialHandler, "OnButtonLater");
+		Button("Store", result.gameTrialHandler.gameObject, result.gameTrialHandler, "OnButtonStore");
 		result.expertScoreHandler = Handler<ExpertScoreHandler>("ExpertScorePanel", ui);
 		result.expertScoreHandler.unlockPanel = result.expertScoreHandler.gameObject;
 		result.expertScoreHandler.resultCamera = resultCamera;

@@ -242,7 +242,14 @@ public class InputControl : MonoBehaviour
 		ItemHandler item = main.GetComponent<ItemHandler>();
 		if (item != null)
 		{
-			gameControl.hitItem(item.setHit(), item.gameObject, item.GetMoney());
+			// The supplies are the input's own: a magazine, or a grenade of the equipped kind.
+			DropItem itemType = item.setHit();
+			if (itemType == DropItem.Ammo)
+				addMagazineCount(0, 1);
+			else if (itemType == DropItem.Grenade && weaponID[2] != -1)
+				grenadeCount[weaponID[2]]++;
+			gameControl.hitItem(itemType, item.gameObject, item.GetMoney());
+			updateGUI();
 			return false;
 		}
 		float damage = gunDamage * getPower();

@@ -16,7 +16,8 @@ public class LevelTests : GameTest
 		return StageScene.Build();
 	}
 
-	static void Click(Component panel, string button) => UICamera.Notify(panel.transform.Find(button).gameObject, "OnClick", null);
+	static void Click(Component panel, string button) => Click(panel.gameObject, button);
+	static void Click(GameObject panel, string button) => UICamera.Notify(panel.transform.Find(button).gameObject, "OnClick", null);
 
 	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
 	static void Play(GameControlZombie level)
@@ -198,6 +199,8 @@ public class LevelTests : GameTest
 
 	[Theory]
 	[InlineData(DropItem.Medic)]
+	[InlineData(DropItem.Ammo)]
+	[InlineData(DropItem.Grenade)]
 	[InlineData(DropItem.Scope)]
 	[InlineData(DropItem.SlowMotion)]
 	[InlineData(DropItem.Helmet)]
@@ -225,6 +228,12 @@ public class LevelTests : GameTest
 		case DropItem.Medic:
 			Assert.Equal(8f, (float)info.hp);
 			Assert.Equal(4, level.gui_playerHP.Count(hp => hp.gameObject.activeSelf));
+			break;
+		case DropItem.Ammo:
+			Assert.Equal(1, level.getInputControl().getMagazineCount(0));
+			break;
+		case DropItem.Grenade:
+			Assert.Equal("x4", level.getInputControl().gui_grenade.text);
 			break;
 		case DropItem.Scope:
 			Engine.Step();
@@ -265,5 +274,188 @@ public class LevelTests : GameTest
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "80");
 			break;
 		}
+	}
+
+	static void Pause(GameControlZombie level) => UICamera.Notify(level.gamePanel.transform.Find("Pause").gameObject, "OnClick", null);
+
+	[Fact]
+	public void ThePlayersDeathEndsInTheFailBannerThenTheResultShowsTheRunAndKeepsItsBest()
+	{
+		BootState();
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		Await(1);
+		HeadShot();
+		Engine.Run(2f);
+		// The zombies' blows take the player's last HP.
+		level.applyDamage(10f);
+		Assert.True(level.gui_failMask.activeSelf);
+		Engine.Step();
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("StageFail(Clone)"));
+		GameResultHandler result = level.gameResultHandler;
+		Engine.Run(3.4f);
+		Assert.False(result.gameObject.activeSelf);
+		Assert.True(Engine.RunUntil(() => result.gameObject.activeSelf, 0.3f));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(level.gamePanel.gameObject.activeSelf);
+		int best = ConstInstance.SubLevelData[0][0][2];
+		Assert.InRange(best, 2000, 2500);
+		Assert.Equal(("1", "1", "1", "100%", "10"), (result.killLabel.text, result.hitLabel.text, result.headShotLabel.text, result.accuracyLabel.text, result.moneyLabel.text));
+		Engine.Run(1f);
+		Assert.Equal(ConstInstance.getBestScoreString(best), result.valueLabel.text);
+		Assert.True(result.newHighScore.activeSelf);
+
+		// Kept on the device: the best, one play, the run's money.
+		Restart();
+		ConstInstance.readFile();
+		Assert.Equal(new[] { 1, 1, best }, ConstInstance.SubLevelData[0][0]);
+		Assert.Equal(10, ConstInstance.getPlayerCash());
+	}
+
+	[Fact]
+	public void ClearingBlitzsLastWaveSlowsTheLastKillShowsTheClearBannerAndCountsEveryZombie()
+	{
+		GameControlZombie level = Level(GameMode.Blitz);
+		Play(level);
+		bool slowed = false;
+		for (int i = 0; i < 4000 && level.getGameStatus() == RUN; i++)
+		{
+			if (Zombies().Length > 0)
+				HeadShot();
+			else
+				Engine.Step();
+			slowed |= Time.timeScale == 0.5f;
+		}
+		Assert.True(slowed);
+		Assert.True(Engine.RunUntil(() => GameObject.Find("StageClear(Clone)") != null, 3f));
+		Assert.True(Engine.RunUntil(() => level.gameResultHandler.gameObject.activeSelf, 6f));
+		Assert.Equal("15", level.gameResultHandler.killLabel.text);
+	}
+
+	[Fact]
+	public void EndlessLoopsBackToItsLoopWaveFasterOnceItsLastWaveIsCleared()
+	{
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		for (int i = 0; i < 4000 && ConstInstance.getPlayerInfo().killCount < 12; i++)
+		{
+			if (Zombies().Length > 0)
+				HeadShot();
+			else
+				Engine.Step();
+		}
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Engine.RunUntil(() => Zombies().Length > 0, 5f));
+		Assert.Equal(1.1f, Time.timeScale, 3);
+		Assert.Equal(RUN, level.getGameStatus());
+	}
+
+	/// <summary>The player leaves through the pause menu, and the result comes.</summary>
+	static GameResultHandler Leave(GameControlZombie level)
+	{
+		Pause(level);
+		Click(level.gamePauseHandler.pausePanel, "Exit");
+		Assert.True(Engine.RunUntil(() => level.gameResultHandler.gameObject.activeSelf, 8f));
+		return level.gameResultHandler;
+	}
+
+	[Fact]
+	public void TheResultOpensTheUnlockPopupsOneByOneTheRatingPromptAndTheTrialOfferWhenDueThenPlaysAgain()
+	{
+		BootState();
+		// The third play, a weapon on trial, and a mission level done, which opens every mode's stage 2.
+		ConstInstance.SubLevelData[0][0][1] = 2;
+		ConstInstance.trialEquipmentIndex[0] = 1;
+		ConstInstance.getMissionEventData()[0].nowLV = 1;
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		GameResultHandler result = Leave(level);
+		GameUnlockHandler unlock = result.gameUnlockHandler;
+		for (int mode = 0; mode < 4; mode++)
+		{
+			Assert.True(unlock.gameObject.activeSelf);
+			Assert.Equal(1, ConstInstance.SubLevelData[mode][1][0]);
+			Assert.Equal("Stage 2 is unlocked!", unlock.unlockInfo.text);
+			Click(unlock, "OK");
+		}
+		Assert.False(unlock.gameObject.activeSelf);
+
+		Assert.True(result.ratingPanel.activeSelf);
+		Assert.Equal("Rate the game and get 20 coins!", result.ratingInfo.text);
+		Click(result.ratingPanel, "Rate");
+		Assert.Equal((20, true), (ConstInstance.getPlayerCoin(), ConstInstance.getPlayerInfo().isRated));
+		Assert.Equal(result.storeURL, Engine.OpenedURLs.Single());
+
+		Assert.True(result.gameTrialHandler.gameObject.activeSelf);
+		Click(result, "Retry");
+		Engine.Run(1f);
+		Assert.Empty(Engine.LevelLoads);
+		Click(result.gameTrialHandler, "Later");
+		Assert.Equal(-1, ConstInstance.trialEquipmentIndex[0]);
+		Click(result, "Retry");
+		Engine.Run(1f);
+		Assert.Equal("Stage_Dust", Engine.LevelLoads.Single().name);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void ExpertsResultShowsTheScoreBreakdownFirstAndCountsTheScoreUpOnceItCloses()
+	{
+		GameControlZombie level = Level(GameMode.Expert);
+		Play(level);
+		Await(1);
+		HeadShot();
+		GameResultHandler result = Leave(level);
+		ExpertScoreHandler breakdown = result.expertScoreHandler;
+		Assert.True(breakdown.gameObject.activeSelf);
+		// One kill of 100 (its head-shot kill score), a full hit rate: 10 * 10 + 0, times 10.
+		Assert.Equal(("1", "1", "100%", "100", "1000"), (breakdown.basic_kill.text, breakdown.basic_critical.text, breakdown.basic_hitrate.text,
+			breakdown.score_basic_critical.text, breakdown.score_basic_hitrate.text));
+		Engine.Run(1.5f);
+		Assert.Equal("0000000", result.valueLabel.text);
+		Click(breakdown, "OK");
+		Engine.Run(1.1f);
+		Assert.False(result.isShowExperpPop);
+		Assert.Equal(ConstInstance.getBestScoreString(ConstInstance.SubLevelData[3][0][2]), result.valueLabel.text);
+	}
+
+	[Fact]
+	public void ThePauseButtonOrTheBackKeyStopsTheZombiesAndTheInputUntilResumedAndLeavingEndsTheRun()
+	{
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		Await(1);
+		ModelHP zombie = Zombies()[0];
+		InputControl input = level.getInputControl();
+		GameObject menu = level.gamePauseHandler.pausePanel;
+		Pause(level);
+		Assert.True(menu.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Vector3 at = zombie.transform.position;
+		Shoot(zombie.getHeadTransform().position);
+		Engine.Run(1f);
+		Assert.Equal(at, zombie.transform.position);
+		Assert.Equal(0f, zombie.GetComponent<ModelAnimation>().speed);
+		Assert.Equal("30/30", input.gui_bullet.text);
+		Click(menu, "Resume");
+		Assert.False(menu.activeSelf);
+		Engine.Run(0.5f);
+		Assert.NotEqual(at, zombie.transform.position);
+
+		// The back key opens the menu, and again closes it.
+		foreach (bool paused in new[] { true, false })
+		{
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Step();
+			Engine.ReleaseKey(KeyCode.Escape);
+			Engine.Step();
+			Assert.Equal(paused, menu.activeSelf);
+			Assert.Equal(paused ? 0f : 1f, Time.timeScale);
+		}
+
+		Leave(level);
+		Assert.True(level.isSelfWantToExit);
+		Assert.Equal("0", level.gameResultHandler.killLabel.text);
 	}
 }
