@@ -1246,6 +1246,8 @@ public class GameControlZombie : GameControlBase
 				{
 					animator.enabled = false;
 				}
+				// The template takes its hit and helmet points, which its clones copy.
+				addHitPointDummy(model, name);
 				NpcModel.Add(i, new UnityScript.Lang.Array());
 				NpcModelBase.Add(i, new UnityScript.Lang.Array());
 				(NpcModelBase[i] as UnityScript.Lang.Array).Add(model);

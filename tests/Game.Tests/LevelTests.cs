@@ -132,6 +132,7 @@ public class LevelTests : GameTest
 		Assert.Equal("0000652", score.text);
 		Assert.Equal("012", left.text);
 		Assert.Equal((300, 30, 3), (info.killScore, info.killMoney, info.headShotCount));
+		Assert.NotNull(GameObject.Find("HitBlood(Clone)"));
 
 		// A blast's kill after two blasts that killed: the kill, the kill streak of 4 and the TNT streak of 2 (10).
 		level.updateTNTComboKill(1);
