@@ -24,6 +24,10 @@ public class PlayerInfo
 	/// </summary>
 	public int[] itemIndex = new int[] { -1, -1, -1 };
 	public int showHelpCnt = 1;
+	/// <summary>
+	/// The player rated the game (the result page's rating prompt).
+	/// </summary>
+	public bool isRated;
 
 	public ObscuredFloat hp = MAX_HP;
 	public int totalShotCount;
@@ -44,6 +48,9 @@ public class PlayerInfo
 	public int bestKeepCombo;
 	public int[] cumulativeScore = new int[10];
 	public int killScore, killMoney;
+	/// <summary>
+	/// The penalties of the kills that cost (a civilian's negative score and money), summed as they are.
+	/// </summary>
 	public int casualtyScore, casualtyMoney;
 	public int hitItemCount;
 	public int casualtyCount;
@@ -160,7 +167,7 @@ public class PlayerInfo
 	public virtual int[] getResult()
 	{
 		endShot();
-		return new int[] { killScore - casualtyScore, hitCount, killCount, headShotCount, totalShotCount,
-			killMoney - casualtyMoney, casualtyCount, hitItemCount, 0, gunDoubleKill, bombTripleKill };
+		return new int[] { killScore + casualtyScore, hitCount, killCount, headShotCount, totalShotCount,
+			killMoney + casualtyMoney, casualtyCount, hitItemCount, 0, gunDoubleKill, bombTripleKill };
 	}
 }
