@@ -28,6 +28,7 @@ public abstract class GameTest : IDisposable
 	public virtual void Dispose()
 	{
 		Assert.Empty(Engine.Errors);
+		Engine.Reset(dataDir);
 		if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
 	}
 }
