@@ -72,19 +72,10 @@ public class EffectAmountManager : MonoBehaviour
 			go = Instantiate(prefab) as GameObject;
 		go.transform.position = pos;
 		go.transform.rotation = rot;
-		Add(kind, go);
-		return go;
-	}
-
-	/// <summary>
-	/// Puts a placed effect last into its kind's pool and plays it.
-	/// </summary>
-	public static void Add(int kind, GameObject go)
-	{
-		createObject();
-		instance.getPool(kind).Add(go);
+		pool.Add(go);
 		go.transform.parent = instance.transform;
 		play(go);
+		return go;
 	}
 
 	/// <summary>

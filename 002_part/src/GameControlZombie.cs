@@ -701,7 +701,7 @@ public class GameControlZombie : GameControlBase
 
 	/// <summary>
 	/// Opening the menu is allowed only once play has moved past GAME_STATUS_INIT (a numeric
-	/// comparison, which leaves out the loading state GAME_STATUS_LOAD_DEAD) and the game is not
+	/// comparison), not in the loading state GAME_STATUS_LOAD_DEAD, and while the game is not
 	/// over. Closing always goes through.
 	/// </summary>
 	public override void showPauseMenu(bool isShowMenu)

@@ -19,7 +19,6 @@ public class InputControl : MonoBehaviour
 	/// </summary>
 	public enum MySound
 	{
-		button = SoundIdx.Button,
 		back = SoundIdx.Back,
 		error = SoundIdx.Error,
 	}

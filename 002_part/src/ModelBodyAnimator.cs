@@ -13,7 +13,6 @@ public class ModelBodyAnimator : MonoBehaviour
 	/// </summary>
 	public int index;
 	public int textureIndex;
-	public int animatorIndex = -1;
 	public bool isRandomSkin;
 	public bool isPlayer;
 	public MyModels[] modelObj = new MyModels[0];
@@ -112,7 +111,6 @@ public class ModelBodyAnimator : MonoBehaviour
 	{
 		index = model_idx;
 		textureIndex = texture_idx;
-		animatorIndex = animator_idx;
 		ModelAnimationBase animationScript = GetComponent<ModelAnimationBase>();
 		if (animationScript != null && animator_idx != AnimatorData.Empty)
 			animationScript.initAnimatorData(AnimatorData.getAnimatorData(animator_idx), animator_idx);
