@@ -80,23 +80,23 @@ public class ConstInstance : MonoBehaviour
 	/// Mission progress gathered since the last check, by event id: the best at once for on-stage events,
 	/// the sum for the others.
 	/// </summary>
-	public static int[] missionEventAct = new int[MissionData.LEVEL_M_EVENT_MAX];
-	private static int[] missionLiveCount = new int[MissionData.LEVEL_M_EVENT_MAX];
+	public static int[] missionEventAct;
+	private static int[] missionLiveCount;
 
 	// The daily gift: the day count of the gift due (hasDailyGift), the last one received and when.
 	public static int hasDailyGift;
 	public static int dailyGiftDay;
-	public static DateTime dailyGiftDate = DateTime.MinValue;
+	public static DateTime dailyGiftDate;
 	/// <summary>
 	/// The row drawn from LevelData.DailyRandomPool for a random gift day; 255 while none is drawn.
 	/// </summary>
-	public static int dailyGiftRandomIdx = 255;
+	public static int dailyGiftRandomIdx;
 	private static bool isResumeDailyGift;
 	public static int getFreeCoinCount;
 	public const int FREE_COIN_COUNT = 3;
 	// The weekly free gift: 0 none, 1 cash, 2 diamonds; dated from the last time the game was left.
 	public static int freeGiftState;
-	public static DateTime freeGiftDate = DateTime.MinValue;
+	public static DateTime freeGiftDate;
 	public const int FREE_GIFT_CASH = 1000;
 	public const int FREE_GIFT_DIAMOND = 5;
 
@@ -219,17 +219,16 @@ public class ConstInstance : MonoBehaviour
 		return 5;
 	}
 
+	/// <summary>
+	/// Owned guns are counted in kinds 0 and 1, characters in kind 3.
+	/// </summary>
 	public static int getWeaponCount(WEAPON_TYPE type)
 	{
 		int count = 0;
-		for (int kind = 0; kind < StoreItemData.Length; kind++)
-		{
-			if ((kind == 3) != (type == WEAPON_TYPE.CHARACTER) || kind == 2)
-				continue;
+		foreach (int kind in type == WEAPON_TYPE.CHARACTER ? new int[] { 3 } : new int[] { 0, 1 })
 			foreach (int[] row in StoreItemData[kind])
 				if (row[1] > 0)
 					count++;
-		}
 		return count;
 	}
 

@@ -8,15 +8,6 @@ public partial class LevelData : MonoBehaviour
     // ----------------------------------------------
     //  Level_Data , Item_Data , GanData ,NPC_DATA
     // ----------------------------------------------
-
-    /// <summary>
-    /// Static fields are not serialized by Unity anyway; every value here starts at zero and is
-    /// shared by all instances until code assigns it.
-    /// </summary>
-    [System.NonSerialized]
-    public static int Achievement_ID_Endless_120 = 0;
-    [System.NonSerialized]
-    public static int LeaderBoard_ID_Total_Kills = 0;
 	
 	public static int ITEM_LARGE_TEXTURE;
 	public static int SKILL_VALUE1;
@@ -461,14 +452,12 @@ public partial class LevelData : MonoBehaviour
 	public const int MODELzombie_01_Move_F = (int)MODEL.zombie_01_Move_F;
 	public const int MODELzombie_01_Item = (int)MODEL.zombie_01_Item;
 	public const int MODELzombie_02_PowerUp = (int)MODEL.zombie_02_PowerUp;
-	public const int MODELzombie_03_Jump = (int)MODEL.zombie_03_Jump;
 	public const int MODELzombie_04_Shield = (int)MODEL.zombie_04_Shield;
 	public const int MODELzombie_05_Teleport = (int)MODEL.zombie_05_Teleport;
 	public const int PROFILE_ZOMBIE_MOVE_SLOW_01 = 0;
 	public const int PROFILE_ZOMBIE_MOVE_FAST_01 = 1;
 	public const int PROFILE_ZOMBIE_ITEM_01 = 2;
 	public const int PROFILE_ZOMBIE_POWERUP_01 = 3;
-	public const int PROFILE_ZOMBIE_JUMP_01 = 4;
 	public const int PROFILE_ZOMBIE_SHIELD_01 = 5;
 	public const int PROFILE_ZOMBIE_TELEPORT_01 = 6;
 	public const int EQUIPMENT_SHIELD = 0;

@@ -20,7 +20,7 @@ namespace Paladin.Util
 		/// </summary>
 		public static bool onExit_check()
 		{
-			return Input.GetKeyDown(KeyCode.Escape);
+			return onBack_check();
 		}
 
 		/// <summary>
