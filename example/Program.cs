@@ -57,11 +57,10 @@ static class Program
 	{
 		// The mode by name (or 4 for the stage mode), the stage from 1.
 		int stage;
-		GameMode mode;
+		GameMode mode = (GameMode)4;
 		bool isStageMode = args[0].Equals("Stage", StringComparison.OrdinalIgnoreCase);
-		if (!Enum.TryParse(args[0], true, out mode) && isStageMode)
-			mode = (GameMode)4;
-		if (args.Length < 2 || !int.TryParse(args[1], out stage) || stage < 1 || stage > 3 || !Enum.IsDefined(typeof(GameMode), mode) && !isStageMode)
+		if (!isStageMode && !(Enum.TryParse(args[0], true, out mode) && Enum.IsDefined(typeof(GameMode), mode))
+			|| args.Length < 2 || !int.TryParse(args[1], out stage) || stage < 1 || stage > 3)
 		{
 			Console.WriteLine("usage: example [Endless|Blitz|Defense|Expert|Stage] [1-3]");
 			return 2;

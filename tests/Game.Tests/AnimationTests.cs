@@ -20,13 +20,6 @@ public class AnimationTests : GameTest
 		return body;
 	}
 
-	static Transform Child(Component parent, string name)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
-		return t;
-	}
-
 	static Material Mat(string name) => Resources.Load<Material>("Materials/" + name);
 
 	[Fact]
@@ -110,21 +103,21 @@ public class AnimationTests : GameTest
 	static ModelBodyAnimator Zombie()
 	{
 		ModelBodyAnimator body = new GameObject("zombie_01").AddComponent<ModelBodyAnimator>();
-		Transform neck = Child(body, "Bip001 Head");
-		body.rHandObj.weaponObj.dummy = Child(body, "Bip001 R Hand");
-		body.lHandObj.weaponObj.dummy = Child(body, "Bip001 L Hand");
+		Transform neck = Child("Bip001 Head", body.gameObject).transform;
+		body.rHandObj.weaponObj.dummy = Child("Bip001 R Hand", body.gameObject).transform;
+		body.lHandObj.weaponObj.dummy = Child("Bip001 L Hand", body.gameObject).transform;
 		GameObject head = new GameObject("Head_zombie01");
 		head.AddComponent<MeshRenderer>();
 		head.SetActive(false);
 		body.modelObj = new MyModels[2];
 		for (int i = 0; i < 2; i++)
 		{
-			Transform mesh = Child(body, "body" + i);
-			mesh.gameObject.AddComponent<SkinnedMeshRenderer>();
+			GameObject mesh = Child("body" + i, body.gameObject);
+			mesh.AddComponent<SkinnedMeshRenderer>();
 			body.modelObj[i] = new MyModels
 			{
 				obj = new[] { new MyModel { dummy = neck, go = head } },
-				bodyRender = mesh.gameObject,
+				bodyRender = mesh,
 				bodyMaterials = new[] { Mat("body" + i + "_0"), Mat("body" + i + "_1") },
 				headMaterials = new[] { Mat("head" + i + "_0"), Mat("head" + i + "_1") },
 				equipMaterials = new Material[0],
@@ -207,9 +200,8 @@ public class AnimationTests : GameTest
 		Camera nguiCamera = uiRoot.AddComponent<Camera>();
 		nguiCamera.orthographic = true;
 		nguiCamera.orthographicSize = 360f;
-		GameObject template = new GameObject("gui_hitCombo");
+		GameObject template = Child("gui_hitCombo", uiRoot);
 		template.SetActive(false);
-		template.transform.parent = uiRoot.transform;
 		template.AddComponent<UILabel>();
 		template.AddComponent<AnimatedNGUIObject>().nguiCamera = nguiCamera;
 
@@ -289,10 +281,10 @@ public class AnimationTests : GameTest
 		string[] clips = { "slide_in", "", "pop" };
 		foreach (string clip in clips)
 		{
-			Transform item = Child(group.transform, "Item");
-			Animation animation = item.gameObject.AddComponent<Animation>();
+			GameObject item = Child("Item", group);
+			Animation animation = item.AddComponent<Animation>();
 			animation.AddClip(Resources.Load<AnimationClip>("Animations/" + clip), clip);
-			item.gameObject.AddComponent<PlayAnimationItem>().playAnimation = clip;
+			item.AddComponent<PlayAnimationItem>().playAnimation = clip;
 		}
 		GameObject button = new GameObject("Button");
 		UIButtonMessage message = button.AddComponent<UIButtonMessage>();

@@ -6,13 +6,6 @@ using Xunit;
 /// <summary>The debug, test and demo screens: weapon buttons, animator keys, the character loader, score bursts, the fps readout and the LeanTween demos.</summary>
 public class DebugTests : GameTest
 {
-	static Transform Child(GameObject parent, string name)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
-		return t;
-	}
-
 	/// <summary>A character as its prefab holds it: the Animator with its controller, the body with its hand dummies, ModelAnimator.</summary>
 	static ModelBodyAnimator Character()
 	{
@@ -21,8 +14,8 @@ public class DebugTests : GameTest
 		animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>(AnimatorData.getAnimatorControllerPath(AnimatorData.Assault));
 		animator.runtimeAnimatorController.layerCount = 3;
 		ModelBodyAnimator body = go.AddComponent<ModelBodyAnimator>();
-		body.rHandObj.weaponObj.dummy = Child(go, "Bip001 R Hand");
-		body.lHandObj.weaponObj.dummy = Child(go, "Bip001 L Hand");
+		body.rHandObj.weaponObj.dummy = Child("Bip001 R Hand", go).transform;
+		body.lHandObj.weaponObj.dummy = Child("Bip001 L Hand", go).transform;
 		go.AddComponent<ModelAnimator>();
 		return body;
 	}
@@ -124,7 +117,7 @@ public class DebugTests : GameTest
 	{
 		GameObject model = new GameObject("Model");
 		Animation animation = model.AddComponent<Animation>();
-		Transform spine = Child(model, "Bip001 Spine");
+		Transform spine = Child("Bip001 Spine", model).transform;
 		MyTestAnimation[] entries = new MyTestAnimation[2];
 		for (int i = 0; i < 2; i++)
 		{
@@ -173,7 +166,7 @@ public class DebugTests : GameTest
 	public void ScoreLabelsFlyIntoTheTotalAndAddTheirValues()
 	{
 		UIPanel panel = Panel();
-		UILabel total = Child(panel.gameObject, "Total").gameObject.AddComponent<UILabel>();
+		UILabel total = Widget<UILabel>("Total", panel.gameObject);
 		total.transform.localPosition = new Vector3(300f, 300f, 0f);
 		TestScoreAnimation1 burst = panel.gameObject.AddComponent<TestScoreAnimation1>();
 		burst.panel = panel;
@@ -326,10 +319,10 @@ public class DebugTests : GameTest
 		TestAimCtl screen = InScene<TestAimCtl>("AimTest", t =>
 		{
 			aim = t.gameObject.AddComponent<AimControl>();
-			aim.aimNguiUp = Child(t.gameObject, "up").gameObject.AddComponent<UISprite>();
-			aim.aimNguiDown = Child(t.gameObject, "down").gameObject.AddComponent<UISprite>();
-			aim.aimNguiLeft = Child(t.gameObject, "left").gameObject.AddComponent<UISprite>();
-			aim.aimNguiRight = Child(t.gameObject, "right").gameObject.AddComponent<UISprite>();
+			aim.aimNguiUp = Widget<UISprite>("up", t.gameObject);
+			aim.aimNguiDown = Widget<UISprite>("down", t.gameObject);
+			aim.aimNguiLeft = Widget<UISprite>("left", t.gameObject);
+			aim.aimNguiRight = Widget<UISprite>("right", t.gameObject);
 			t.aimCtrScript = aim;
 			t.accuracyCtrScript = t.gameObject.AddComponent<AccuracyControl>();
 			t.weaponMgrScript = t.gameObject.AddComponent<WeaponsManager>();

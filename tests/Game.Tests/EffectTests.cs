@@ -4,16 +4,13 @@ using Xunit;
 
 public class EffectTests : GameTest
 {
-	static int Mission(int id) => ConstInstance.missionEventAct[id];
-
 	/// <summary>A status effect as its prefab holds it: particles shown while it plays, a colour tween that fades it.</summary>
 	static GameObject Show(string name)
 	{
 		GameObject go = new GameObject(name);
 		EffectShow show = go.AddComponent<EffectShow>();
 		show.offSetActive = true;
-		show.setObj = new GameObject("particles");
-		show.setObj.transform.parent = go.transform;
+		show.setObj = Child("particles", go);
 		show.particleObj = new[] { show.setObj.AddComponent<ParticleSystem>() };
 		show.tweenColor = go.AddComponent<TweenColor>();
 		show.tweenColor.duration = 0.25f;
@@ -55,16 +52,13 @@ public class EffectTests : GameTest
 		return level;
 	}
 
-	/// <summary>Zombies on the Enemy layer, tagged by their blood, with a body a camera may see, put at their places once started.</summary>
+	/// <summary>Zombies with a body a camera may see, put at their places once started.</summary>
 	static AI_ZOMBIE_BASE[] Zombies(params Vector3[] at)
 	{
 		AI_ZOMBIE_BASE[] zombies = at.Select(_ => EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f)).ToArray();
 		foreach (AI_ZOMBIE_BASE zombie in zombies)
 		{
-			zombie.gameObject.layer = LayerMask.NameToLayer("Enemy");
-			zombie.tag = "Tag_Blood";
-			GameObject body = new GameObject("body");
-			body.transform.parent = zombie.transform;
+			GameObject body = Child("body", zombie.gameObject);
 			body.transform.localPosition = Vector3.up;
 			body.AddComponent<MeshRenderer>();
 			zombie.GetComponent<ModelBodyAnimator>().modelObj = new[] { new MyModels { obj = new MyModel[0], bodyRender = body } };
@@ -74,8 +68,6 @@ public class EffectTests : GameTest
 			zombies[i].transform.position = at[i];
 		return zombies;
 	}
-
-	static ModelHP HP(Component ai) => ai.GetComponent<ModelHP>();
 
 	[Fact]
 	public void FlameBurnsAnEnemyOverItsTimeWithTheBossDamageAndFreezeHoldsAnEnemyTillItThaws()

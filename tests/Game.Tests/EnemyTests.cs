@@ -29,13 +29,6 @@ public class EnemyTests : GameTest
 		return (Level)(ConstInstance.gameControl = player.AddComponent<Level>());
 	}
 
-	static Transform Child(GameObject parent, string name)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
-		return t;
-	}
-
 	/// <summary>Path 1 from its spawn point, step 0, toward the player at the origin: one point a z.</summary>
 	internal static EnemyWayPoint[] Path(params float[] zs)
 	{
@@ -51,11 +44,11 @@ public class EnemyTests : GameTest
 		return points;
 	}
 
-	/// <summary>A zombie as its prefab holds it (body, clips, HP) and as GameControlZombie spawns it: its HP
-	/// and attack set, then setNpcAI's steps at the first spawn point of kind 0, then activated.</summary>
+	/// <summary>A zombie as its prefab holds it (layer, tag, body, clips, HP) and as GameControlZombie spawns it: its
+	/// HP and attack set, then setNpcAI's steps at the first spawn point of kind 0, then activated.</summary>
 	internal static AI_ZOMBIE_BASE Zombie(int profile, int attack, float hp, string weapon = "")
 	{
-		GameObject go = new GameObject("zombie");
+		GameObject go = new GameObject("zombie") { layer = LayerMask.NameToLayer("Enemy"), tag = "Tag_Blood" };
 		go.SetActive(false);
 		go.AddComponent<CharacterController>();
 		Animation animation = go.AddComponent<Animation>();
@@ -63,13 +56,13 @@ public class EnemyTests : GameTest
 			animation.AddClip(Resources.Load<AnimationClip>("Animations/" + clip.clipName), clip.clipName);
 		go.AddComponent<ModelAnimation>();
 		ModelBodyAnimator body = go.AddComponent<ModelBodyAnimator>();
-		body.rHandObj.weaponObj.dummy = Child(go, "Bip001 R Hand");
-		body.lHandObj.weaponObj.dummy = Child(go, "Bip001 L Hand");
+		body.rHandObj.weaponObj.dummy = Child("Bip001 R Hand", go).transform;
+		body.lHandObj.weaponObj.dummy = Child("Bip001 L Hand", go).transform;
 		body.SetWeaponName("prefab/weapons/", weapon);
-		body.boxScript = Child(go, "box").gameObject.AddComponent<ParticleBox>();
-		body.boxScript.boxObj = Child(body.boxScript.gameObject, "crate").gameObject;
+		body.boxScript = Widget<ParticleBox>("box", go);
+		body.boxScript.boxObj = Child("crate", body.boxScript.gameObject);
 		ModelHP modelHP = go.AddComponent<ModelHP>();
-		modelHP.meleeDummy = Child(go, "melee").gameObject;
+		modelHP.meleeDummy = Child("melee", go);
 		modelHP.setDamageHP(attack, hp);
 
 		int[] data = LevelData.getNpcProfileData(profile);
@@ -87,7 +80,6 @@ public class EnemyTests : GameTest
 		return ai;
 	}
 
-	static ModelHP HP(Component ai) => ai.GetComponent<ModelHP>();
 	static bool Playing(Component ai, string clip) => ai.GetComponent<Animation>().IsPlaying(clip);
 	static float Z(Component ai) => ai.transform.position.z;
 
@@ -331,7 +323,7 @@ public class EnemyTests : GameTest
 		Level level = Player();
 		Path(20f, 12f, 5f);
 		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		Transform head = Child(zombie.gameObject, "Bip001 Head");
+		Transform head = Child("Bip001 Head", zombie.gameObject).transform;
 		ModelHP hp = HP(zombie);
 		// As the level's addHitPointDummy fills them for a helmeted model.
 		hp.hitPointTF = (Transform[])ModelHit.addHitPoint(zombie.gameObject, "zombie_04_Shield").ToBuiltin(typeof(Transform));
@@ -378,7 +370,7 @@ public class EnemyTests : GameTest
 		Player();
 		Path(20f, 12f, 5f);
 		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		GameObject head = Child(zombie.gameObject, "Head_zombie01").gameObject;
+		GameObject head = Child("Head_zombie01", zombie.gameObject);
 		zombie.GetComponent<ModelBodyAnimator>().headObj = head;
 		HP(zombie).setBigHeadMode(1f);
 		Engine.Run(0.5f);

@@ -12,15 +12,9 @@ public class LevelSelectTests : GameTest
 	public LevelSelectTests()
 	{
 		BootState();
-		GameObject bar = new GameObject("TopUI");
-		bar.SetActive(false);
-		top = bar.AddComponent<TopUIHandler>();
-		top.cashText = Widget<UILabel>("Cash", bar);
-		top.coinText = Widget<UILabel>("Coin", bar);
-		top.backButton = new GameObject("Back");
-		top.backButton.transform.parent = bar.transform;
+		top = TopBar();
+		GameObject bar = top.gameObject;
 		top.equipIcons = new[] { Widget<UISprite>("Gun", bar), Widget<UISprite>("Pistol", bar), Widget<UISprite>("Gear", bar) };
-		bar.SetActive(true);
 	}
 
 	// The screen's static ad listener goes with it, as when the scene is left.
@@ -28,22 +22,6 @@ public class LevelSelectTests : GameTest
 	{
 		if (levelSelect != null) levelSelect.SetActive(false);
 		base.Dispose();
-	}
-
-	static T Widget<T>(string name, GameObject parent) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>A button that sends function(button) to target when clicked, as the scene's buttons do.</summary>
-	static GameObject Button(string name, GameObject parent, GameObject target, string function)
-	{
-		UIButtonMessage message = Widget<UIButtonMessage>(name, parent);
-		message.target = target;
-		message.functionName = function;
-		return message.gameObject;
 	}
 
 	GameLevelSelectMain LevelSelect()
@@ -54,15 +32,13 @@ public class LevelSelectTests : GameTest
 		main.modeIcon = Widget<UISprite>("ModeIcon", levelSelect);
 		main.modeName = Widget<UILabel>("ModeName", levelSelect);
 		main.shopButton = Button("Store", levelSelect, levelSelect, "openStore");
-		main.freeCoinButtion = new GameObject("FreeCoin");
-		main.freeCoinButtion.transform.parent = levelSelect.transform;
+		main.freeCoinButtion = Child("FreeCoin", levelSelect);
 		UnityAdsHandler ads = main.unityAdsHandler = Widget<UnityAdsHandler>("Ads", main.freeCoinButtion);
 		ads.enabled = false;
 		ads.adsButton = Widget<UIButton>("Video", main.freeCoinButtion).gameObject;
 		ads.adsText = Widget<UILabel>("VideoText", main.freeCoinButtion);
 
-		GameObject page = new GameObject("DailyGift");
-		page.transform.parent = levelSelect.transform;
+		GameObject page = Child("DailyGift", levelSelect);
 		page.SetActive(false);
 		DailyGiftHandler gift = main.dailyGiftHandler = page.AddComponent<DailyGiftHandler>();
 		gift.dailyGiftPanel = page;
@@ -98,7 +74,7 @@ public class LevelSelectTests : GameTest
 		ConstInstance.dailyGiftDate = DateTime.Now.AddDays(-1);
 	}
 
-	static void Receive(DailyGiftHandler gift) => UICamera.Notify(gift.uiButton.gameObject, "OnClick", null);
+	static void Receive(DailyGiftHandler gift) => Click(gift.uiButton.gameObject);
 
 	[Fact]
 	public void LevelSelectShowsTheModePaysAFinishedAdAndOpensTheStore()
@@ -111,14 +87,14 @@ public class LevelSelectTests : GameTest
 		Assert.False(main.dailyGiftHandler.dailyGiftPanel.activeSelf);
 		Assert.Equal("Watch a video for free coins", main.unityAdsHandler.adsText.text);
 
-		UICamera.Notify(main.unityAdsHandler.adsButton, "OnClick", null);
+		Click(main.unityAdsHandler.adsButton);
 		Assert.Equal(10, ConstInstance.getPlayerCoin());
 		Assert.Equal("10", top.coinText.text);
 		Assert.Equal(ConstInstance.FREE_COIN_COUNT - 1, ConstInstance.getFreeCoinCount);
 		ConstInstance.readFile();
 		Assert.Equal(10, ConstInstance.getPlayerCoin());
 
-		UICamera.Notify(main.shopButton, "OnClick", null);
+		Click(main.shopButton);
 		Engine.Run(1f);
 		Assert.Equal("GunShop", Engine.LevelLoads.Last().name);
 	}
@@ -129,8 +105,8 @@ public class LevelSelectTests : GameTest
 		ConstInstance.dailyGiftDate = DateTime.Now;
 		ConstInstance.getFreeCoinCount = 1;
 		UnityAdsHandler ads = LevelSelect().unityAdsHandler;
-		UICamera.Notify(ads.adsButton, "OnClick", null);
-		UICamera.Notify(ads.adsButton, "OnClick", null);
+		Click(ads.adsButton);
+		Click(ads.adsButton);
 		Assert.Equal(10, ConstInstance.getPlayerCoin());
 		Assert.False(ads.adsButton.activeSelf);
 		Assert.Equal("No free videos left today", ads.adsText.text);
@@ -221,11 +197,11 @@ public class LevelSelectTests : GameTest
 
 		top.setBackLevel("GameModeSelect");
 		top.setPause(true);
-		UICamera.Notify(top.backButton, "OnClick", null);
+		Click(top.backButton);
 		Engine.Run(1f);
 		Assert.Empty(Engine.LevelLoads);
 		top.setPause(false);
-		UICamera.Notify(top.backButton, "OnClick", null);
+		Click(top.backButton);
 		Engine.Run(1f);
 		Assert.Equal("GameModeSelect", Assert.Single(Engine.LevelLoads).name);
 	}
@@ -271,7 +247,7 @@ public class LevelSelectTests : GameTest
 	/// <summary>A tap on the item; NGUI's centre-on-click moves it to the centre.</summary>
 	void Tap(int item)
 	{
-		UICamera.Notify(shop.gameItems[item].gameObject, "OnClick", null);
+		Click(shop.gameItems[item].gameObject);
 		center.CenterOn(shop.gameItems[item].transform);
 		Engine.Run(0.5f);
 	}
@@ -279,7 +255,7 @@ public class LevelSelectTests : GameTest
 	void Buy(int item)
 	{
 		Tap(item);
-		UICamera.Notify(shop.gameItems[item].gameObject, "OnClick", null);
+		Click(shop.gameItems[item].gameObject);
 	}
 
 	[Fact]
@@ -294,19 +270,19 @@ public class LevelSelectTests : GameTest
 		Assert.Equal("Grenade", shop.itemName.text);
 		Assert.Equal("Explodes for 200 damage.", shop.itemInfo.text);
 		Assert.Equal(1000, ConstInstance.getPlayerCash());
-		UICamera.Notify(shop.gameItems[4].gameObject, "OnClick", null);
+		Click(shop.gameItems[4].gameObject);
 		Assert.Equal(700, ConstInstance.getPlayerCash());
 		Assert.Equal("700", top.cashText.text);
 		Assert.Equal("item_grenade", shop.buyItems[0].spriteName);
 		Assert.False(shop.gameItems[4].moneyText.gameObject.activeSelf);
 
-		UICamera.Notify(shop.buyItems[0].gameObject, "OnClick", null);
+		Click(shop.buyItems[0].gameObject);
 		Assert.Equal(1000, ConstInstance.getPlayerCash());
 		Assert.False(shop.buyItems[0].gameObject.activeSelf);
 
 		Buy(5);
 		Buy(4);
-		UICamera.Notify(shop.transform.Find("Continue").gameObject, "OnClick", null);
+		Click(shop.transform.Find("Continue").gameObject);
 		Engine.Run(1f);
 		Assert.Equal("Stage_Dust", Engine.LevelLoads.Last().name);
 		Assert.Equal(new[] { 5, 4, -1 }, ConstInstance.playerInfo.itemIndex);
@@ -333,7 +309,7 @@ public class LevelSelectTests : GameTest
 		Buy(6);
 		Buy(7);
 		Assert.Equal(new[] { 4, 5, 6 }, shop.getItems());
-		UICamera.Notify(shop.buyItems[0].gameObject, "OnClick", null);
+		Click(shop.buyItems[0].gameObject);
 		Assert.Equal(new[] { 5, 6, -1 }, shop.getItems());
 		Assert.Equal("item_fire_grenade", shop.buyItems[0].spriteName);
 	}
@@ -344,7 +320,7 @@ public class LevelSelectTests : GameTest
 		ConstInstance.updatePlayerCash(1000);
 		ItemShop();
 		Buy(4);
-		UICamera.Notify(top.backButton, "OnClick", null);
+		Click(top.backButton);
 		Engine.Run(1f);
 		Assert.Equal("GameLevelSelect", Engine.LevelLoads.Last().name);
 		ConstInstance.readFile();

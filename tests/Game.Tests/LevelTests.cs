@@ -183,7 +183,7 @@ public class LevelTests : GameTest
 			GameControlZombie level = Level(GameMode.Endless);
 			Play(level);
 			Await(1);
-			ModelHP zombie = HeadShot();
+			HeadShot();
 			ItemHandler item = Object.FindObjectOfType<ItemHandler>();
 			Assert.Equal("Item_" + LevelData.Drop_Item_Prefab[(int)item.itemType], item.name);
 			Assert.InRange((int)item.itemType, 0, 7);

@@ -10,34 +10,8 @@ public class MenuTests : GameTest
 	public MenuTests()
 	{
 		BootState();
-		GameObject bar = new GameObject("TopUI");
-		bar.SetActive(false);
-		top = bar.AddComponent<TopUIHandler>();
-		top.cashText = Widget<UILabel>("Cash", bar);
-		top.coinText = Widget<UILabel>("Coin", bar);
-		top.backButton = Child("Back", bar);
-		bar.SetActive(true);
+		top = TopBar();
 	}
-
-	static GameObject Child(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(string name, GameObject parent) where T : Component => Child(name, parent).AddComponent<T>();
-
-	/// <summary>A button that sends function(button) to target when clicked, as the scene's buttons do.</summary>
-	static GameObject Button(string name, GameObject parent, GameObject target, string function)
-	{
-		UIButtonMessage message = Widget<UIButtonMessage>(name, parent);
-		message.target = target;
-		message.functionName = function;
-		return message.gameObject;
-	}
-
-	static void Click(GameObject go) => UICamera.Notify(go, "OnClick", null);
 
 	/// <summary>A shop card filled as the shop's list fills it from the item table and the player's items.</summary>
 	static GunShopItem Card(GameObject shop, int kind, int row, UIAtlas atlas, UISprite focus)

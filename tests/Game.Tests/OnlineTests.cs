@@ -20,25 +20,8 @@ public class OnlineTests : GameTest
 		base.Dispose();
 	}
 
-	static GameObject Child(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(string name, GameObject parent) where T : Component => Child(name, parent).AddComponent<T>();
-
-	/// <summary>A button under target that sends function(button) to it when clicked, as the scene's buttons do.</summary>
-	static GameObject Button(string name, Component target, string function)
-	{
-		UIButtonMessage button = Widget<UIButtonMessage>(name, target.gameObject);
-		button.target = target.gameObject;
-		button.functionName = function;
-		return button.gameObject;
-	}
-
-	static void Click(GameObject button) => UICamera.Notify(button, "OnClick", null);
+	/// <summary>A button under target that sends function(button) to it when clicked.</summary>
+	static GameObject Button(string name, Component target, string function) => Button(name, target.gameObject, target.gameObject, function);
 
 	static UILabel[] Labels(string name, GameObject parent, int count) => Enumerable.Range(0, count).Select(i => Widget<UILabel>(name + i, parent)).ToArray();
 

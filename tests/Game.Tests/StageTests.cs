@@ -5,15 +5,6 @@ using Xunit;
 public class StageTests : GameTest
 {
 	static GameObject Particle(string name) => Resources.Load<GameObject>("Prefab/particles/WeaponEffect/" + name);
-	static string[] Pooled() => GameObject.Find("EffectAmountManager").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
-
-	static GameObject Child(GameObject parent, string name, Vector3 pos)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = pos;
-		return go;
-	}
 
 	[Fact]
 	public void TheStageLoaderBuildsTheSelectedMapsEnemyPointsBombsAndCamerasInEveryMode()
@@ -34,8 +25,8 @@ public class StageTests : GameTest
 	public void TheStagesHitPointsBurstTheParticleOfTheirSurfaceWhereAnEnemyStrikes()
 	{
 		GameObject stage = new GameObject("Stage");
-		Child(stage, "Dummy_Metal_01", new Vector3(1f, 2f, 3f));
-		Child(stage, "Dummy_01", new Vector3(-1f, 0f, 3f));
+		Child("Dummy_Metal_01", stage).transform.localPosition = new Vector3(1f, 2f, 3f);
+		Child("Dummy_01", stage).transform.localPosition = new Vector3(-1f, 0f, 3f);
 		StageHitPoint points = stage.AddComponent<StageHitPoint>();
 		points.moveEffectKind = EFFECTKIND.Wood;
 		// As the editor's menu filled it from the dummies' names.
@@ -66,7 +57,7 @@ public class StageTests : GameTest
 		enemy.transform.position = new Vector3(0f, 0f, 2f);
 		Collider body = enemy.AddComponent<BoxCollider>();
 		GameObject gun = new GameObject("gun") { layer = LayerMask.NameToLayer("Weapon") };
-		Collider gunCollider = Child(gun, "barrel", Vector3.zero).AddComponent<BoxCollider>();
+		Collider gunCollider = Widget<BoxCollider>("barrel", gun);
 		Engine.Step();
 
 		// As the physics reports what enters the water.
@@ -142,10 +133,12 @@ public class StageTests : GameTest
 	{
 		GameObject banner = new GameObject("ShowStage");
 		ShowStageEvent stage = banner.AddComponent<ShowStageEvent>();
-		stage.DummyLevelBig = Child(banner, "big", new Vector3(-1f, 0f, 0f)).transform;
-		stage.DummyLevelSmall = Child(banner, "small", new Vector3(1f, 0f, 0f)).transform;
+		stage.DummyLevelBig = Child("big", banner).transform;
+		stage.DummyLevelBig.localPosition = new Vector3(-1f, 0f, 0f);
+		stage.DummyLevelSmall = Child("small", banner).transform;
+		stage.DummyLevelSmall.localPosition = new Vector3(1f, 0f, 0f);
 		stage.LevelNumberObject = Enumerable.Range(1, 3).Select(n => new GameObject("Number" + n)).ToArray();
-		stage.Stage2 = Child(banner, "Stage2", Vector3.zero);
+		stage.Stage2 = Child("Stage2", banner);
 		stage.Stage2.SetActive(false);
 
 		// As its animation's events call it.

@@ -85,8 +85,6 @@ public class WeaponTests : GameTest
 		Engine.Run(0.1f);
 	}
 
-	static int Mission(int id) => ConstInstance.missionEventAct[id];
-	static string[] Pooled() => GameObject.Find("EffectAmountManager").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
 
 	[Fact]
 	public void ATouchOnAnEnemyShootsItsBodyOrHeadTheMagazineEmptiesAndReloadsAndTheCrosshairSpreadsAndRecovers()
@@ -150,6 +148,20 @@ public class WeaponTests : GameTest
 		Assert.Equal(1, Mission(MissionData.LEVEL_M_EVENT_BOMB_COMBO));
 	}
 
+	/// <summary>A blast of the kind a metre in front of a zombie of 1000 HP, a tenth of a second on.</summary>
+	static AI_ZOMBIE_BASE Blast(BOOMKIND kind, out EnemyTests.Level level)
+	{
+		Player(out level);
+		EnemyTests.Path(20f, 12f, 5f);
+		AI_ZOMBIE_BASE zombie = EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_FAST_01, 5, 1000f);
+		Engine.Step();
+		Boom_Remover blast = ((GameObject)Object.Instantiate(Resources.Load("Prefab/particles/WeaponEffect/explosion_grenade"))).GetComponent<Boom_Remover>();
+		blast.transform.position = zombie.transform.position + Vector3.back;
+		blast.setBombKind(kind);
+		Engine.Run(0.1f);
+		return zombie;
+	}
+
 	[Theory]
 	[InlineData(BOOMKIND.Normal, HurtKind.GrenadeBomb, -1)]
 	[InlineData(BOOMKIND.Flame, HurtKind.MGL, MissionData.LEVEL_M_EVENT_FLAME_GRENADE)]
@@ -162,17 +174,7 @@ public class WeaponTests : GameTest
 	[InlineData(BOOMKIND.BigBomb, HurtKind.GrenadeBomb, -1)]
 	public void ABlastHurtsTheEnemiesInItsRadiusByItsKindAndCountsItsMission(BOOMKIND kind, HurtKind hurt, int mission)
 	{
-		Player(out EnemyTests.Level level);
-		EnemyTests.Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_FAST_01, 5, 1000f);
-		zombie.gameObject.layer = Enemy;
-		zombie.tag = "Tag_Blood";
-		Engine.Step();
-		Boom_Remover blast = ((GameObject)Object.Instantiate(Resources.Load("Prefab/particles/WeaponEffect/explosion_grenade"))).GetComponent<Boom_Remover>();
-		blast.transform.position = zombie.transform.position + Vector3.back;
-		blast.setBombKind(kind);
-		Engine.Run(0.1f);
-
+		AI_ZOMBIE_BASE zombie = Blast(kind, out EnemyTests.Level level);
 		Assert.Contains("showHitEffect " + hurt, level.calls);
 		// Within 1.8 of its centre a blast does its whole damage to enemies, 50 by default.
 		Assert.Equal(950f, zombie.GetComponent<ModelHP>().getHP());
@@ -184,16 +186,7 @@ public class WeaponTests : GameTest
 	[Fact]
 	public void AFlashBlindsTheEnemiesInItsRadiusWithoutHurtingThem()
 	{
-		Player(out EnemyTests.Level level);
-		EnemyTests.Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_FAST_01, 5, 1000f);
-		zombie.gameObject.layer = Enemy;
-		zombie.tag = "Tag_Blood";
-		Engine.Step();
-		Boom_Remover blast = ((GameObject)Object.Instantiate(Resources.Load("Prefab/particles/WeaponEffect/explosion_grenade"))).GetComponent<Boom_Remover>();
-		blast.transform.position = zombie.transform.position + Vector3.back;
-		blast.setBombKind(BOOMKIND.Flash);
-		Engine.Run(0.1f);
+		AI_ZOMBIE_BASE zombie = Blast(BOOMKIND.Flash, out EnemyTests.Level level);
 		Assert.True(zombie.isFlashed);
 		Assert.Equal(1000f, zombie.GetComponent<ModelHP>().getHP());
 		Assert.Empty(level.calls);
@@ -202,7 +195,7 @@ public class WeaponTests : GameTest
 	[Fact]
 	public void ShotPropsLoseHPAndBreakRaisingTheirEventMissionAndBlast()
 	{
-		InputControl input = Player(out EnemyTests.Level level);
+		Player(out EnemyTests.Level level);
 		int broken = 0;
 		WeaponRemover drum = Prop(RemoveKind.Drum, new Vector3(-2f, 1f, 10f), 60f, () => broken++);
 		WeaponRemover tnt = Prop(RemoveKind.TNTBox, new Vector3(2f, 1f, 10f), 30f, () => broken++);
@@ -242,7 +235,7 @@ public class WeaponTests : GameTest
 	[Fact]
 	public void HitsLeaveTheParticleOfTheSurfaceTheyHit()
 	{
-		InputControl input = Player(out EnemyTests.Level level);
+		Player(out EnemyTests.Level level);
 		GameObject wood = Box("Tag_Wood", new Vector3(-2f, 1f, 10f), Vector3.one);
 		Box("Tag_Metal", new Vector3(2f, 1f, 10f), Vector3.one);
 		Engine.Step();
