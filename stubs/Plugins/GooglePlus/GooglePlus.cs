@@ -30,9 +30,5 @@ public class GooglePlusEventListener : MonoBehaviour
 	public virtual void Update() { }
 	public virtual void LoadPeopleSuccessEvent(string json) { if (Debug.isDebugBuild) Debug.Log("LoadPeopleSuccessEvent: " + json); }
 	public virtual void LoadPeopleFailEvent(string error) { if (Debug.isDebugBuild) Debug.Log("LoadPeopleFailEvent: " + error); }
-	public virtual void destroyChildren(Transform transform)
-	{
-		for (int i = 0; i < transform.childCount; i++)
-			Destroy(transform.GetChild(i).gameObject);
-	}
+	public virtual void destroyChildren(Transform transform) { }
 }

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad, easeOutExpo, easeInOutCirc, easeOutBounce, easeOutBack, easeSpring }
+public enum LeanTweenType { linear, easeOutQuad, easeInQuad, easeInOutQuad, easeOutExpo, easeInOutCirc, easeOutBounce, easeOutBack, easeSpring }
 
 public class LTDescr
 {

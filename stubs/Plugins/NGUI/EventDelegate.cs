@@ -18,11 +18,6 @@ public class EventDelegate
 
 	public EventDelegate() { }
 	public EventDelegate(Callback call) { Set(call); }
-	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
-	public MonoBehaviour target => mTarget;
-	public string methodName => mMethodName;
-	public bool isValid => mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName));
 
 	void Set(Callback call)
 	{

@@ -1,25 +1,19 @@
 // Stand-in for NGUI's button helpers: UIButtonColor (tints its target widget by state), UIButton (runs its
-// onClick list on a click while enabled) and UIButtonMessage (sends a named message on a trigger event).
+// onClick list on a click while enabled) and UIButtonMessage (sends a named message on a click).
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Disabled }
 
 	public GameObject tweenTarget;
-	public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
-	public Color pressed = new Color(0.72f, 0.64f, 0.48f, 1f);
 	public Color disabledColor = Color.grey;
 	public float duration = 0.2f;
 
 	protected State mState = State.Normal;
-	protected Color mDefaultColor = Color.white;
-	protected bool mInitDone;
-
-	public State state { get => mState; set => SetState(value, false); }
-	public Color defaultColor { get { Init(); return mDefaultColor; } set { Init(); mDefaultColor = value; } }
-	public virtual bool isEnabled { get => enabled; set => enabled = value; }
+	Color mDefaultColor = Color.white;
+	bool mInitDone;
 
 	protected virtual void Awake() => Init();
 
@@ -32,15 +26,12 @@ public class UIButtonColor : MonoBehaviour
 		if (w != null) mDefaultColor = w.color;
 	}
 
-	protected virtual void OnHover(bool isOver) { if (isEnabled) SetState(isOver ? State.Hover : State.Normal, false); }
-	protected virtual void OnPress(bool isPressed) { if (isEnabled) SetState(isPressed ? State.Pressed : State.Normal, false); }
-
 	/// <summary>Takes the state and tints the target widget with its colour, at once or over duration.</summary>
-	public virtual void SetState(State state, bool instant)
+	public void SetState(State state, bool instant)
 	{
 		Init();
 		mState = state;
-		Color c = state == State.Hover ? hover : state == State.Pressed ? pressed : state == State.Disabled ? disabledColor : mDefaultColor;
+		Color c = state == State.Disabled ? disabledColor : mDefaultColor;
 		if (tweenTarget == null) return;
 		UIWidget w = tweenTarget.GetComponent<UIWidget>();
 		if (w == null) return;
@@ -59,7 +50,7 @@ public class UIButton : UIButtonColor
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	/// <summary>A disabled button keeps its component but ignores clicks and shows the disabled colour.</summary>
-	public override bool isEnabled
+	public bool isEnabled
 	{
 		get => enabled && mState != State.Disabled;
 		set { if (isEnabled != value) SetState(value ? State.Normal : State.Disabled, false); }
@@ -70,20 +61,12 @@ public class UIButton : UIButtonColor
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
-
 	public GameObject target;
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
 	public bool includeChildren;
 
-	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
-	void OnDoubleClick() { if (trigger == Trigger.OnDoubleClick) Send(); }
-	void OnHover(bool isOver) { if (trigger == (isOver ? Trigger.OnMouseOver : Trigger.OnMouseOut)) Send(); }
-	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
-
 	/// <summary>Sends functionName(this object) to the target (this object when none), or to all its children.</summary>
-	void Send()
+	void OnClick()
 	{
 		if (!enabled || string.IsNullOrEmpty(functionName)) return;
 		GameObject to = target != null ? target : gameObject;

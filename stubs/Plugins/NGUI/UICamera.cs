@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public Camera cachedCamera => GetComponent<Camera>();
-
 	/// <summary>Sends funcName(obj) to the object's components if it is active, as NGUI delivers OnClick,
 	/// OnPress(bool), OnDrag(Vector2), OnScroll(float) and the others.</summary>
 	public static void Notify(GameObject go, string funcName, object obj)

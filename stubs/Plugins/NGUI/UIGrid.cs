@@ -1,81 +1,41 @@
 // Stand-in for NGUI's layout and scrolling helpers: UIGrid and UITable (place their children), UIScrollView,
 // UICenterOnChild (moves the scroll view over frames until the nearest child is centred), UIDraggableCamera
 // and UIDragCamera (a drag on an object moves the camera).
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
-	public float cellWidth = 200f, cellHeight = 200f;
-	public bool sorted, hideInactive = true;
+	public float cellWidth = 200f;
 	/// <summary>Set to lay the children out at the next Update.</summary>
 	public bool repositionNow;
 
 	void Start() => Reposition();
 	void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
 
-	/// <summary>Puts the children in cells, line by line (maxPerLine a line, 0 = one line), downwards and to the right.</summary>
-	public void Reposition()
+	/// <summary>Puts the active children in one line of cells, left to right.</summary>
+	void Reposition()
 	{
-		List<Transform> list = transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf).ToList();
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		int x = 0, y = 0;
-		foreach (Transform t in list)
-		{
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
+		int x = 0;
+		foreach (Transform t in transform)
+			if (t.gameObject.activeSelf) t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
 	}
 }
 
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down, Up }
-
-	public int columns;
-	public Direction direction = Direction.Down;
-	public Vector2 padding = Vector2.zero;
-	public bool sorted, hideInactive = true;
-	public bool repositionNow;
-
 	void Start() => Reposition();
-	void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
 
-	/// <summary>Puts the children in rows of columns (0 = one row), each cell as wide and high as the widgets of
-	/// the largest child in its column and row, plus padding on each side.</summary>
+	/// <summary>Puts the active children in one row, each cell as wide as the child's widgets, tops level.</summary>
 	public void Reposition()
 	{
-		List<Transform> list = transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf).ToList();
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		if (list.Count == 0) return;
-		int cols = columns > 0 ? columns : list.Count, rows = (list.Count + cols - 1) / cols;
-		Bounds[] b = new Bounds[list.Count];
-		float[] colWidth = new float[cols], rowHeight = new float[rows];
-		for (int i = 0; i < list.Count; i++)
+		float x = 0f;
+		foreach (Transform t in transform)
 		{
-			b[i] = NGUIMath.CalculateRelativeWidgetBounds(transform, list[i]);
-			b[i].center -= list[i].localPosition;
-			colWidth[i % cols] = Mathf.Max(colWidth[i % cols], b[i].size.x);
-			rowHeight[i / cols] = Mathf.Max(rowHeight[i / cols], b[i].size.y);
-		}
-		float y = 0f;
-		for (int r = 0; r < rows; r++)
-		{
-			float x = 0f;
-			for (int c = 0; c < cols && r * cols + c < list.Count; c++)
-			{
-				int i = r * cols + c;
-				float py = direction == Direction.Down ? -(y + padding.y) - b[i].max.y : y + padding.y - b[i].min.y;
-				list[i].localPosition = new Vector3(x + padding.x - b[i].min.x, py, list[i].localPosition.z);
-				x += colWidth[c] + padding.x * 2f;
-			}
-			y += rowHeight[r] + padding.y * 2f;
+			if (!t.gameObject.activeSelf) continue;
+			Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, t);
+			b.center -= t.localPosition;
+			t.localPosition = new Vector3(x - b.min.x, -b.max.y, t.localPosition.z);
+			x += b.size.x;
 		}
 	}
 }
@@ -166,10 +126,8 @@ public class UICenterOnChild : MonoBehaviour
 
 public class UIDraggableCamera : MonoBehaviour
 {
-	public Vector2 scale = Vector2.one;
-
 	/// <summary>Moves the camera against the drag, so the content follows the finger.</summary>
-	public void Drag(Vector2 delta) => transform.localPosition -= new Vector3(delta.x * scale.x, delta.y * scale.y, 0f);
+	public void Drag(Vector2 delta) => transform.localPosition -= new Vector3(delta.x, delta.y, 0f);
 }
 
 public class UIDragCamera : MonoBehaviour

@@ -4,7 +4,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-	public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
+	public enum AspectRatioSource { Free, BasedOnWidth }
 
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
@@ -36,12 +36,11 @@ public class UIWidget : MonoBehaviour
 		set
 		{
 			mHeight = Mathf.Max(value, 0);
-			if (keepAspectRatio == AspectRatioSource.BasedOnHeight) mWidth = Mathf.RoundToInt(mHeight * aspectRatio);
-			else if (keepAspectRatio == AspectRatioSource.Free) UpdateAspect();
+			if (keepAspectRatio == AspectRatioSource.Free) UpdateAspect();
 		}
 	}
 
-	protected void UpdateAspect() { if (mWidth > 0 && mHeight > 0) aspectRatio = (float)mWidth / mHeight; }
+	void UpdateAspect() { if (mWidth > 0 && mHeight > 0) aspectRatio = (float)mWidth / mHeight; }
 
 	/// <summary>Pivot as fractions of the size: (0, 0) bottom left, (1, 1) top right.</summary>
 	public Vector2 pivotOffset => new Vector2((int)mPivot % 3 * 0.5f, 1f - (int)mPivot / 3 * 0.5f);
@@ -59,8 +58,8 @@ public class UIWidget : MonoBehaviour
 		}
 	}
 
-	/// <summary>Sets the size to the content's own size in pixels (a widget without such content keeps its size).</summary>
-	public virtual void MakePixelPerfect()
+	/// <summary>Rounds the position to whole pixels; the size stays, as there is no content with a pixel size.</summary>
+	public void MakePixelPerfect()
 	{
 		Vector3 p = transform.localPosition;
 		transform.localPosition = new Vector3(Mathf.Round(p.x), Mathf.Round(p.y), Mathf.Round(p.z));
@@ -97,19 +96,6 @@ public class UISprite : UIWidget
 	public string spriteName { get => mSpriteName; set => mSpriteName = value ?? ""; }
 	public Type type { get => mType; set => mType = value; }
 	public float fillAmount { get => mFillAmount; set => mFillAmount = Mathf.Clamp01(value); }
-
-	/// <summary>Takes the sprite's size from its atlas, when the atlas knows the sprite.</summary>
-	public override void MakePixelPerfect()
-	{
-		base.MakePixelPerfect();
-		UISpriteData sp = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
-		if (sp == null || mType == Type.Sliced || mType == Type.Tiled) return;
-		AspectRatioSource keep = keepAspectRatio;
-		keepAspectRatio = AspectRatioSource.Free;
-		width = sp.width;
-		height = sp.height;
-		keepAspectRatio = keep;
-	}
 }
 
 public class UITexture : UIWidget

@@ -1,6 +1,5 @@
 // Stand-in for Prime31's Flurry analytics plugin: the session and the events the game logs are kept here
-// (sessionApiKey, sessionStarts, continueSessionMillis, events, pageViews); there is no analytics server, so
-// nothing is sent.
+// (sessionStarts, continueSessionMillis, events); there is no analytics server, so nothing is sent.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,20 +7,17 @@ namespace Prime31
 {
 	public static class FlurryAnalytics
 	{
-		public static string sessionApiKey { get; private set; }
 		public static int sessionStarts { get; private set; }
 		public static long continueSessionMillis { get; private set; }
-		public static int pageViews { get; private set; }
 		/// <summary>The logged events in order: the name and a copy of the parameters.</summary>
 		public static readonly List<KeyValuePair<string, Dictionary<string, string>>> events = new List<KeyValuePair<string, Dictionary<string, string>>>();
 
-		static FlurryAnalytics() { Engine.OnReset += () => { sessionApiKey = null; sessionStarts = pageViews = 0; continueSessionMillis = 0; events.Clear(); }; }
+		static FlurryAnalytics() { Engine.OnReset += () => { sessionStarts = 0; continueSessionMillis = 0; events.Clear(); }; }
 
 		public static void setContinueSessionMillis(long milliseconds) => continueSessionMillis = milliseconds;
-		// The second argument, a plugin option, changes nothing here.
-		public static void startSession(string apiKey, bool option) { sessionApiKey = apiKey; sessionStarts++; }
+		public static void startSession(string apiKey, bool option) => sessionStarts++;
 		public static void logEvent(string eventName, Dictionary<string, string> parameters) =>
 			events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, new Dictionary<string, string>(parameters)));
-		public static void onPageView() => pageViews++;
+		public static void onPageView() { }
 	}
 }
