@@ -8,6 +8,15 @@ public partial class LevelData : MonoBehaviour
     // ----------------------------------------------
     //  Level_Data , Item_Data , GanData ,NPC_DATA
     // ----------------------------------------------
+
+    /// <summary>
+    /// Static fields are not serialized by Unity anyway; every value here starts at zero and is
+    /// shared by all instances until code assigns it.
+    /// </summary>
+    [System.NonSerialized]
+    public static int Achievement_ID_Endless_120 = 0;
+    [System.NonSerialized]
+    public static int LeaderBoard_ID_Total_Kills = 0;
 	
 	public static int ITEM_LARGE_TEXTURE;
 	public static int SKILL_VALUE1;
