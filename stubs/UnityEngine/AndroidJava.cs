@@ -30,7 +30,6 @@ namespace UnityEngine
 			: Engine.DeviceAnswers.TryGetValue(className + "." + name, out object v) ? (T)Convert.ChangeType(v, typeof(T)) : default;
 
 		public void Call(string method, params object[] args) => Send(method, args);
-		public T Call<T>(string method, params object[] args) { Send(method, args); return Answer<T>(method); }
 		public void CallStatic(string method, params object[] args) => Send(method, args);
 		public T CallStatic<T>(string method, params object[] args) { Send(method, args); return Answer<T>(method); }
 		public T GetStatic<T>(string field) { Record(className + "." + field, null); return Answer<T>(field); }

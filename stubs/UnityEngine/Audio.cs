@@ -5,24 +5,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
-
 	public class AudioClip : Object
 	{
 		/// <summary>A placeholder clip lasts a second unless the host sets its length.</summary>
 		public float length { get; set; } = 1f;
-		public int channels => 1;
-		public int frequency => 44100;
-		public int samples => (int)(length * frequency);
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true, ignoreListenerPause, ignoreListenerVolume, bypassEffects;
-		public float volume = 1f, pitch = 1f, minDistance = 1f, maxDistance = 500f, panLevel = 1f, spread, dopplerLevel = 1f;
+		public bool loop, playOnAwake = true, bypassEffects;
+		public float volume = 1f, pitch = 1f;
 		public int priority = 128;
-		public AudioRolloffMode rolloffMode;
 		[System.NonSerialized] bool playing, paused;
 		[System.NonSerialized] float delay;
 		[System.NonSerialized] readonly List<float> oneShots = new List<float>();
@@ -37,7 +31,6 @@ namespace UnityEngine
 			delay = delaySamples / 44100f;
 			if (clip != null) Engine.PlayedSounds.Add(clip.name);
 		}
-		public void PlayDelayed(float seconds) { Play(); delay = seconds; }
 		public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
 		public void PlayOneShot(AudioClip c, float volumeScale)
 		{
@@ -48,24 +41,12 @@ namespace UnityEngine
 		public void Stop() { playing = false; paused = false; time = 0f; oneShots.Clear(); }
 		public void Pause() { if (playing) paused = true; }
 
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-		{
-			if (clip == null) return;
-			GameObject g = new GameObject("One shot audio");
-			g.transform.position = position;
-			AudioSource s = g.AddComponent<AudioSource>();
-			s.clip = clip; s.volume = volume;
-			s.Play();
-			Object.Destroy(g, clip.length);
-		}
-
 		internal override void Awoken() { if (playOnAwake && enabled && clip != null) Play(); }
 
 		internal override void Animate()
 		{
 			if (!enabled) return;
-			if (AudioListener.pause && !ignoreListenerPause) return;
+			if (AudioListener.pause) return;
 			float dt = Time.unscaledDeltaTime * Mathf.Abs(pitch);
 			for (int i = oneShots.Count - 1; i >= 0; i--)
 				if ((oneShots[i] -= dt) <= 0f) oneShots.RemoveAt(i);
@@ -82,6 +63,5 @@ namespace UnityEngine
 	public class AudioListener : Behaviour
 	{
 		public static bool pause;
-		public static float volume = 1f;
 	}
 }

@@ -1,5 +1,5 @@
 // The stand-in engine's host side (not Unity API): the world, the frame loop, lifecycle messages by
-// reflection, coroutines, Invoke, Instantiate/Destroy, level loading and the host's input feed.
+// reflection, coroutines, Instantiate/Destroy, level loading and the host's input feed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,21 +12,16 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal string methodName;
 		internal bool done, atEndOfFrame;
 		internal int resumeFrame;
 		internal float resumeTime;
 		internal Coroutine waitFor;
-		internal object waitAsync;
-		IEnumerator root;
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
-		internal bool Holds(IEnumerator routine) => ReferenceEquals(root, routine);
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 	}
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public static class Engine
 	{
@@ -47,12 +42,10 @@ namespace UnityEngine
 		/// or kept from the game's setX(value) calls for getX. Unanswered methods give no value.</summary>
 		public static readonly Dictionary<string, object> DeviceAnswers = new Dictionary<string, object>();
 		public static readonly List<string> OpenedURLs = new List<string>();
-		/// <summary>Names of the audio clips that started playing (Play, PlayOneShot, PlayClipAtPoint), in order.</summary>
+		/// <summary>Names of the audio clips that started playing (Play, PlayOneShot), in order.</summary>
 		public static readonly List<string> PlayedSounds = new List<string>();
 		/// <summary>Texts of the GUI / GUILayout buttons drawn by the last frame's OnGUI.</summary>
 		public static IReadOnlyList<string> GUIButtons => GUI.drawn;
-		public static bool QuitRequested;
-		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		/// <summary>Raised by Reset so that plugin stand-ins can clear their own static state.</summary>
 		public static event Action OnReset;
 
@@ -60,50 +53,41 @@ namespace UnityEngine
 		internal static bool inStep;
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour owner, string method, float time, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
 		static readonly List<(Object obj, float time)> pendingDestroy = new List<(Object, float)>();
 		static readonly List<LevelLoad> pendingLoads = new List<LevelLoad>();
 		static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 
-		/// <summary>Empties the world and resets time, input, screen, platform and records. dataDir, when given,
+		/// <summary>Empties the world and resets time, input and records. dataDir, when given,
 		/// becomes Application.persistentDataPath (else env GAME_DATA_DIR, else a folder under the temp dir).</summary>
 		public static void Reset(string dataDir = null)
 		{
 			// The world ends as a quitting game's does: OnDisable and OnDestroy run on what is left.
 			foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null)) DestroyNow(g);
-			scene.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
+			scene.Clear(); coroutines.Clear(); pendingDestroy.Clear(); pendingLoads.Clear();
 			sceneBuilders.Clear(); Errors.Clear(); LevelLoads.Clear(); DeviceCalls.Clear(); DeviceAnswers.Clear(); OpenedURLs.Clear(); PlayedSounds.Clear();
-			GUI.ResetState(); LayerMask.ResetNames(); Physics.ResetState(); AudioListener.pause = false; AudioListener.volume = 1f;
+			GUI.ResetState(); LayerMask.ResetNames(); Physics.ResetState(); AudioListener.pause = false;
 			Advertisements.Advertisement.ResetState();
-			QuitRequested = false; inStep = false;
-			Platform = RuntimePlatform.Android;
+			inStep = false;
 			Application.dataDirOverride = dataDir;
 			Application.loadedLevelName = "";
 			Time.ResetClock();
 			Input.ResetState();
-			Screen.width = 1280; Screen.height = 720;
 			Random.InitState(0);
 			Resources.ClearCache();
 			OnReset?.Invoke();
 		}
 
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
 
 		/// <summary>Loads a level now, as the host does for the first scene.</summary>
-		public static void LoadScene(string name, bool additive = false)
-		{
-			LevelLoads.Add(new LevelLoad { name = name, additive = additive });
-			DoLoad(new LevelLoad { name = name, additive = additive });
-		}
+		public static void LoadScene(string name, bool additive = false) => RequestLevel(name, additive);
 
 		// Input feed: a press or release takes effect at the next frame.
 		public static void PressKey(KeyCode key) => Input.Queue(key, true);
 		public static void ReleaseKey(KeyCode key) => Input.Queue(key, false);
 		public static void SetMouse(Vector3 position, bool buttonDown) => Input.QueueMouse(position, buttonDown);
 		public static void SetTouches(params Touch[] touches) => Input.touchesNow = touches;
-		public static void SetAcceleration(Vector3 acceleration) => Input.acceleration = acceleration;
 		/// <summary>In the next frame's OnGUI, GUI.Button / GUILayout.Button with this text returns true.</summary>
 		public static void ClickGUI(string text) => GUI.QueueClick(text);
 		/// <summary>Sends OnApplicationPause(paused) to every behaviour, as the device does when the app leaves or returns.</summary>
@@ -113,7 +97,7 @@ namespace UnityEngine
 				if (mb.awoken && !mb.destroyed && mb.go.activeInHierarchy) CallMessage(mb, "OnApplicationPause", paused, out _);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, animation/audio/particles, LateUpdate, OnGUI, end of frame, destroys, level loads.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, animation/audio/particles, LateUpdate, OnGUI, end of frame, destroys, level loads.</summary>
 		public static void Step(float deltaTime = 1f / 60f)
 		{
 			inStep = true;
@@ -125,7 +109,6 @@ namespace UnityEngine
 					if (!mb.started && mb.awoken && Live(mb)) { mb.started = true; CallMessage(mb, "Start", null, out _); }
 				Phase("FixedUpdate");
 				Phase("Update");
-				RunInvokes();
 				RunCoroutines(false);
 				foreach (Component c in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList())
 					if (!c.destroyed) c.Animate();
@@ -181,10 +164,8 @@ namespace UnityEngine
 			return methodCache[(type, name)] = found;
 		}
 
-		internal static bool HasMessage(Component c, string name) => FindMethod(c.GetType(), name) != null;
-
 		/// <summary>Calls a message on a behaviour; an IEnumerator result runs as a coroutine. Exceptions are logged, as Unity does.</summary>
-		internal static object CallMessage(MonoBehaviour mb, string name, object arg, out bool found, bool asCoroutine = true)
+		internal static object CallMessage(MonoBehaviour mb, string name, object arg, out bool found)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name);
 			found = m != null;
@@ -193,7 +174,7 @@ namespace UnityEngine
 			try { result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			catch (ArgumentException e) { Debug.LogException(e); }
-			if (asCoroutine && result is IEnumerator routine) StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine) StartCoroutine(mb, routine);
 			return result;
 		}
 
@@ -285,13 +266,12 @@ namespace UnityEngine
 				if (mb.enableCalled) Enable(mb, false);
 				if (mb.awoken) CallMessage(mb, "OnDestroy", null, out _);
 				coroutines.RemoveAll(co => co.owner == mb);
-				invokes.RemoveAll(i => i.owner == mb);
 			}
 			c.destroyed = true;
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName = null)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.go.activeInHierarchy)
@@ -299,20 +279,20 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine(mb, routine) { methodName = methodName };
+			Coroutine co = new Coroutine(mb, routine);
 			coroutines.Add(co);
 			Advance(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, Func<Coroutine, bool> which)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == mb && which(c)).ToList()) { co.done = true; coroutines.Remove(co); }
+			foreach (Coroutine co in coroutines.Where(c => c.owner == mb).ToList()) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Advance(Coroutine co)
 		{
-			co.waitFor = null; co.waitAsync = null; co.atEndOfFrame = false;
+			co.waitFor = null; co.atEndOfFrame = false;
 			co.resumeFrame = Time.frameCount + 1; co.resumeTime = 0f;
 			while (co.stack.Count > 0)
 			{
@@ -327,7 +307,7 @@ namespace UnityEngine
 				if (cur is Coroutine other) { if (other.done) continue; co.waitFor = other; return; }
 				if (cur is WaitForSeconds w) co.resumeTime = Time.time + w.seconds;
 				else if (cur is WaitForEndOfFrame) co.atEndOfFrame = true;
-				else if (cur is AsyncOperation || cur is WWW) co.waitAsync = cur;
+				// Anything else (null, a WWW or an AsyncOperation, which are done at once) waits for the next frame.
 				return;
 			}
 			co.done = true;
@@ -342,27 +322,8 @@ namespace UnityEngine
 				if (co.owner.destroyed || !co.owner.go.activeInHierarchy) { coroutines.Remove(co); continue; }
 				bool due = endOfFrame ? co.atEndOfFrame
 					: !co.atEndOfFrame && Time.frameCount >= co.resumeFrame && Time.time >= co.resumeTime
-					  && (co.waitFor == null || co.waitFor.done)
-					  && (co.waitAsync == null || (co.waitAsync is WWW www ? www.isDone : ((AsyncOperation)co.waitAsync).isDone));
+					  && (co.waitFor == null || co.waitFor.done);
 				if (due) Advance(co);
-			}
-		}
-
-		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) => invokes.Add((mb, method, Time.time + time, repeat));
-		internal static void CancelInvokes(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
-		internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.owner == mb && i.method == method);
-
-		static void RunInvokes()
-		{
-			foreach (var inv in invokes.ToList())
-			{
-				if (inv.time > Time.time || !invokes.Contains(inv)) continue;
-				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
-				if (!inv.owner.go.activeInHierarchy) continue;
-				invokes.Remove(inv);
-				if (inv.repeat > 0f) invokes.Add((inv.owner, inv.method, inv.time + inv.repeat, inv.repeat));
-				CallMessage(inv.owner, inv.method, null, out _);
 			}
 		}
 
@@ -381,13 +342,12 @@ namespace UnityEngine
 			{
 				foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null && !g.keepOnLoad)) DestroyNow(g);
 				Application.loadedLevelName = l.name;
-				Time.levelLoadTime = Time.time;
 			}
 			if (sceneBuilders.TryGetValue(l.name, out Action build)) build();
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -399,16 +359,12 @@ namespace UnityEngine
 			}
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			Transform src = srcRoot.transform;
-			GameObject root = CopyTree(src, map, parent);
+			GameObject root = CopyTree(src, map, null);
 			root.name = srcRoot.name + "(Clone)";
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-			if (parent == null)
-			{
-				root.transform.position = position ?? src.position;
-				root.transform.rotation = rotation ?? src.rotation;
-			}
-			else if (position.HasValue) { root.transform.position = position.Value; root.transform.rotation = rotation.Value; }
+			root.transform.position = position ?? src.position;
+			root.transform.rotation = rotation ?? src.rotation;
 			if (root.activeInHierarchy)
 				foreach (Transform t in root.transform.Descendants().ToList())
 					if (t.gameObject.activeInHierarchy)

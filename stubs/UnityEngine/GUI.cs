@@ -5,12 +5,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class GUILayoutOption
-	{
-		internal readonly bool isWidth;
-		internal readonly float value;
-		internal GUILayoutOption(bool isWidth, float value) { this.isWidth = isWidth; this.value = value; }
-	}
+	// Layout is not computed: options are accepted and ignored.
+	public sealed class GUILayoutOption { }
 
 	public static class GUI
 	{
@@ -40,7 +36,7 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		public static bool Button(string text, params GUILayoutOption[] options) => GUI.Clicked(text, null);
-		public static GUILayoutOption Width(float width) => new GUILayoutOption(true, width);
-		public static GUILayoutOption Height(float height) => new GUILayoutOption(false, height);
+		public static GUILayoutOption Width(float width) => new GUILayoutOption();
+		public static GUILayoutOption Height(float height) => new GUILayoutOption();
 	}
 }

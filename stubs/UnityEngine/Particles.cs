@@ -7,20 +7,16 @@ namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
-		public float duration = 5f, startLifetime = 5f, startSpeed = 5f, startSize = 1f, startDelay, startRotation;
-		public float playbackSpeed = 1f, emissionRate = 10f, gravityModifier;
-		public Color startColor = Color.white;
+		public float duration = 5f, startLifetime = 5f, startSize = 1f, startDelay;
+		public float playbackSpeed = 1f, emissionRate = 10f;
 		public bool loop = true, playOnAwake = true, enableEmission = true;
 		public int maxParticles = 1000;
-		[System.NonSerialized] bool playing, paused, emitting;
+		[System.NonSerialized] bool playing, emitting;
 		[System.NonSerialized] float emitCarry;
 		[System.NonSerialized] readonly List<float> ages = new List<float>();
 		public float time { get; set; }
 
-		public bool isPlaying => playing && !paused;
-		public bool isPaused => paused;
-		public bool isStopped => !playing && ages.Count == 0;
-		public int particleCount => ages.Count;
+		public bool isPlaying => playing;
 
 		IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
 		public void Play() => Play(true);
@@ -29,24 +25,17 @@ namespace UnityEngine
 			foreach (ParticleSystem p in Systems(withChildren))
 			{
 				if (!p.playing) { p.time = 0f; p.emitCarry = 0f; }
-				p.playing = p.emitting = true; p.paused = false;
+				p.playing = p.emitting = true;
 			}
 		}
 		public void Stop() => Stop(true);
-		public void Stop(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) { p.playing = p.emitting = p.paused = false; } }
-		public void Pause() => Pause(true);
-		public void Pause(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) if (p.playing) p.paused = true; }
-		public void Clear() => Clear(true);
-		public void Clear(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) p.ages.Clear(); }
+		public void Stop(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) { p.playing = p.emitting = false; } }
 		public void Emit(int count) { for (int i = 0; i < count && ages.Count < maxParticles; i++) ages.Add(0f); }
-		public bool IsAlive() => IsAlive(true);
-		public bool IsAlive(bool withChildren) => Systems(withChildren).Any(p => p.playing || p.ages.Count > 0);
 
 		internal override void Awoken() { if (playOnAwake) Play(false); }
 
 		internal override void Animate()
 		{
-			if (paused) return;
 			float dt = Time.deltaTime * playbackSpeed;
 			for (int i = ages.Count - 1; i >= 0; i--)
 				if ((ages[i] += dt) >= startLifetime) ages.RemoveAt(i);
@@ -71,8 +60,8 @@ namespace UnityEngine
 
 	public struct Particle
 	{
-		public Vector3 position, velocity, angularVelocity;
-		public float energy, startEnergy, size, rotation;
+		public Vector3 position, velocity;
+		public float energy, startEnergy, size;
 		public Color color;
 	}
 
@@ -80,14 +69,11 @@ namespace UnityEngine
 	{
 		public bool emit = true, enabled = true, useWorldSpace = true;
 		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
-		public Vector3 worldVelocity, localVelocity, rndVelocity;
+		public Vector3 worldVelocity, localVelocity;
 		[System.NonSerialized] List<Particle> live = new List<Particle>();
 		[System.NonSerialized] float emitCarry;
 
-		public int particleCount => live.Count;
 		public Particle[] particles { get => live.ToArray(); set => live = value.Where(p => p.energy > 0f).ToList(); }
-		public void ClearParticles() => live.Clear();
-		public void Emit() => Emit((int)Mathf.Round(Random.Range(minEmission, maxEmission)));
 		public void Emit(int count)
 		{
 			for (int i = 0; i < count; i++)
@@ -124,8 +110,6 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public int[] triangles = new int[0];
 		public int vertexCount => vertices.Length;
-		public Bounds bounds;
 	}
 }

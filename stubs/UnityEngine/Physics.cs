@@ -26,8 +26,6 @@ namespace UnityEngine
 			if (!added.Contains(layerName)) { if (added.Count >= 24) return -1; added.Add(layerName); }
 			return 8 + added.IndexOf(layerName);
 		}
-		public static string LayerToName(int layer) =>
-			layer >= 0 && layer < builtIn.Length ? builtIn[layer] ?? "" : layer >= 8 && layer - 8 < added.Count ? added[layer - 8] : "";
 		public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
 	}
 
@@ -40,32 +38,25 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider { get; internal set; }
 		public Transform transform => collider == null ? null : collider.transform;
-		public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
 	}
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Vector3 point;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity;
 		public Transform transform => collider == null ? null : collider.transform;
-		public GameObject gameObject => collider == null ? null : collider.gameObject;
-		public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 		public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Physics.Hit(this, ray, maxDistance, out hitInfo);
 	}
 
 	public class BoxCollider : Collider
@@ -74,45 +65,10 @@ namespace UnityEngine
 		public override Bounds bounds => Bounds.Around(transform, center, size);
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public override Bounds bounds
-		{
-			get { Vector3 s = transform.lossyScale; return new Bounds(transform.TransformPoint(center), Vector3.one * 2f * radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)))); }
-		}
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
-		public override Bounds bounds
-		{
-			get
-			{
-				Vector3 size = Vector3.one * 2f * radius;
-				size[direction] = Mathf.Max(height, 2f * radius);
-				return Bounds.Around(transform, center, size);
-			}
-		}
-	}
-
-	/// <summary>Its bounds are those of the renderer on its object (a unit cube when there is none).</summary>
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh;
-		public bool convex;
-		public override Bounds bounds => GetComponent<Renderer>() is Renderer r ? r.bounds : Bounds.Around(transform, Vector3.zero, Vector3.one);
-	}
-
 	public class CharacterController : Collider
 	{
-		public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
+		public float height = 2f, radius = 0.5f, skinWidth = 0.08f;
 		public Vector3 center;
-		public bool detectCollisions = true;
 		public Vector3 velocity { get; private set; }
 		public bool isGrounded { get; private set; }
 		public CollisionFlags collisionFlags { get; private set; }
@@ -133,25 +89,17 @@ namespace UnityEngine
 		public bool SimpleMove(Vector3 speed) { Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime); return isGrounded; }
 	}
 
-	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
-
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
-		public RigidbodyConstraints constraints;
-		[NonSerialized] bool sleeping;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f;
+		public bool useGravity = true, isKinematic, freezeRotation;
 
 		Vector3 Change(Vector3 f, ForceMode mode) =>
 			mode == ForceMode.Force ? f * Time.fixedDeltaTime / mass : mode == ForceMode.Acceleration ? f * Time.fixedDeltaTime : mode == ForceMode.Impulse ? f / mass : f;
 		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z), ForceMode.Force);
-		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) { velocity += Change(force, mode); sleeping = false; } }
+		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += Change(force, mode); }
 		public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force));
-		public void AddRelativeForce(Vector3 force, ForceMode mode) => AddForce(transform.TransformDirection(force), mode);
 		public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForceAtPosition(force, position, ForceMode.Force);
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)
 		{
@@ -160,7 +108,7 @@ namespace UnityEngine
 		}
 		public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
 		public void AddTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z), ForceMode.Force);
-		public void AddTorque(Vector3 torque, ForceMode mode) { if (!isKinematic && !freezeRotation) { angularVelocity += Change(torque, mode); sleeping = false; } }
+		public void AddTorque(Vector3 torque, ForceMode mode) { if (!isKinematic && !freezeRotation) angularVelocity += Change(torque, mode); }
 		public void AddRelativeTorque(Vector3 torque) => AddTorque(transform.TransformDirection(torque));
 		public void AddRelativeTorque(float x, float y, float z) => AddRelativeTorque(new Vector3(x, y, z));
 		// Unity's falloff: the full force at the centre, none at the radius; a radius of 0 reaches any distance.
@@ -175,11 +123,7 @@ namespace UnityEngine
 			float scale = radius > 0f ? 1f - dist / radius : 1f;
 			AddForce((dist > 1e-5f ? d / dist : Vector3.up) * force * scale, mode);
 		}
-		public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() => sleeping = false;
-		public bool IsSleeping() => sleeping;
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion r) => transform.rotation = r;
+		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
 	}
 
 	[Serializable]
@@ -191,8 +135,7 @@ namespace UnityEngine
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 anchor, axis = Vector3.right, connectedAnchor;
-		public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
+		public Vector3 anchor, axis = Vector3.right;
 	}
 
 	public class CharacterJoint : Joint
@@ -203,7 +146,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
+		public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		internal static void ResetState() { gravity = new Vector3(0f, -9.81f, 0f); ignored.Clear(); }
@@ -240,9 +183,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers);
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => RaycastAll(ray, maxDistance, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => RaycastAll(new Ray(origin, direction), maxDistance, layerMask);
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
@@ -251,31 +192,19 @@ namespace UnityEngine
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
 			hitInfo = hits.FirstOrDefault();
 			return hits.Length > 0;
 		}
-		public static bool Raycast(Ray ray, float maxDistance) => Raycast(ray, out _, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask) => Raycast(ray, out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _, Mathf.Infinity, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(new Ray(origin, direction), out _, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) =>
 			Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 
-		public static bool Linecast(Vector3 start, Vector3 end) => Linecast(start, end, out _, DefaultRaycastLayers);
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) => Linecast(start, end, out _, layerMask);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Linecast(start, end, out hitInfo, DefaultRaycastLayers);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) =>
 			Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude, layerMask);
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, AllLayers);
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
 			Colliders(layerMask).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray();
 	}

@@ -18,12 +18,10 @@ namespace UnityEngine
 		}
 		public float aspect => pixelRect.height == 0f ? 1f : pixelRect.width / pixelRect.height;
 		public bool orthographic;
-		public float orthographicSize = 5f, depth;
-		public int cullingMask = -1;
+		public float orthographicSize = 5f;
 
 		public static Camera main =>
 			Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.CompareTag("MainCamera"));
-		public static Camera[] allCameras => Object.FindObjectsOfType<Camera>().Where(c => c.enabled).OrderBy(c => c.depth).ToArray();
 
 		// Viewport: (0,0) bottom left, (1,1) top right; z is the distance in front of the camera.
 		public Vector3 WorldToViewportPoint(Vector3 p)
@@ -62,8 +60,8 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 	public class Texture2D : Texture
 	{
@@ -85,28 +83,19 @@ namespace UnityEngine
 			foreach (var p in source.properties) properties[p.Key] = p.Value;
 		}
 		T Get<T>(string property, T otherwise) => properties.TryGetValue(property, out object v) && v is T t ? t : otherwise;
-		public bool HasProperty(string property) => properties.ContainsKey(property);
 		public void SetFloat(string property, float value) => properties[property] = value;
 		public void SetVector(string property, Vector4 value) => properties[property] = value;
-		public float GetFloat(string property) => Get(property, 0f);
-		public Vector4 GetVector(string property) => Get(property, new Vector4());
 		public void SetColor(string property, Color value) => properties[property] = value;
 		public Color GetColor(string property) => Get(property, Color.white);
-		public void SetTexture(string property, Texture value) => properties[property] = value;
-		public Texture GetTexture(string property) => Get<Texture>(property, null);
 		public void SetTextureOffset(string property, Vector2 value) => properties[property + "_ST.offset"] = value;
 		public Vector2 GetTextureOffset(string property) => Get(property + "_ST.offset", Vector2.zero);
-		public void SetTextureScale(string property, Vector2 value) => properties[property + "_ST.scale"] = value;
-		public Vector2 GetTextureScale(string property) => Get(property + "_ST.scale", Vector2.one);
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-		public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true, castShadows = true, receiveShadows = true;
+		public bool enabled = true;
 		/// <summary>The mesh's bounds in the object's own space: a unit cube unless the host sets it.</summary>
 		public Bounds localBounds = new Bounds(Vector3.zero, Vector3.one);
 		[SerializeField] Material[] m_Materials = new Material[0];
@@ -128,17 +117,11 @@ namespace UnityEngine
 			get => m_Materials.Length > 0 ? m_Materials[0] : null;
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
 		}
-		public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
-		// As in Unity, the first use of material(s) gives this renderer its own copies.
+		// As in Unity, the first use of material gives this renderer its own copies.
 		public Material material
 		{
 			get { Instance(); return sharedMaterial; }
 			set { sharedMaterial = value; instanced = true; }
-		}
-		public Material[] materials
-		{
-			get { Instance(); return sharedMaterials; }
-			set { sharedMaterials = value; instanced = true; }
 		}
 		void Instance()
 		{
@@ -152,36 +135,20 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public enum LightType { Spot, Directional, Point }
-
-	public class Light : Behaviour
-	{
-		public LightType type = LightType.Point;
-		public Color color = Color.white;
-		public float intensity = 1f, range = 10f, spotAngle = 30f;
-	}
-
 	public class GUIElement : Behaviour { }
 
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 	}
-
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
 	public class GUIText : GUIElement
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public int fontSize;
 		Material m_Material;
 		/// <summary>The font's material unless one is set.</summary>
 		public Material material { get => m_Material ??= new Material((Shader)null) { name = "Font Material" }; set => m_Material = value; }
-		public TextAnchor anchor;
-		public Vector2 pixelOffset;
 	}
 
 	public static class Graphics

@@ -16,12 +16,10 @@ namespace UnityEngine
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		internal static float levelLoadTime;
-		public static float timeSinceLevelLoad => time - levelLoadTime;
 
 		internal static void ResetClock()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = levelLoadTime = 0f;
+			deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 			fixedDeltaTime = 0.02f;
@@ -44,8 +42,7 @@ namespace UnityEngine
 		internal static string dataDirOverride;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int targetFrameRate = -1;
-		public static RuntimePlatform platform => Engine.Platform;
-		public static bool isEditor => false;
+		public static RuntimePlatform platform => RuntimePlatform.Android;
 
 		public static string persistentDataPath
 		{
@@ -61,13 +58,12 @@ namespace UnityEngine
 		public static void LoadLevel(string name) => Engine.RequestLevel(name, false);
 		public static void LoadLevelAdditive(string name) => Engine.RequestLevel(name, true);
 		public static void OpenURL(string url) => Engine.OpenedURLs.Add(url);
-		public static void Quit() => Engine.QuitRequested = true;
 	}
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
+		public static int width => 1280;
+		public static int height => 720;
 	}
 
 	public static class SystemInfo
@@ -82,15 +78,12 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild => Environment.GetEnvironmentVariable("GAME_DEBUG") == "1";
 		public static void Log(object message) => Console.Error.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message)
 		{
 			Engine.Errors.Add(message?.ToString());
 			Console.Error.WriteLine("Error: " + message);
 		}
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e)
 		{
 			Engine.Errors.Add(e.ToString());
@@ -112,10 +105,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -125,8 +115,6 @@ namespace UnityEngine
 		static readonly List<(KeyCode key, bool press)> queue = new List<(KeyCode, bool)>();
 		internal static Touch[] touchesNow = new Touch[0];
 		public static Vector3 mousePosition { get; private set; }
-		/// <summary>The device lying flat, screen up, unless the host sets it (Engine.SetAcceleration).</summary>
-		public static Vector3 acceleration { get; internal set; } = new Vector3(0f, 0f, -1f);
 		static Vector3? queuedMouse;
 
 		internal static void ResetState()
@@ -134,7 +122,6 @@ namespace UnityEngine
 			held.Clear(); down.Clear(); up.Clear(); queue.Clear();
 			touchesNow = new Touch[0];
 			mousePosition = Vector3.zero;
-			acceleration = new Vector3(0f, 0f, -1f);
 			queuedMouse = null;
 		}
 
@@ -181,9 +168,7 @@ namespace UnityEngine
 			if (name.Length == 1 && (char.IsDigit(name[0]) || (name[0] >= 'a' && name[0] <= 'z'))) return (KeyCode)name[0];
 			throw new ArgumentException("Input Key named: " + name + " is unknown");
 		}
-		public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
 		// Unity's default input axes: Fire1 = left Ctrl or mouse 0, Fire2 = left Alt or mouse 1, Fire3 = left Shift or mouse 2, Jump = space.
 		static KeyCode[] Button(string name) =>
 			name == "Fire1" ? new[] { KeyCode.LeftControl, KeyCode.Mouse0 } : name == "Fire2" ? new[] { KeyCode.LeftAlt, KeyCode.Mouse1 }
@@ -192,16 +177,11 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) => Array.Exists(Button(buttonName), held.Contains);
 		public static int touchCount => touchesNow.Length;
 		public static Touch GetTouch(int index) => touchesNow[index];
-		public static Touch[] touches => (Touch[])touchesNow.Clone();
 	}
-
-	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, Repaint = 7, Layout = 8 }
 
 	public class Event
 	{
 		public static Event current { get; internal set; }
-		public EventType type = EventType.Repaint;
 		public Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-		public void Use() { }
 	}
 }
