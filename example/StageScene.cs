@@ -15,8 +15,9 @@ public static class StageScene
 	}
 
 	/// <summary>The camera at the player's eyes down the street (+z); the player tagged Player with the level's
-	/// control, the input and the weapons; the HUD and the dialogs with their handlers; the music, the stage's hit
-	/// points and the stage loader. Everything is wired first and wakes together, as a loaded scene does.</summary>
+	/// control, the input and the weapons with their hit particles and blast effects; the HUD with its reload,
+	/// grenade and item buttons, and the dialogs with their handlers; the music, the stage's hit points and the
+	/// stage loader. Everything is wired first and wakes together, as a loaded scene does.</summary>
 	public static GameControlZombie Build()
 	{
 		// The first layer the game names after the built-in ones: the NPC prefabs sit on it.
@@ -47,12 +48,17 @@ public static class StageScene
 		WeaponsManager weapons = player.AddComponent<WeaponsManager>();
 		foreach (EFFECTKIND kind in new[] { EFFECTKIND.Wood, EFFECTKIND.Metal, EFFECTKIND.Water, EFFECTKIND.Blood, EFFECTKIND.Dust, EFFECTKIND.Helmet })
 			weapons.particleGOs[(int)kind] = Resources.Load<GameObject>("Prefab/particles/Hit" + kind);
+		// The fire, ice and lightning blasts' effects on an enemy, and the lightning bolt.
+		foreach (string effect in new[] { "Effect_Flame", "Effect_Freeze", "Effect_Lightning", "Tag_Lightning" })
+			weapons.particleGOs[(int)weapons.getParticleEffectKind(effect)] = Resources.Load<GameObject>("Prefab/particles/WeaponEffect/" + effect);
 		AimControl aim = Fill(player.AddComponent<AimControl>(), hud.gameObject);
 		InputControl input = Fill(player.AddComponent<InputControl>(), hud.gameObject);
 		input.weaponMgrScript = weapons;
 		input.aimCtrScript = aim;
 		input.accuracyCtrScript = player.AddComponent<AccuracyControl>();
 		input.fireLayerMask = LayerMask.GetMask("Default", "Enemy");
+		foreach (string function in new[] { "OnClickReload", "OnClickGrenade", "OnClickItem0", "OnClickItem1", "OnClickItem2" })
+			Button(function.Substring("OnClick".Length), hud.gameObject, input, function);
 
 		// The HUD: the mode figures (one pair a mode), the HP icons and the Expert combos; the floating labels'
 		// templates, which rise over the NGUI camera.
@@ -142,11 +148,13 @@ public static class StageScene
 		GameObject stage = Top("StageHitPoint");
 		foreach (float x in new[] { -2f, 2f })
 			Child("Dummy_Wood_0" + (x < 0 ? 1 : 2), stage).transform.localPosition = new Vector3(x, 1f, 4f);
-		stage.AddComponent<StageHitPoint>().setDummyData();
+		StageHitPoint hitPoints = stage.AddComponent<StageHitPoint>();
 
 		Top("LevelResourceLoader").AddComponent<LevelResourceLoader>();
 		foreach (GameObject go in tops)
 			go.SetActive(true);
+		// The hit points as the editor's menu filled them from the dummies of the scene.
+		hitPoints.setDummyData();
 		return level;
 	}
 

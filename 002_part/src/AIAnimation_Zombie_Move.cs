@@ -1,9 +1,11 @@
 using UnityEngine;
 using System;
+using System.Linq;
 
 /// <summary>
 /// The clips of a walking zombie (AnimationData.Zombie_Move): state names in left/right pairs, an
-/// action id being the index of its left name. It climbs, rolls and, as a thrower, reloads.
+/// action id being the index of its left name. It climbs, rolls and, as a thrower, reloads and loads
+/// with the clips of AnimationData.Zombie_Throw.
 /// </summary>
 [Serializable]
 public class AIAnimation_Zombie_Move : AIAnimation_Base
@@ -57,6 +59,6 @@ public class AIAnimation_Zombie_Move : AIAnimation_Base
 		setFlashResumeAction(ANIMATION_FLASH_RESUME);
 		setEatenAction(ANIMATION_EATEN);
 		setEatResumeAction(ANIMATION_EAT_RESUME);
-		modelAnimation.initAnimationData(AnimationData.getAnimationData(AnimationData.Zombie_Move), AnimationData.Zombie_Move);
+		modelAnimation.initAnimationData(AnimationData.getAnimationData(AnimationData.Zombie_Move).Concat(AnimationData.getAnimationData(AnimationData.Zombie_Throw)).ToArray(), AnimationData.Zombie_Move);
 	}
 }

@@ -20,18 +20,6 @@ public class AI_ZOMBIE_BASE : AI_Base
 	public const int STATUS_IDLE = 7;
 	public const int STATUS_AWAKE = 8;
 
-	// The temp_data slots of a walking zombie; the other AIs lay out their own.
-	[System.NonSerialized]
-	public static int ITEM_ID_FORWARD_SPEED = 2;
-	[System.NonSerialized]
-	public static int ITEM_ID_FORWARD_SHIFT = 3;
-	[System.NonSerialized]
-	public static int ITEM_ID_ATTACK_WAIT_TIME = 4;
-	[System.NonSerialized]
-	public static int ITEM_ID_ATTACK_PERIOD = 5;
-	[System.NonSerialized]
-	public static int ITEM_ID_ATTACK_COUNT = 6;
-
 	public int ai_status = STATUS_INIT;
 	/// <summary>
 	/// The entry of the wait or attack list that runs, and its step (0 start it, 1 play it out).

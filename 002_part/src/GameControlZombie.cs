@@ -3046,7 +3046,8 @@ public class GameControlZombie : GameControlBase
 
 	/// <summary>
 	/// Weighted random pick among drop slots 0 to 7. Slots 0 to 2 take part only when
-	/// checkSupplyInfo flags them. Weights of 2, 0 (unflagged) and 5 fill a pool of 7 entries. Slot
+	/// checkSupplyInfo flags them, at PlayerInfo.supplyRate times their weight. Weights of 2, 0 (unflagged)
+	/// and 5 fill a pool of 7 entries. Slot
 	/// 2 loads the grenade prefab for the equipped grenade. The pickup handler goes on the item
 	/// itself if it renders, otherwise on the first child with a Rigidbody, which is pushed up and
 	/// forward.
@@ -3061,7 +3062,7 @@ public class GameControlZombie : GameControlBase
 			{
 				if (supplyInfo[i])
 				{
-					totalWeight += LevelData.DropItemWeight[(int)ConstInstance.gameMode][i];
+					totalWeight += LevelData.DropItemWeight[(int)ConstInstance.gameMode][i] * playerInfo.supplyRate;
 				}
 			}
 			else
@@ -3077,7 +3078,7 @@ public class GameControlZombie : GameControlBase
 			{
 				continue;
 			}
-			for (int j = 0; j < LevelData.DropItemWeight[(int)ConstInstance.gameMode][i]; j++)
+			for (int j = 0; j < LevelData.DropItemWeight[(int)ConstInstance.gameMode][i] * (i < 3 ? playerInfo.supplyRate : 1); j++)
 			{
 				itemPool[poolIdx] = i;
 				poolIdx++;

@@ -53,8 +53,9 @@ public class GameResultHandler : MonoBehaviour
 
 	/// <summary>
 	/// results as PlayerInfo.getResult gives them, [8] set by the level. The run counts as a play of
-	/// the stage, its value as the stage's best when higher, its money is paid and a survival time
-	/// goes to the missions; then the stages the missions opened are looked up and the data saved.
+	/// the stage, its value as the stage's best when higher, its money is paid and its mission progress
+	/// (with a survival time) goes to the missions, as the missions page takes it; then the stages the
+	/// missions opened are looked up and the data saved.
 	/// </summary>
 	public virtual void updateResults(int[] results, bool isFail)
 	{
@@ -74,6 +75,8 @@ public class GameResultHandler : MonoBehaviour
 		ConstInstance.updatePlayerCash(results[5]);
 		if (ConstInstance.gameMode == GameMode.Endless || ConstInstance.gameMode == GameMode.Defense)
 			ConstInstance.missionEventAct[MissionData.LEVEL_M_EVENT_SURVIVE_TIME] = Mathf.Max(ConstInstance.missionEventAct[MissionData.LEVEL_M_EVENT_SURVIVE_TIME], results[8] / 1000);
+		ConstInstance.setMissionEventData(MissionData.checkMissionEventCompleted(MissionData.updateMissionEvent(ConstInstance.getMissionEventData()), ConstInstance.missionEventAct));
+		ConstInstance.storeData(StoreDataType.MissionEvent, true);
 		unlockPop = ConstInstance.updateLevelProgress();
 		ConstInstance.writeFile(isNewBest);
 		if (ConstInstance.gameMode == GameMode.Expert && expertScoreHandler != null)

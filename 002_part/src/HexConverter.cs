@@ -22,13 +22,12 @@ public class HexConverter : UnityEngine.MonoBehaviour
 
 	public static string RGBToHex(UnityEngine.Color color)
 	{
-		float f = color.r * 255f;
-		float f2 = color.g * 255f;
-		float f3 = color.b * 255f;
-		// High digit is floor of value/16, low digit the rounded remainder; 200 gives C and 8,
-		// "C8".
+		float f = UnityEngine.Mathf.Round(color.r * 255f);
+		float f2 = UnityEngine.Mathf.Round(color.g * 255f);
+		float f3 = UnityEngine.Mathf.Round(color.b * 255f);
+		// Each channel is rounded to 0..255 first: high digit is floor of value/16, low digit the
+		// remainder; 200 gives C and 8, "C8".
 		string str = GetHex((int)UnityEngine.Mathf.Floor(f / 16f));
-		// A remainder of 15.5 or more rounds to 16, which is outside the digit string.
 		string str2 = GetHex((int)UnityEngine.Mathf.Round(f % 16f));
 		string str3 = GetHex((int)UnityEngine.Mathf.Floor(f2 / 16f));
 		string str4 = GetHex((int)UnityEngine.Mathf.Round(f2 % 16f));

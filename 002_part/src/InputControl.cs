@@ -37,14 +37,10 @@ public class InputControl : MonoBehaviour
 	public LayerMask fireLayerMask;
 	public AimControl aimCtrScript;
 	public AccuracyControl accuracyCtrScript;
-	/// <summary>
-	/// The player's body; its gun fires, shells and reloads with the shots.
-	/// </summary>
-	public ModelBodyAnimator bodyScript;
 	public string gunResPath = "prefab/weapons/";
 	public float fireDistance = 100f;
 	/// <summary>
-	/// Seconds between shots when the gun gives none (ModelWeaponBase.timeToFire).
+	/// Seconds between shots.
 	/// </summary>
 	public float timeToFire = 0.1f;
 	/// <summary>
@@ -79,7 +75,6 @@ public class InputControl : MonoBehaviour
 	protected float reloadTimeCnt;
 	protected bool isReloading;
 	protected bool isAutoFire;
-	protected bool isFireLoad;
 	/// <summary>
 	/// Seconds until the gun may fire again.
 	/// </summary>
@@ -114,7 +109,6 @@ public class InputControl : MonoBehaviour
 		bullets = magazineSize = LevelData.getWeaponDataMagazineCount(0, weaponID[0], weaponLv[0]);
 		reloadTime = LevelData.getWeaponReloadTime(0, weaponID[0], weaponLv[0]);
 		isAutoFire = LevelData.getWeaponShotMode(0, weaponID[0]) == 1f;
-		isFireLoad = LevelData.getWeaponIsFireLoad(0, weaponID[0]);
 		if (weaponID[1] != -1)
 		{
 			knifeDamage = LevelData.getWeaponDataDamage(1, weaponID[1], weaponLv[1]);
@@ -128,11 +122,6 @@ public class InputControl : MonoBehaviour
 		{
 			grenadeCount[weaponID[2]] += LevelData.getWeaponDataMagazineCount(2, weaponID[2], weaponLv[2]);
 			grenadeDamage[weaponID[2]] = LevelData.getWeaponDataDamage(2, weaponID[2], weaponLv[2]) * 10;
-		}
-		if (bodyScript != null)
-		{
-			bodyScript.isPlayer = true;
-			bodyScript.SetWeaponName(gunResPath, LevelData.getItemDataPrefabName(0, weaponID[0]));
 		}
 		showAim();
 		updateGUI();
@@ -200,8 +189,7 @@ public class InputControl : MonoBehaviour
 			reload();
 			return;
 		}
-		ModelWeaponBase gun = getGun();
-		timeToFireCnt = gun != null && gun.timeToFire > 0f ? gun.timeToFire : timeToFire;
+		timeToFireCnt = timeToFire;
 		if (!gameControl.getAmmoUnlimitedMode())
 			bullets--;
 		gameControl.updateShot();
@@ -214,13 +202,6 @@ public class InputControl : MonoBehaviour
 		gameControl.updateHit(shoot(Camera.main.ScreenPointToRay(shotPos)));
 		if (aimCtrScript != null)
 			aimCtrScript.setAimStability(aimCtrScript.stabilityRange);
-		if (bodyScript != null)
-		{
-			bodyScript.weaponFire();
-			bodyScript.weaponOutShell();
-			if (isFireLoad)
-				bodyScript.weaponLoad();
-		}
 		if (bullets <= 0)
 			reload();
 		updateGUI();
@@ -234,7 +215,7 @@ public class InputControl : MonoBehaviour
 		RaycastHit[] hits = Physics.RaycastAll(ray, fireDistance, fireLayerMask);
 		if (hits.Length == 0)
 			return false;
-		System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+		System.Array.Sort(hits, new RaycastSorter());
 		RaycastHit hit = hits[0];
 		ColliderSet colliderSet = hit.collider.GetComponent<ColliderSet>();
 		Transform main = colliderSet != null ? colliderSet.getMainTransform() : hit.collider.transform;
@@ -327,12 +308,6 @@ public class InputControl : MonoBehaviour
 		return (gameControl.getPowerUpMode() ? gameControl.getPowerUpModeNumber() : 1f) * itemPower;
 	}
 
-	protected ModelWeaponBase getGun()
-	{
-		GameObject[] weapons = bodyScript != null ? bodyScript.getWeaponGO() : new GameObject[0];
-		return weapons.Length > 0 ? weapons[0].GetComponent<ModelWeaponBase>() : null;
-	}
-
 	/// <summary>
 	/// Fills the magazine after the gun's reload time; in the limited mode it takes one of the
 	/// magazines left, and without one the gun stays empty.
@@ -350,8 +325,6 @@ public class InputControl : MonoBehaviour
 			magazineCount[0]--;
 		isReloading = true;
 		reloadTimeCnt = reloadTime;
-		if (bodyScript != null)
-			bodyScript.weaponReload();
 		updateGUI();
 	}
 
@@ -373,21 +346,29 @@ public class InputControl : MonoBehaviour
 	public virtual void OnClickItem2() { useGameItem(2); }
 
 	/// <summary>
-	/// The items bought before the level: a thrown item gives one grenade of its kind, the weapon buff
-	/// makes the weapons hit harder for the level; a clicked item waits for its button.
+	/// The items bought before the level, used up by it (their slots are emptied): a thrown item gives
+	/// one grenade of its kind; the buffs last the level: the weapon buff makes the weapons hit harder,
+	/// the body buff starts the player with more HP, the supply buff makes supply drops come more often
+	/// (the level has no skills for the skill buff); a clicked item waits for its button.
 	/// </summary>
 	public virtual void setGameItems(int[] _items)
 	{
+		PlayerInfo playerInfo = ConstInstance.getPlayerInfo();
 		for (int i = 0; i < gameItems.Length && i < _items.Length; i++)
 		{
 			gameItems[i] = _items[i];
-			if (_items[i] == -1)
+			_items[i] = -1;
+			if (gameItems[i] == -1)
 				continue;
-			int row = LevelData.getItemtoGrenadeIndex(_items[i]);
+			int row = LevelData.getItemtoGrenadeIndex(gameItems[i]);
 			if (row != -1)
 				grenadeCount[row]++;
-			else if (_items[i] == ITEM_WEAPON_EXPERT)
+			else if (gameItems[i] == ITEM_WEAPON_EXPERT)
 				itemPower = LevelData.POWER_UP_NUMBER;
+			else if (gameItems[i] == (int)GameItems.BodyExpert)
+				playerInfo.hp = PlayerInfo.MAX_HP = PlayerInfo.MAX_HP_POINT + LevelData.BODY_EXPERT_HP;
+			else if (gameItems[i] == (int)GameItems.SupplyExpert)
+				playerInfo.supplyRate = LevelData.SUPPLY_EXPERT_NUMBER;
 		}
 		updateGUI();
 	}

@@ -647,6 +647,10 @@ public partial class LevelData : MonoBehaviour
 	public static float POWER_UP_NUMBER = 1.5f;
 	public static float AMMO_UNLIMITED_TIME = 10f;
 	public static float SLOW_MOTION_NUMBER = 0.5f;
+	// The Body Expert's HP points over PlayerInfo.MAX_HP_POINT (one more HP icon), and how many times the
+	// Supply Expert weighs the supply drops.
+	public static int BODY_EXPERT_HP = 2;
+	public static int SUPPLY_EXPERT_NUMBER = 2;
 
 	/// <summary>
 	/// Rows of the MODEL values: prefab under Prefab/npc/, model index, texture index.

@@ -420,10 +420,10 @@ public class MyNotificationHandler : MonoBehaviour
 			
 			if (notification_string != string.Empty) {
 				
-				// Schedules the weekly reminder as a repeating alarm with an interval of 604800
-				// seconds, which is 7 × 24 × 3600, one week. The two follow-up alarms a day and
-				// two days later fire only once.
-				setAlarm (notification_string, AlarmNotification.NotifiyID_WEEK, ConstInstance.freeGiftState, new_date, 604800, true, true);
+				// Schedules the weekly reminder as a repeating alarm with an interval of 604800000
+				// milliseconds, which is 7 × 24 × 3600 × 1000, one week. The two follow-up alarms a
+				// day and two days later fire only once.
+				setAlarm (notification_string, AlarmNotification.NotifiyID_WEEK, ConstInstance.freeGiftState, new_date, 604800000, true, true);
 				
 				new_date = new_date.AddDays (1);
 

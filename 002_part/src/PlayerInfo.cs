@@ -9,6 +9,7 @@ public class PlayerInfo
 {
 	/// <summary>
 	/// HP is counted in points; each HP icon stands for two, so MAX_HP_POINT / 2 + 1 icons are needed.
+	/// MAX_HP is the run's maximum: MAX_HP_POINT, more with the Body Expert.
 	/// </summary>
 	public static float MAX_HP = 10f;
 	public static int MAX_HP_POINT = 10;
@@ -54,10 +55,15 @@ public class PlayerInfo
 	public int casualtyScore, casualtyMoney;
 	public int hitItemCount;
 	public int casualtyCount;
+	/// <summary>
+	/// How many times the supply drops (checkSupplyInfo's slots) weigh in the run's drops.
+	/// </summary>
+	public int supplyRate = 1;
 
 	public virtual void resetGameInfo()
 	{
-		hp = MAX_HP;
+		hp = MAX_HP = MAX_HP_POINT;
+		supplyRate = 1;
 		totalShotCount = hitCount = headShotCount = killCount = 0;
 		weaponKills = new int[3];
 		currentHitCombo = bestHitCombo = currentHeadShotCombo = bestHeadShotCombo = 0;

@@ -34,6 +34,7 @@ public class TestAimCtl : MonoBehaviour
 
 					    0.1f );	// radius
 
+		aimCtrScript.showAim( true );
 	}
 
 	public virtual void Update()

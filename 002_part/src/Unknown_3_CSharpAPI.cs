@@ -1,6 +1,37 @@
 using System;
 
 [System.Serializable]
+public class MyModel {
+    public UnityEngine.Transform dummy;
+    public UnityEngine.GameObject go;
+
+    public MyModel() { }
+}
+
+[System.Serializable]
+public class MyModels {
+    public MyModel[] obj;
+    public UnityEngine.GameObject bodyRender;
+    public UnityEngine.Material[] bodyMaterials;
+    public UnityEngine.Material[] headMaterials;
+    public UnityEngine.Material[] equipMaterials;
+    public MyModels() {
+        obj = new MyModel[1];
+        bodyMaterials = new UnityEngine.Material[1];
+        headMaterials = new UnityEngine.Material[1];
+        equipMaterials = new UnityEngine.Material[1];
+    }
+}
+
+[System.Serializable]
+public class MyHandWeapon {
+    [UnityEngine.HideInInspector]
+    public UnityEngine.GameObject dynamicWeaponObj;
+    public MyModel weaponObj;
+    public MyHandWeapon() { weaponObj = new MyModel(); }
+}
+
+[System.Serializable]
 public class OutShow : UnityEngine.MonoBehaviour {
     public UnityEngine.GameObject outObj;
 
@@ -12,6 +43,26 @@ public class OutShow : UnityEngine.MonoBehaviour {
             if ((modelHP != null) && (modelHP.startAI != null))
                 modelHP.startAI();
         }
+    }
+
+    public virtual void Main() { }
+}
+
+[System.Serializable]
+public class ParticleBox : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject particleObj;
+    public UnityEngine.GameObject boxObj;
+
+    public virtual void play() {
+        if (particleObj) {
+            // The particle spawns at this object's position before the box is hidden.
+            var go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(particleObj);
+            if (go != null) {
+                go.transform.position = this.transform.position;
+                BombEffectAmountManager.Add(go);
+            }
+        }
+        if (boxObj) boxObj.SetActive(false);
     }
 
     public virtual void Main() { }

@@ -48,7 +48,7 @@ public class WeaponsManager : MonoBehaviour
 	/// <summary>
 	/// Throws throwWeapon from start_pos with _damage to enemies and bosses: a rocket flies straight
 	/// at target_pos, where a pooled collider waits for it; a grenade is lobbed onto a target put at
-	/// target_pos.
+	/// target_pos, and thrown by hand its blast counts as a grenade's (the lob marks it a rocket).
 	/// </summary>
 	public virtual void ThrowWeapson(Vector3 target_pos, int _damage, Vector3 start_pos, bool is_rocket)
 	{
@@ -71,7 +71,9 @@ public class WeaponsManager : MonoBehaviour
 			weapon.setWDamage(_damage);
 			weapon.setWDamageEnemy(_damage);
 			weapon.setTarget(target.transform);
-			weapon.Fire();
+			weapon.PlayFireSound();
+			GameObject thrown = weapon.addITweenGrenadeObject(go, ((ModelWeaponGrenade)weapon).outGrenadeObject, target.transform);
+			thrown.GetComponentInChildren<Grenade_Remover>().SetRocket(false);
 			Destroy(target, throwRemoveTime);
 		}
 		Destroy(go, throwRemoveTime);

@@ -328,7 +328,6 @@ public class DebugTests : GameTest
 			t.weaponMgrScript = t.gameObject.AddComponent<WeaponsManager>();
 			t.weaponMgrScript.throwWeapon = Resources.Load<GameObject>("prefab/weapons/weapon_m67");
 		});
-		aim.showAim(true);
 		GameObject target = new GameObject("zombie(Clone)") { tag = "Tag_Blood" };
 		ModelHP hp = target.AddComponent<ModelHP>();
 		hp.setDamageHP(5, 100f);

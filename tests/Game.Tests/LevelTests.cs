@@ -368,7 +368,9 @@ public class LevelTests : GameTest
 		// The third play, a weapon on trial, and a mission level done, which opens every mode's stage 2.
 		ConstInstance.SubLevelData[0][0][1] = 2;
 		ConstInstance.trialEquipmentIndex[0] = 1;
-		ConstInstance.getMissionEventData()[0].nowLV = 1;
+		MissionEvent done = ConstInstance.getMissionEventData()[0];
+		done.initEventID(0);
+		done.nowLV = 1;
 		GameControlZombie level = Level(GameMode.Endless);
 		Play(level);
 		GameResultHandler result = Leave(level);

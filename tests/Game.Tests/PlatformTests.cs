@@ -42,7 +42,7 @@ public class PlatformTests : GameTest
 		Assert.Equal("com.paladin.Util.AlarmReceiver.SetNotificationAlarm(Free gift, Free gift, Your daily gift is ready!, 0, 0, False, True, "
 			+ Millis(DateTime.Today.AddDays(1)) + ", 0, False)", alarms[0]);
 		Assert.EndsWith("ready!, 2, 0, False, False, " + Millis(DateTime.Today.AddDays(3)) + ", 0, False)", alarms[2]);
-		Assert.EndsWith("Your free cash is waiting!, 3, 1, True, True, " + Millis(ConstInstance.freeGiftDate.AddDays(7)) + ", 604800, False)", alarms[3]);
+		Assert.EndsWith("Your free cash is waiting!, 3, 1, True, True, " + Millis(ConstInstance.freeGiftDate.AddDays(7)) + ", 604800000, False)", alarms[3]);
 
 		// Three days later the player comes back through the daily-gift alarm: the day count goes on.
 		ConstInstance.dailyGiftDate = DateTime.Today.AddDays(-3);

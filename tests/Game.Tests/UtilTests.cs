@@ -98,4 +98,12 @@ public class UtilTests : GameTest
 		Assert.Equal("60.00 FPS", script.Text_FPS.text);
 		Assert.Equal(Color.green, script.Text_FPS.color);
 	}
+
+	[Fact]
+	public void RGBToHexGivesTwoDigitsAChannelAndHexToRGBReadsThemBack()
+	{
+		Assert.Matches("^(7F|80){3}$", HexConverter.RGBToHex(new Color(0.5f, 0.5f, 0.5f)));
+		Assert.Equal("C8FF00", HexConverter.RGBToHex(new Color(200f / 255f, 0.999f, 0f)));
+		Assert.Equal(new Color(200f / 255f, 1f, 0f), HexConverter.HexToRGB("C8FF00"));
+	}
 }

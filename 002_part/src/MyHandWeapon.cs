@@ -1,7 +1,0 @@
-[System.Serializable]
-public class MyHandWeapon {
-    [UnityEngine.HideInInspector]
-    public UnityEngine.GameObject dynamicWeaponObj;
-    public MyModel weaponObj;
-    public MyHandWeapon() { weaponObj = new MyModel(); }
-}
