@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -10,6 +11,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	readonly List<Action> restores = new List<Action>();
 
 	protected GameTest()
 	{
@@ -22,6 +24,18 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>Starts the game again on the same saved data.</summary>
 	protected void Restart() { Engine.Reset(dataDir); }
+
+	/// <summary>Sets a value of the game's data tables for this test only.</summary>
+	protected void SetData(int[] row, int col, int value)
+	{
+		int old = row[col];
+		restores.Add(() => row[col] = old);
+		row[col] = value;
+	}
+
+	/// <summary>Sets column col (LevelData.getNpc* order, 19 model .. 32 money) of kind 0 of Endless stage 1, the
+	/// kind of its first wave.</summary>
+	protected void SetKind(int col, int value) => SetData(LevelData.Mode_Level_Data[(int)GameMode.Endless][0], col, value);
 
 	/// <summary>The boot scene's game-state object, as the game starts it.</summary>
 	protected static ConstInstance BootState() => new GameObject("ConstInstance").AddComponent<ConstInstance>();
@@ -45,6 +59,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static void Click(GameObject go) => UICamera.Notify(go, "OnClick", null);
+	protected static void Click(Component panel, string button) => Click(panel.gameObject, button);
+	protected static void Click(GameObject panel, string button) => Click(panel.transform.Find(button).gameObject);
 
 	/// <summary>The menu scenes' top bar: the cash and coin labels and the back button.</summary>
 	protected static TopUIHandler TopBar()
@@ -67,8 +83,76 @@ public abstract class GameTest : IDisposable
 	/// <summary>The names of the effects in the effect pool.</summary>
 	protected static string[] Pooled() => GameObject.Find("EffectAmountManager").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
 
+	// ---- a level, played through its stage scene ----
+	protected const int RUN = 5;
+
+	/// <summary>The stage scene of a mode and a stage, as the level select loads it.</summary>
+	protected static GameControlZombie Level(GameMode mode = GameMode.Endless, int stage = 0)
+	{
+		ConstInstance.gameMode = mode;
+		ConstInstance.mainLevelSelectIndex = stage;
+		LevelData.setModeData();
+		return StageScene.Build();
+	}
+
+	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
+	protected static void Play(GameControlZombie level)
+	{
+		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
+		Click(level.missionTipsHandler, "Continue");
+		Engine.Step();
+		GameHelpHandler help = level.helpHandler;
+		UICamera.Notify(help.helpFocus[0], "OnPress", false);
+		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
+		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+		Assert.True(Engine.RunUntil(() => level.getGameStatus() == RUN, 5f));
+	}
+
+	/// <summary>The living enemies, nearest first.</summary>
+	protected static ModelHP[] Zombies() => UnityEngine.Object.FindObjectsOfType<ModelHP>().Where(z => z.hp > 0f).OrderBy(z => z.transform.position.sqrMagnitude).ToArray();
+
+	protected static void Touch(Vector3 world, TouchPhase phase) =>
+		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(world), phase = phase });
+
+	/// <summary>A tap at a point of the world, then the time the gun needs to fire again.</summary>
+	protected static void Shoot(Vector3 world)
+	{
+		Touch(world, TouchPhase.Began);
+		Engine.Step();
+		Engine.SetTouches();
+		Engine.Run(0.1f);
+	}
+
+	/// <summary>Until n zombies are out, and one frame more for the last to take its place.</summary>
+	protected static void Await(int n)
+	{
+		Assert.True(Engine.RunUntil(() => Zombies().Length >= n, 10f));
+		Engine.Step();
+	}
+
+	protected static ModelHP HeadShot()
+	{
+		ModelHP zombie = Zombies().First();
+		Shoot(zombie.getHeadTransform().position);
+		return zombie;
+	}
+
+	/// <summary>A button of the level's HUD.</summary>
+	protected static void Press(GameControlZombie level, string button) => Click(level.gamePanel, button);
+
+	/// <summary>The player leaves through the pause menu, and the result comes.</summary>
+	protected static GameResultHandler Leave(GameControlZombie level)
+	{
+		Press(level, "Pause");
+		Click(level.gamePauseHandler.pausePanel, "Exit");
+		Assert.True(Engine.RunUntil(() => level.gameResultHandler.gameObject.activeSelf, 8f));
+		return level.gameResultHandler;
+	}
+
 	public virtual void Dispose()
 	{
+		foreach (Action restore in restores)
+			restore();
 		Assert.Empty(Engine.Errors);
 		Engine.Reset(dataDir);
 		if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);

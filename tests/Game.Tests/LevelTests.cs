@@ -4,58 +4,7 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-	const int RUN = 5;
 	const GameMode StageMode = (GameMode)4;
-
-	/// <summary>The stage scene of a mode and a stage, as the level select loads it.</summary>
-	static GameControlZombie Level(GameMode mode, int stage = 0)
-	{
-		ConstInstance.gameMode = mode;
-		ConstInstance.mainLevelSelectIndex = stage;
-		LevelData.setModeData();
-		return StageScene.Build();
-	}
-
-	static void Click(Component panel, string button) => Click(panel.gameObject, button);
-	static void Click(GameObject panel, string button) => UICamera.Notify(panel.transform.Find(button).gameObject, "OnClick", null);
-
-	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
-	static void Play(GameControlZombie level)
-	{
-		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
-		Click(level.missionTipsHandler, "Continue");
-		Engine.Step();
-		GameHelpHandler help = level.helpHandler;
-		UICamera.Notify(help.helpFocus[0], "OnPress", false);
-		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
-		UICamera.Notify(help.helpFocus[1], "OnPress", false);
-		Assert.True(Engine.RunUntil(() => level.getGameStatus() == RUN, 5f));
-	}
-
-	static ModelHP[] Zombies() => Object.FindObjectsOfType<ModelHP>().Where(z => z.hp > 0f).OrderBy(z => z.transform.position.sqrMagnitude).ToArray();
-
-	/// <summary>A tap at a point of the world, then the time the gun needs to fire again.</summary>
-	static void Shoot(Vector3 world)
-	{
-		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(world), phase = TouchPhase.Began });
-		Engine.Step();
-		Engine.SetTouches();
-		Engine.Run(0.1f);
-	}
-
-	/// <summary>Until n zombies are out, and one frame more for the last to take its place.</summary>
-	static void Await(int n)
-	{
-		Assert.True(Engine.RunUntil(() => Zombies().Length >= n, 10f));
-		Engine.Step();
-	}
-
-	static ModelHP HeadShot()
-	{
-		ModelHP zombie = Zombies().First();
-		Shoot(zombie.getHeadTransform().position);
-		return zombie;
-	}
 
 	[Theory]
 	[InlineData(GameMode.Endless)]
@@ -147,55 +96,36 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ACivilianKillCostsItsPenaltyWhichFloatsInRedAndLowersTheResult()
 	{
-		int[] row = LevelData.Mode_Level_Data[(int)GameMode.Endless][0];
-		int scoreCol = LevelData.NPC_DATA_START + 12, moneyCol = LevelData.NPC_DATA_START + 13;
-		(int score, int money) = (row[scoreCol], row[moneyCol]);
 		// The stage's first kind made a civilian: its score and money are penalties.
-		(row[scoreCol], row[moneyCol]) = (-50, -20);
-		try
-		{
-			GameControlZombie level = Level(GameMode.Endless);
-			Play(level);
-			Await(1);
-			HeadShot();
-			// Red score and orange money over the enemy (they fade out from full colour).
-			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-50" && (l.color.r, l.color.g) == (1f, 0f));
-			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-20" && (l.color.r, l.color.g) == (1f, 0.5f));
-			int[] result = ConstInstance.getPlayerInfo().getResult();
-			Assert.Equal((-50, -20), (result[0], result[5]));
-		}
-		finally
-		{
-			(row[scoreCol], row[moneyCol]) = (score, money);
-		}
+		SetKind(31, -50);
+		SetKind(32, -20);
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		Await(1);
+		HeadShot();
+		// Red score and orange money over the enemy (they fade out from full colour).
+		Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-50" && (l.color.r, l.color.g) == (1f, 0f));
+		Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "-20" && (l.color.r, l.color.g) == (1f, 0.5f));
+		int[] result = ConstInstance.getPlayerInfo().getResult();
+		Assert.Equal((-50, -20), (result[0], result[5]));
 	}
 
 	[Fact]
 	public void AnItemZombieDropsAPowerUpThatAShotPicksUp()
 	{
-		int[] row = LevelData.Mode_Level_Data[(int)GameMode.Endless][0];
-		int profileCol = LevelData.NPC_DATA_START + 4;
-		int profile = row[profileCol];
 		// The stage's first kind carries an item.
-		row[profileCol] = LevelData.PROFILE_ZOMBIE_ITEM_01;
-		try
-		{
-			GameControlZombie level = Level(GameMode.Endless);
-			Play(level);
-			Await(1);
-			HeadShot();
-			ItemHandler item = Object.FindObjectOfType<ItemHandler>();
-			Assert.Equal("Item_" + LevelData.Drop_Item_Prefab[(int)item.itemType], item.name);
-			Assert.InRange((int)item.itemType, 0, 7);
-			Shoot(item.transform.position);
-			Assert.Equal(1, ConstInstance.getPlayerInfo().hitItemCount);
-			Engine.Step();
-			Assert.True(item == null);
-		}
-		finally
-		{
-			row[profileCol] = profile;
-		}
+		SetKind(23, LevelData.PROFILE_ZOMBIE_ITEM_01);
+		GameControlZombie level = Level(GameMode.Endless);
+		Play(level);
+		Await(1);
+		HeadShot();
+		ItemHandler item = Object.FindObjectOfType<ItemHandler>();
+		Assert.Equal("Item_" + LevelData.Drop_Item_Prefab[(int)item.itemType], item.name);
+		Assert.InRange((int)item.itemType, 0, 7);
+		Shoot(item.transform.position);
+		Assert.Equal(1, ConstInstance.getPlayerInfo().hitItemCount);
+		Engine.Step();
+		Assert.True(item == null);
 	}
 
 	[Theory]
@@ -277,8 +207,6 @@ public class LevelTests : GameTest
 		}
 	}
 
-	static void Pause(GameControlZombie level) => UICamera.Notify(level.gamePanel.transform.Find("Pause").gameObject, "OnClick", null);
-
 	[Fact]
 	public void ThePlayersDeathEndsInTheFailBannerThenTheResultShowsTheRunAndKeepsItsBest()
 	{
@@ -352,15 +280,6 @@ public class LevelTests : GameTest
 		Assert.Equal(RUN, level.getGameStatus());
 	}
 
-	/// <summary>The player leaves through the pause menu, and the result comes.</summary>
-	static GameResultHandler Leave(GameControlZombie level)
-	{
-		Pause(level);
-		Click(level.gamePauseHandler.pausePanel, "Exit");
-		Assert.True(Engine.RunUntil(() => level.gameResultHandler.gameObject.activeSelf, 8f));
-		return level.gameResultHandler;
-	}
-
 	[Fact]
 	public void TheResultOpensTheUnlockPopupsOneByOneTheRatingPromptAndTheTrialOfferWhenDueThenPlaysAgain()
 	{
@@ -432,7 +351,7 @@ public class LevelTests : GameTest
 		ModelHP zombie = Zombies()[0];
 		InputControl input = level.getInputControl();
 		GameObject menu = level.gamePauseHandler.pausePanel;
-		Pause(level);
+		Press(level, "Pause");
 		Assert.True(menu.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
 		Vector3 at = zombie.transform.position;
