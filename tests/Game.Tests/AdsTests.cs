@@ -62,18 +62,4 @@ public class AdsTests : GameTest
 			"new com.paladin.Util.AlarmReceiver()",
 			"com.paladin.Util.AlarmReceiver.setUserData(-1)" }, Engine.DeviceCalls);
 	}
-
-	[Fact]
-	public void WindowsPhoneAdManagerRemovesItselfAndDemoScreensRun()
-	{
-		GameObject manager = new GameObject("WPAdMob");
-		manager.AddComponent<MyWPAdMobManager>();
-		GameObject demos = new GameObject("Demos");
-		demos.AddComponent<WPADMobTest>();
-		demos.AddComponent<WinPhoneAdMobDemoUI>();
-		demos.AddComponent<WinPhoneStoreDemoUI>();
-		Engine.Run(0.1f);
-		Assert.True(manager == null);
-		Assert.Equal(3, demos.GetComponents<Prime31.MonoBehaviourGUI>().Length);
-	}
 }

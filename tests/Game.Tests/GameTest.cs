@@ -33,6 +33,13 @@ public abstract class GameTest : IDisposable
 		row[col] = value;
 	}
 
+	protected void SetData(UnityScript.Lang.Array row, int col, object value)
+	{
+		object old = row[col];
+		restores.Add(() => row[col] = old);
+		row[col] = value;
+	}
+
 	/// <summary>Sets column col (LevelData.getNpc* order, 19 model .. 32 money) of kind 0 of Endless stage 1, the
 	/// kind of its first wave.</summary>
 	protected void SetKind(int col, int value) => SetData(LevelData.Mode_Level_Data[(int)GameMode.Endless][0], col, value);

@@ -380,4 +380,78 @@ public class LevelTests : GameTest
 		Assert.True(level.isSelfWantToExit);
 		Assert.Equal("0", level.gameResultHandler.killLabel.text);
 	}
+
+	/// <summary>The items bought in the item shop, as its Continue hands them to the level.</summary>
+	static void Buy(params GameItems[] items) => ConstInstance.getPlayerInfo().itemIndex = items.Select(i => (int)i).Concat(new[] { -1, -1 }).Take(3).ToArray();
+
+	[Fact]
+	public void BoughtItemsAreUsedUpByTheirLevelSoRetryPlaysWithoutThemUnlessBoughtAgain()
+	{
+		BootState();
+		StageScene.Register();
+		Buy(GameItems.Grenade, GameItems.BodyExpert);
+		GameControlZombie level = Level();
+		Play(level);
+		Assert.Equal(("x4", 12f), (level.getInputControl().gui_grenade.text, (float)ConstInstance.getPlayerInfo().hp));
+		Assert.Equal(new[] { -1, -1, -1 }, ConstInstance.getPlayerInfo().itemIndex);
+
+		Click(Leave(level), "Retry");
+		Engine.Run(1f);
+		level = Object.FindObjectOfType<GameControlZombie>();
+		Play(level);
+		Assert.Equal(("x3", 10f), (level.getInputControl().gui_grenade.text, (float)ConstInstance.getPlayerInfo().hp));
+		Assert.Equal(5, level.gui_playerHP.Count(hp => hp.gameObject.activeSelf));
+	}
+
+	/// <summary>The supply drops (medic, ammo, grenades) among the drops of twenty item zombies' kills.</summary>
+	int Supplies(params GameItems[] items)
+	{
+		Restart();
+		ConstInstance.readFile();
+		SetKind(23, LevelData.PROFILE_ZOMBIE_ITEM_01);
+		Buy(items);
+		GameControlZombie level = Level();
+		Play(level);
+		System.Collections.Generic.HashSet<ItemHandler> drops = new System.Collections.Generic.HashSet<ItemHandler>();
+		for (int i = 0; i < 4000 && drops.Count < 20; i++)
+		{
+			if (Zombies().Length > 0)
+				HeadShot();
+			else
+				Engine.Step();
+			drops.UnionWith(Object.FindObjectsOfType<ItemHandler>());
+		}
+		Assert.Equal(20, drops.Count);
+		return drops.Count(d => d.itemType <= DropItem.Grenade);
+	}
+
+	[Fact]
+	public void TheBodyExpertStartsWithMoreHPAndTheSupplyExpertMakesSupplyDropsComeMoreOften()
+	{
+		int supplies = Supplies();
+		Assert.Equal(10f, (float)ConstInstance.getPlayerInfo().hp);
+		int bought = Supplies(GameItems.BodyExpert, GameItems.SupplyExpert);
+		Assert.Equal(12f, (float)ConstInstance.getPlayerInfo().hp);
+		Assert.Equal(6, Object.FindObjectOfType<GameControlZombie>().gui_playerHP.Count(hp => hp.gameObject.activeSelf));
+		Assert.True(bought > supplies, bought + " supplies with the Supply Expert, " + supplies + " without");
+	}
+
+	[Fact]
+	public void ARunsMissionProgressIsKeptForTheMissionsAfterARestart()
+	{
+		GameControlZombie level = Level();
+		Play(level);
+		Await(1);
+		// A grenade's kill: one for the grenade kills, one for the best kills of a blast.
+		Press(level, "Grenade");
+		Shoot(Zombies()[0].transform.position);
+		Assert.True(Engine.RunUntil(() => ConstInstance.getPlayerInfo().killCount == 1, 3f));
+		Leave(level);
+
+		Restart();
+		ConstInstance.readFile();
+		MissionEvent[] missions = ConstInstance.getMissionEventData();
+		Assert.Equal((1, 1), ((int)missions[1].number, (int)missions[2].number));
+		Assert.All(missions, m => Assert.Equal(1, m.eventState));
+	}
 }

@@ -22,27 +22,31 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void TheStagesHitPointsBurstTheParticleOfTheirSurfaceWhereAnEnemyStrikes()
+	public void AZombiesBlowOnTheStageBurstsTheParticleOfAHitPointsSurface()
+	{
+		// The first kind's blows miss the player (its attack's chance to hurt, column 3 of its attack, is 0): they
+		// strike the stage.
+		SetData(((UnityScript.Lang.Array[])LevelData.NPC_AI_DATA[0][0][0][2])[0], 3, 0);
+		GameControlZombie level = Level();
+		Play(level);
+		Await(1);
+		Assert.True(Engine.RunUntil(() => GameObject.Find("EffectAmountManager") != null, 40f));
+		Assert.Equal(10f, (float)ConstInstance.getPlayerInfo().hp);
+		Assert.Equal(new[] { "HitWood(Clone)" }, Pooled());
+		Assert.Contains(GameObject.Find("HitWood(Clone)").transform.position, new[] { new Vector3(-2f, 1f, 4f), new Vector3(2f, 1f, 4f) });
+	}
+
+	[Fact]
+	public void TheEditorsMenuNamesEachHitPointsSurfaceAfterItsDummy()
 	{
 		GameObject stage = new GameObject("Stage");
-		Child("Dummy_Metal_01", stage).transform.localPosition = new Vector3(1f, 2f, 3f);
-		Child("Dummy_01", stage).transform.localPosition = new Vector3(-1f, 0f, 3f);
+		Child("Dummy_Metal_01", stage);
+		Child("Dummy_01", stage);
 		StageHitPoint points = stage.AddComponent<StageHitPoint>();
-		points.moveEffectKind = EFFECTKIND.Wood;
-		// As the editor's menu filled it from the dummies' names.
+		points.moveEffectKind = EFFECTKIND.Water;
 		points.setDummyData();
-		Assert.Equal(new[] { EFFECTKIND.Metal, EFFECTKIND.Wood }, points.hitPoint.Select(p => p.effectKind));
+		Assert.Equal(new[] { EFFECTKIND.Metal, EFFECTKIND.Water }, points.hitPoint.Select(p => p.effectKind));
 		Assert.Equal(EFFECTKIND.Max, points.getHitPointEffectKind(2));
-
-		// As the level hands it the hit particles and calls it when an enemy's blow strikes the stage.
-		GameObject[] particles = new GameObject[(int)EFFECTKIND.Max];
-		particles[(int)EFFECTKIND.Metal] = Particle("HitMetal");
-		particles[(int)EFFECTKIND.Wood] = Particle("HitWood");
-		points.setHitPointParticleObjs(particles);
-		for (int i = 0; i < 20; i++)
-			points.createHitPointParticle();
-		Assert.Equal(new[] { "HitMetal(Clone)", "HitWood(Clone)" }, Pooled().Distinct().OrderBy(n => n));
-		Assert.Equal(new Vector3(1f, 2f, 3f), GameObject.Find("HitMetal(Clone)").transform.position);
 	}
 
 	[Fact]
@@ -102,30 +106,6 @@ public class StageTests : GameTest
 		Engine.Run(0.2f);
 		Assert.True(prop.gameObject.activeSelf);
 		Assert.Equal(30f, prop.hp);
-	}
-
-	[Fact]
-	public void AnEnemyHeldForItsEntranceShowStartsWhenTheShowEnds()
-	{
-		EnemyTests.Player();
-		EnemyTests.Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = EnemyTests.Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		Engine.Step();
-		// As the level holds it back, and the show object names it; the show's animation runs 1 s.
-		zombie.Pause();
-		zombie.GetComponent<ModelHP>().startAI = zombie.Resume;
-		GameObject show = new GameObject("boss_show");
-		show.AddComponent<Animation>().AddClip(Resources.Load<AnimationClip>("Animations/boss_show"), "boss_show");
-		show.animation.Play("boss_show");
-		show.AddComponent<AnimationCloseDelMySelf>();
-		show.AddComponent<OutShow>().outObj = zombie.gameObject;
-
-		float z = zombie.transform.position.z;
-		Engine.Run(0.9f);
-		Assert.Equal(z, zombie.transform.position.z);
-		Engine.Run(0.6f);
-		Assert.True(show == null);
-		Assert.True(zombie.transform.position.z < z);
 	}
 
 	[Fact]

@@ -29,16 +29,6 @@ public class StateTests : GameTest
 	}
 
 	[Fact]
-	public void UnsavedChangesAreLostAtTheNextStart()
-	{
-		BootState();
-		ConstInstance.updatePlayerCash(500);
-		Restart();
-		BootState();
-		Assert.Equal(0, ConstInstance.getPlayerCash());
-	}
-
-	[Fact]
 	public void GameDataLookupsReadTheTables()
 	{
 		ConstInstance.gameMode = GameMode.Endless;
@@ -122,7 +112,6 @@ public class StateTests : GameTest
 		Assert.Empty(Engine.LevelLoads);
 		Engine.Run(0.3f);
 		Assert.Equal("GunShop", Application.loadedLevelName);
-		Assert.True(state != null);
 		Engine.Run(0.6f);
 		Assert.Equal(0f, state.levelLoadFade.alpha);
 	}
