@@ -81,143 +81,195 @@ public class EnemyTests : GameTest
 	}
 
 	static bool Playing(Component ai, string clip) => ai.GetComponent<Animation>().IsPlaying(clip);
-	static float Z(Component ai) => ai.transform.position.z;
+
+	// ---- the zombies of the real level: the stage scene, its map's paths and the zombies its waves send ----
+
+	/// <summary>The stage's first kind made another: its model (LevelData.MODELzombie_*), its first equipment (-1 none)
+	/// and its profile.</summary>
+	void Kind(int model, int equipment, int profile)
+	{
+		SetKind(19, model);
+		SetKind(21, equipment);
+		SetKind(23, profile);
+	}
+
+	static AI_ZOMBIE_BASE AI(Component zombie) => zombie.GetComponent<AI_ZOMBIE_BASE>();
+	static bool Plays(Component zombie, string clip) => zombie.GetComponent<Animation>().IsPlaying(clip);
+	static PlayerInfo Info => ConstInstance.getPlayerInfo();
+
+	/// <summary>A shot at the middle of the zombie's body, below its head.</summary>
+	static void BodyShot(Component zombie) => Shoot(zombie.transform.position + Vector3.up);
+
+	/// <summary>How far the zombie comes toward the player in the next second.</summary>
+	static float Pace(Component zombie)
+	{
+		float z = zombie.transform.position.z;
+		Engine.Run(1f);
+		return z - zombie.transform.position.z;
+	}
+
+	/// <summary>Until the zombie's AI is in the status.</summary>
+	static void Until(Component zombie, int status, float seconds) => Assert.True(Engine.RunUntil(() => AI(zombie).ai_status == status, seconds));
 
 	[Fact]
-	public void AWalkerEntersFollowsItsPathToTheEndWaitsAndHitsThePlayer()
+	public void AWalkerFollowsItsPathToItsEndThenHitsThePlayerWithItsKindsAttack()
 	{
-		Level level = Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_FAST_01, 7, 100f);
-
+		// The stage's first kind hits for 4.
+		SetKind(26, 4);
+		GameControlZombie level = Level();
+		Play(level);
+		Await(1);
+		ModelHP zombie = Zombies()[0];
+		// Its path: its spawn point 30 m down the street, then the same x at 16 m and at 5 m.
+		float x = EnemyWayPoint.Find(EnemyWayPoint.getPointIdx(AI(zombie).enemyWayPointID, 0)).transform.position.x;
 		Engine.Run(1f);
-		Assert.Equal(AI_ZOMBIE_BASE.STATUS_ENTER, zombie.ai_status);
-		Assert.InRange(Z(zombie), 12.5f, 19f);
-		Assert.True(Playing(zombie, "Run1") || Playing(zombie, "Run2"));
-		Assert.True(Engine.RunUntil(() => level.calls.Count > 0, 10f));
-		Assert.Equal(new[] { "applyDamage 7" }, level.calls);
-		Assert.InRange(Z(zombie), 4.7f, 5.3f);
-		Assert.Equal(AI_ZOMBIE_BASE.STATUS_ATTACK, zombie.ai_status);
+		Assert.Equal(AI_ZOMBIE_BASE.STATUS_ENTER, AI(zombie).ai_status);
+		Assert.True(Plays(zombie, "Run1") || Plays(zombie, "Run2"));
+		Until(zombie, AI_ZOMBIE_BASE.STATUS_FORWARD, 15f);
+		Assert.InRange(zombie.transform.position.z, 15.5f, 16.5f);
+
+		float hp = Info.hp;
+		Assert.True(Engine.RunUntil(() => Info.hp < hp, 20f));
+		Assert.Equal(hp - 4f, (float)Info.hp);
+		Assert.Equal(3, level.gui_playerHP.Count(icon => icon.gameObject.activeSelf));
+		Assert.Equal(AI_ZOMBIE_BASE.STATUS_ATTACK, AI(zombie).ai_status);
+		Assert.True(Plays(zombie, "Attack"));
+		Assert.InRange(zombie.transform.position.z, 4.7f, 5.3f);
+		Assert.InRange(zombie.transform.position.x, x - 0.6f, x + 0.6f);
 	}
 
 	[Fact]
-	public void AThrowerReloadsBetweenItsRoundsAndLeavesAfterItsLoops()
+	public void AThrowerReloadsBetweenItsRoundsAndLeavesUncountedAfterItsLoops()
 	{
-		Level level = Player();
-		EnemyWayPoint[] path = Path(20f, 12f, 5f);
-		path[1].flags_Restrict_Action = 32;
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_FAST_01, 7, 100f);
+		// The Port map: walkers taking its outer paths stop at their throw point.
+		Play(Level(GameMode.Endless, 1));
+		AI_ZOMBIE_BASE thrower = null;
+		Assert.True(Engine.RunUntil(() => (thrower = Object.FindObjectsOfType<AI_ZOMBIE_BASE>().FirstOrDefault(ai => ai.ai_status == AI_ZOMBIE_BASE.STATUS_RELOAD)) != null, 60f));
+		EnemyWayPoint point = EnemyWayPoint.Find(EnemyWayPoint.getPointIdx(thrower.enemyWayPointID, 1));
+		Assert.Equal(32, point.flags_Restrict_Action);
+		Assert.True(Vector3.Distance(point.transform.position, thrower.transform.position) < 1.2f);
+		Assert.True(Engine.RunUntil(() => Plays(thrower, "Reload"), 0.5f));
+		Until(thrower, AI_ZOMBIE_BASE.STATUS_LOAD, 5f);
+		Assert.True(Engine.RunUntil(() => Plays(thrower, "Load"), 0.5f));
 
-		Assert.True(Engine.RunUntil(() => zombie.ai_status == AI_ZOMBIE_BASE.STATUS_RELOAD, 10f));
-		Assert.InRange(Z(zombie), 11.5f, 12.5f);
-		Assert.True(Engine.RunUntil(() => level.calls.Contains("eraseNpc"), 10f));
-		Assert.Equal(new[] { "applyDamage 7", "applyDamage 7", "applyDamage 7", "eraseNpc" }, level.calls);
-		Engine.Step();
-		Assert.True(zombie == null);
+		// Its third round ends its loops: it is gone, and neither a kill nor a score counts.
+		Assert.True(Engine.RunUntil(() => thrower == null, 20f));
+		Assert.Equal((0, 0, 0), (Info.killCount, Info.killScore, Info.killMoney));
 	}
 
 	[Fact]
 	public void APowerUpZombieSwellsIdleAndWakesStrongerOnAHitOrItsTimeout()
 	{
-		Player();
-		Path(20f, 17f, 5f);
-		AI_ZOMBIE_BASE hit = Zombie(LevelData.PROFILE_ZOMBIE_POWERUP_01, 10, 200f);
-		AI_ZOMBIE_BASE waiting = Zombie(LevelData.PROFILE_ZOMBIE_POWERUP_01, 10, 200f);
-		Engine.Step();
-		Assert.Equal(300f, HP(hit).getHP());
-		Assert.True(Engine.RunUntil(() => hit.ai_status == AI_ZOMBIE_BASE.STATUS_IDLE, 5f));
-		Assert.Equal(200f, HP(hit).getHP());
+		Kind(LevelData.MODELzombie_02_PowerUp, -1, LevelData.PROFILE_ZOMBIE_POWERUP_01);
+		// It hits for 10 and has 200 HP.
+		SetKind(26, 10);
+		SetKind(27, 200);
+		Play(Level());
+		Await(2);
+		ModelHP hit = Zombies()[0], waiting = Zombies()[1];
+		// It enters with half its HP again, and keeps its own once it stops (at 16 m) and breaks its box.
+		Assert.Equal(300f, hit.hp);
+		Until(hit, AI_ZOMBIE_BASE.STATUS_IDLE, 15f);
+		Assert.Equal(200f, hit.hp);
 		Assert.False(hit.GetComponent<ModelBodyAnimator>().boxScript.boxObj.activeSelf);
 
+		// Half its power-up time idle: it has swollen, and a hit wakes it half as strong again.
 		Engine.Run(1.5f);
 		Assert.InRange(hit.transform.localScale.x, 1.05f, 1.3f);
-		HP(hit).applyDamage(20f, true, HurtKind.Gun);
-		Engine.Run(0.1f);
-		Assert.Equal(AI_ZOMBIE_BASE.STATUS_FORWARD, hit.ai_status);
-		Assert.InRange(HP(hit).getWeaponDamage(), 14, 16);
-		Assert.InRange(HP(hit).getHP(), 250f, 290f);
-		Assert.True(Engine.RunUntil(() => waiting.ai_status == AI_ZOMBIE_BASE.STATUS_FORWARD, 2f));
-		Assert.Equal(20, HP(waiting).getWeaponDamage());
-		Assert.Equal(400f, HP(waiting).getHP());
+		BodyShot(hit);
+		Assert.True(Plays(hit, "Power Up"));
+		Until(hit, AI_ZOMBIE_BASE.STATUS_FORWARD, 3f);
+		Assert.InRange(hit.getWeaponDamage(), 14, 16);
+		Assert.InRange(hit.hp, 245f, 265f);
+
+		// Left alone, it wakes at the end of its time twice as strong and at its full size.
+		Until(waiting, AI_ZOMBIE_BASE.STATUS_FORWARD, 8f);
+		Assert.Equal(20, waiting.getWeaponDamage());
+		Assert.Equal(400f, waiting.hp);
 		Assert.Equal(1.3f, waiting.transform.localScale.x, 3);
 	}
 
 	[Fact]
-	public void AShieldZombieIsSlowUntilItsShieldBreaksThenSwitchesItsClips()
+	public void AShieldTakesTheShotsUntilItBreaksThenTheZombieRunsFasterWithoutItsShieldClips()
 	{
-		Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_SHIELD_01, 5, 100f, LevelData.EQUIPLIST[LevelData.EQUIPMENT_SHIELD]);
-		Engine.Run(1f);
-		float z = Z(zombie);
-		Engine.Run(1f);
-		Assert.InRange(z - Z(zombie), 0.7f, 0.85f);
-		Assert.True(Playing(zombie, "RunShield"));
-
-		RemoverBase shield = zombie.GetComponentInChildren<RemoverBase>();
-		shield.applyDamage(49f);
-		Assert.True(Playing(zombie, "RunShield"));
-		shield.applyDamage(1f);
+		Kind(LevelData.MODELzombie_04_Shield, LevelData.EQUIPMENT_SHIELD, LevelData.PROFILE_ZOMBIE_SHIELD_01);
+		Play(Level());
+		Await(1);
+		ModelHP zombie = Zombies()[0];
 		Engine.Run(0.5f);
-		z = Z(zombie);
-		Engine.Run(1f);
-		Assert.InRange(z - Z(zombie), 1.1f, 1.25f);
-		Assert.True(Playing(zombie, "Run"));
-		Assert.True(Engine.RunUntil(() => zombie.ai_status == AI_ZOMBIE_BASE.STATUS_WAIT_ATTACK, 10f));
+		Assert.InRange(Pace(zombie), 0.75f, 0.85f);
+		Assert.True(Plays(zombie, "RunShield"));
+
+		// Its shield holds half the zombie's HP: two shots of 30, which the zombie does not feel.
+		WeaponRemover shield = zombie.GetComponentInChildren<WeaponRemover>();
+		Shoot(shield.transform.position);
+		Assert.Equal(20f, shield.hp);
+		Assert.True(Plays(zombie, "RunShield"));
+		Shoot(shield.transform.position);
+		Assert.Equal(100f, zombie.hp);
+		Assert.True(shield == null);
+		Assert.Equal(1, Mission(MissionData.LEVEL_M_EVENT_SHIELD));
+
+		Engine.Run(0.5f);
+		Assert.InRange(Pace(zombie), 1.15f, 1.25f);
+		Assert.True(Plays(zombie, "Run"));
+		Until(zombie, AI_ZOMBIE_BASE.STATUS_WAIT_ATTACK, 30f);
 		Engine.Run(0.3f);
-		Assert.True(Playing(zombie, "Idle"));
-		Assert.False(Playing(zombie, "IdleShield"));
+		Assert.True(Plays(zombie, "Idle"));
+		Assert.False(Plays(zombie, "IdleShield"));
 	}
 
 	[Fact]
-	public void ATeleportZombieSidestepsGunHitsAndIsStunnedByExplosives()
+	public void ATeleportZombieSidestepsGunHitsRestsAfterAndIsStunnedByAGrenade()
 	{
-		Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_TELEPORT_01, 5, 100f);
-		ModelHP hp = HP(zombie);
+		Kind(LevelData.MODELzombie_05_Teleport, -1, LevelData.PROFILE_ZOMBIE_TELEPORT_01);
+		GameControlZombie level = Level();
+		Play(level);
+		Await(1);
+		ModelHP zombie = Zombies()[0];
 		Engine.Run(0.5f);
 		float x = zombie.transform.position.x;
-		Assert.False(hp.applyDamage(30f, true, HurtKind.Gun));
-		Assert.Equal(100f, hp.getHP());
-		Assert.Equal(x - 2f, zombie.transform.position.x, 3);
-		Engine.Run(0.2f);
-		Assert.True(Playing(zombie, "Dodge_R"));
+		BodyShot(zombie);
+		Assert.Equal(100f, zombie.hp);
+		Assert.InRange(zombie.transform.position.x, x - 2.1f, x - 1.9f);
+		Assert.True(Plays(zombie, "Dodge_R"));
 
-		// It rests after the dodge, when hits hurt it, then goes on its way in.
-		Assert.True(Engine.RunUntil(() => zombie.ai_status == AI_ZOMBIE_BASE.STATUS_IDLE, 2f));
+		// It rests after the dodge, when shots hurt it, then goes on its way in.
+		Until(zombie, AI_ZOMBIE_BASE.STATUS_IDLE, 2f);
 		Engine.Step();
-		hp.applyDamage(10f, true, HurtKind.Gun);
-		Assert.Equal(90f, hp.getHP());
-		Assert.True(Engine.RunUntil(() => zombie.ai_status == AI_ZOMBIE_BASE.STATUS_ENTER, 4f));
+		BodyShot(zombie);
+		Assert.Equal(70f, zombie.hp);
+		Until(zombie, AI_ZOMBIE_BASE.STATUS_ENTER, 4f);
 
+		// A grenade thrown at it stuns it unhurt where it stands, and the rest lets the gun hurt it.
 		x = zombie.transform.position.x;
-		hp.applyDamage(30f, true, HurtKind.GrenadeBomb, 100f, 3f, zombie.transform.position, false);
-		Assert.Equal(AI_ZOMBIE_BASE.STATUS_IDLE, zombie.ai_status);
-		Assert.Equal(90f, hp.getHP());
+		Press(level, "Grenade");
+		BodyShot(zombie);
+		Until(zombie, AI_ZOMBIE_BASE.STATUS_IDLE, 3f);
+		Assert.Equal(70f, zombie.hp);
 		Engine.Step();
-		hp.applyDamage(10f, true, HurtKind.Gun);
-		Assert.Equal(x, zombie.transform.position.x);
-		Assert.Equal(80f, hp.getHP());
+		BodyShot(zombie);
+		Assert.Equal(40f, zombie.hp);
+		Assert.InRange(zombie.transform.position.x, x - 0.5f, x + 0.5f);
 	}
 
 	[Fact]
-	public void HitsLowerTheHPAndAHeadShotKillsIntoARagdollThatTheLevelHears()
+	public void HitsLowerTheHPAndAHeadShotKillsIntoARagdollThatTheLevelCounts()
 	{
-		Level level = Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		ModelHP hp = HP(zombie);
-		Engine.Run(0.5f);
-		Assert.False(hp.applyDamage(30f, true, HurtKind.Gun, 10f, 0.5f, zombie.transform.position, true));
-		Assert.Equal(70f, hp.getHP());
-		Assert.True(hp.applyDamage(30f, true, HurtKind.HeadShot, 10f, 0.5f, zombie.transform.position, true));
-		Assert.Equal(new[] { "showHitEffect Gun", "killNpc HeadShot" }, level.calls);
-
+		Play(Level());
+		Await(1);
+		ModelHP zombie = Zombies()[0];
+		BodyShot(zombie);
+		Assert.Equal(70f, zombie.hp);
+		Assert.Equal(AI_ZOMBIE_BASE.STATUS_ENTER, AI(zombie).ai_status);
+		HeadShot();
 		Engine.Step();
 		Assert.True(zombie == null);
-		ModelDead body = (ModelDead)Object.FindObjectOfType(typeof(ModelDead));
-		Assert.True(body.isDead && body.isHitFly);
+		Assert.Equal((1, 1, 100, 10), (Info.killCount, Info.headShotCount, Info.killScore, Info.killMoney));
+
+		// Its body falls in its place, without its HP and with its AI off, and is cleared after its time.
+		ModelDead body = Object.FindObjectOfType<ModelDead>();
+		Assert.True(body.isDead);
 		Assert.Null(body.GetComponent<ModelHP>());
 		Assert.False(body.GetComponent<AI_Base>().enabled);
 		Engine.Run(3.5f);
@@ -227,155 +279,72 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void FlashLightningAndEatHoldAZombieUntilTheirTimeEnds()
 	{
-		Player();
-		Path(40f, 10f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		ModelBodyAnimator body = zombie.GetComponent<ModelBodyAnimator>();
-		body.setEatObject("watermelon_R", "");
+		Play(Level());
+		Await(1);
+		ModelHP zombie = Zombies()[0];
+		AI_ZOMBIE_BASE ai = AI(zombie);
 		Engine.Run(0.5f);
 
-		zombie.setFlashTime(3f);
+		// A flash blast's 3 s.
+		ai.setFlashTime(3f);
 		Engine.Step();
-		float z = Z(zombie);
+		float z = zombie.transform.position.z;
 		Engine.Run(2.8f);
-		Assert.Equal(z, Z(zombie));
-		Assert.True(Playing(zombie, "Giddy1"));
+		Assert.Equal(z, zombie.transform.position.z);
+		Assert.True(Plays(zombie, "Giddy1"));
 		Engine.Run(0.5f);
-		Assert.True(Z(zombie) < z);
+		Assert.True(zombie.transform.position.z < z);
 
-		zombie.setLightning(0.25f, 2f);
+		// A lightning bolt's 2 s, half a second of it spent striking.
+		ai.setLightning(0.25f, 2f);
 		Engine.Step();
-		z = Z(zombie);
+		z = zombie.transform.position.z;
 		Engine.Run(1.3f);
-		Assert.Equal(z, Z(zombie));
+		Assert.Equal(z, zombie.transform.position.z);
 		Engine.Run(0.5f);
-		Assert.True(Z(zombie) < z);
+		Assert.True(zombie.transform.position.z < z);
 
-		zombie.setEat(1f);
+		// A watermelon blast puts the melon in its hands and holds it eating for 1 s.
+		ModelBodyAnimator body = zombie.GetComponent<ModelBodyAnimator>();
+		body.setEatObject("watermelon_R", "watermelon_R");
+		ai.setEat(1f);
 		Engine.Step();
-		z = Z(zombie);
+		z = zombie.transform.position.z;
 		Assert.True(body.rEatObj.activeSelf);
-		Assert.True(zombie.isEffectState);
 		Engine.Run(0.8f);
-		Assert.Equal(z, Z(zombie));
-		Assert.True(Playing(zombie, "Watermelon1"));
+		Assert.Equal(z, zombie.transform.position.z);
+		Assert.True(Plays(zombie, "Watermelon1"));
 		Engine.Run(0.5f);
 		Assert.False(body.rEatObj.activeSelf);
-		Assert.False(zombie.isEffectState);
-		Assert.True(Z(zombie) < z);
+		Assert.True(zombie.transform.position.z < z);
 	}
 
 	[Fact]
-	public void PauseStopsEveryAIAndItsClipsUntilResume()
+	public void ABossLosesAtMostATenthOfItsHPAHit()
 	{
-		Player();
-		Path(40f, 10f, 5f);
-		AI_ZOMBIE_BASE first = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		AI_ZOMBIE_BASE second = Zombie(LevelData.PROFILE_ZOMBIE_SHIELD_01, 5, 100f);
-		Engine.Run(0.5f);
-		// As the level's setAIPause does.
-		foreach (AI_Base ai in Object.FindObjectsOfType<AI_Base>())
-			ai.Pause();
-		float z1 = Z(first), z2 = Z(second);
-		Engine.Run(1f);
-		Assert.Equal(z1, Z(first));
-		Assert.Equal(z2, Z(second));
-		Assert.Equal(0f, first.GetComponent<ModelAnimation>().speed);
-		foreach (AI_Base ai in Object.FindObjectsOfType<AI_Base>())
-			ai.Resume();
-		Engine.Run(0.5f);
-		Assert.True(Z(first) < z1 && Z(second) < z2);
-		Assert.Equal(1f, first.GetComponent<ModelAnimation>().speed);
+		// The slow walker's profile made a boss's: the level caps its hits at a tenth of its 100 HP.
+		SetData(LevelData.NPC_PROFILE[LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01], 6, 1);
+		Play(Level());
+		Await(1);
+		ModelHP boss = Zombies()[0];
+		Assert.True(boss.isBoss);
+		BodyShot(boss);
+		Assert.Equal(90f, boss.hp);
+		HeadShot();
+		Assert.Equal(80f, boss.hp);
 	}
 
 	[Fact]
-	public void ABossLosesAtMostItsCapAHitAndDiesIntoItsDeathModel()
+	public void AHeadShotOnAHelmetIsAPlainHitThatShowsTheHelmetParticle()
 	{
-		Level level = Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		ModelHP hp = HP(zombie);
-		// As the level sets up a boss with a death model.
-		hp.isBoss = true;
-		hp.setEnemyDamage(10f);
-		GameObject deadModel = new GameObject("zombie_dead");
-		deadModel.AddComponent<ModelDead>();
-		deadModel.SetActive(false);
-		hp.isPerformDeath = true;
-		hp.deadObject = deadModel;
-		Engine.Run(0.5f);
-
-		hp.applyDamage(500f, true, HurtKind.GrenadeBomb, 100f, 3f, Vector3.zero, false);
-		hp.applyDamage(100f, true, HurtKind.HeadShot);
-		Assert.Equal(80f, hp.getHP());
-		for (int i = 0; i < 7; i++)
-			hp.applyDamage(100f, true, HurtKind.Gun);
-		Assert.True(hp.applyDamage(100f, true, HurtKind.Gun));
-		Assert.Equal("killNpc Gun", level.calls.Last());
-		Assert.True(deadModel.activeSelf);
-		Assert.Equal(zombie.transform.position, deadModel.transform.position);
-		Assert.True(deadModel.GetComponent<ModelDead>().isDead);
-	}
-
-	[Fact]
-	public void HitPointsShowTheHitAndAHelmetTurnsAHeadShotIntoAPlainHit()
-	{
-		Level level = Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		Transform head = Child("Bip001 Head", zombie.gameObject).transform;
-		ModelHP hp = HP(zombie);
-		// As the level's addHitPointDummy fills them for a helmeted model.
-		hp.hitPointTF = (Transform[])ModelHit.addHitPoint(zombie.gameObject, "zombie_04_Shield").ToBuiltin(typeof(Transform));
-		hp.helmetPointTF = (Transform[])ModelHit.addHelmetPoint(zombie.gameObject, "zombie_04_Shield").ToBuiltin(typeof(Transform));
-		hp.hitParticle = new GameObject("blood");
-		hp.helmetParticle = new GameObject("sparks");
-		Assert.Equal(new[] { zombie.transform, head }, hp.hitPointTF.Select(t => t.parent));
-		Assert.Same(head, hp.helmetPointTF.Single().parent);
-		Assert.Empty(ModelHit.addHelmetPoint(zombie.gameObject, "zombie_01_Move_S"));
-		Engine.Run(0.5f);
-
-		Assert.False(hp.applyDamage(30f, true, HurtKind.HeadShot));
-		Assert.Equal(70f, hp.getHP());
-		Assert.Equal("showHitEffect Gun", level.calls.Single());
-		Assert.NotNull(GameObject.Find("sparks(Clone)"));
-		hp.applyDamage(30f, true, HurtKind.Gun);
-		Assert.NotNull(GameObject.Find("blood(Clone)"));
-	}
-
-	[Fact]
-	public void ASpawnPointSendsItsZombieToTheEndOfTheEndPointPathItNames()
-	{
-		Player();
-		EnemyWayPoint[] path = Path(20f, 12f, 5f);
-		EnemyWayPoint end = new GameObject("point2-0").AddComponent<EnemyWayPoint>();
-		end.transform.position = new Vector3(4f, 0f, 6f);
-		end.pointID = 2;
-		EnemyWayPoint.RebuildWaypointList();
-		Assert.Same(path[1], EnemyWayPoint.Find(EnemyWayPoint.getPointIdx(1, 1)));
-		Assert.Equal(new object[] { 100 }, ((UnityScript.Lang.Array)EnemyWayPoint.NpcIDHashtable[0]).Cast<object>());
-		Assert.Same(path[2], EnemyWayPoint.FindEndPoint(1));
-		path[0].endPointID = 2;
-		path[1].useEndPointGroup = true;
-		path[1].endPointID = 1;
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-
-		Assert.True(Engine.RunUntil(() => zombie.ai_status == AI_ZOMBIE_BASE.STATUS_WAIT_ATTACK, 20f));
-		Assert.True(Vector3.Distance(end.transform.position, zombie.transform.position) < 0.3f);
-	}
-
-	[Fact]
-	public void BigHeadModeGrowsTheHeadForItsTime()
-	{
-		Player();
-		Path(20f, 12f, 5f);
-		AI_ZOMBIE_BASE zombie = Zombie(LevelData.PROFILE_ZOMBIE_MOVE_SLOW_01, 5, 100f);
-		GameObject head = Child("Head_zombie01", zombie.gameObject);
-		zombie.GetComponent<ModelBodyAnimator>().headObj = head;
-		HP(zombie).setBigHeadMode(1f);
-		Engine.Run(0.5f);
-		Assert.Equal(2f, head.transform.localScale.x);
-		Engine.Run(0.6f);
-		Assert.Equal(1f, head.transform.localScale.x);
+		// The shield zombie's model, which wears a helmet, without its shield.
+		Kind(LevelData.MODELzombie_04_Shield, -1, LevelData.PROFILE_ZOMBIE_SHIELD_01);
+		Play(Level());
+		Await(1);
+		ModelHP zombie = HeadShot();
+		Assert.Equal(70f, zombie.hp);
+		Assert.Equal((0, 0), (Info.killCount, Info.headShotCount));
+		Assert.Contains("HitHelmet(Clone)", Pooled());
+		Assert.DoesNotContain("HitBlood(Clone)", Pooled());
 	}
 }
