@@ -31,7 +31,7 @@ public class AI_Base : MonoBehaviour
 	protected Transform target;
 
 	[NonSerialized()]
-	protected static GameControlBase gameControl;
+	protected static GameControlZombie gameControl;
 
 	public int enemyWayPointID;
 
@@ -170,7 +170,7 @@ public class AI_Base : MonoBehaviour
                 Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(name, "-> AI_Base Start () target = "), (object)target), ", target_Player = "), (object)target_Player));
             }
 
-            gameControl = ConstInstance.gameControl;
+            gameControl = (GameControlZombie)ConstInstance.gameControl;
         }
         target = target_Player;
         aiAnimation = GetComponent(typeof(AIAnimation_Base)) as AIAnimation_Base;

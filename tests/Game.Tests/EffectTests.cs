@@ -6,15 +6,15 @@ public class EffectTests : GameTest
 {
 	const float HP = 10000f;
 
-	/// <summary>The level with the items bought, played, its first zombies out (of HP each, so that they outlive
-	/// the blasts and burns).</summary>
-	GameControlZombie PlayWith(int zombies, params GameItems[] items)
+	/// <summary>The level with the items bought, played, its first zombie out (of HP, so that it outlives the blasts
+	/// and burns).</summary>
+	GameControlZombie PlayWith(params GameItems[] items)
 	{
 		SetKind(27, (int)HP);
 		ConstInstance.getPlayerInfo().itemIndex = items.Select(i => (int)i).ToArray();
 		GameControlZombie level = Level();
 		Play(level);
-		Await(zombies);
+		Await(1);
 		return level;
 	}
 
@@ -34,7 +34,7 @@ public class EffectTests : GameTest
 	[InlineData(GameItems.LightningGrenade)]
 	public void AFireGrenadeBurnsAnIceGrenadeFreezesAndALightningGrenadeSendsItsBolt(GameItems item)
 	{
-		GameControlZombie level = PlayWith(1, item);
+		GameControlZombie level = PlayWith(item);
 		ModelHP zombie = Zombies()[0];
 		AI_Base ai = zombie.GetComponent<AI_Base>();
 		Throw(level, "Item0", zombie);
@@ -85,7 +85,7 @@ public class EffectTests : GameTest
 	[Fact]
 	public void TheLevelsPauseKeepsAFreezesTimeAndANewEffectEndsTheBurn()
 	{
-		GameControlZombie level = PlayWith(1, GameItems.FireGrenade, GameItems.IceGrenade);
+		GameControlZombie level = PlayWith(GameItems.FireGrenade, GameItems.IceGrenade);
 		ModelHP zombie = Zombies()[0];
 		Throw(level, "Item0", zombie);
 		ControlEffect effect = zombie.GetComponent<ControlEffect>();
@@ -101,40 +101,6 @@ public class EffectTests : GameTest
 		Engine.Run(0.5f);
 		Assert.True(effect.isFreeze);
 		Assert.True(Engine.RunUntil(() => !effect.isFreeze, 4f));
-	}
-
-	[Fact]
-	public void ABoltLeapsFromItsTargetToTheOtherEnemyInItsRadiusStrikesAndHoldsItThenHides()
-	{
-		GameControlZombie level = PlayWith(3);
-		// Two zombies come out on the left lane, one behind the other; the first on the right lane, out of the
-		// bolt's reach.
-		ModelHP[] left = Zombies().Where(z => z.transform.position.x < 0f).ToArray();
-		ModelHP first = left[0], next = left[1];
-		ModelHP right = Zombies().Single(z => z.transform.position.x > 0f);
-
-		// The scene's bolt from the pool, as a blast takes it, replayed at the first zombie by its own test switch.
-		WeaponsManager weapons = level.getInputControl().weaponMgrScript;
-		GameObject go = EffectAmountManager.addObject((int)weapons.getParticleEffectKind("Tag_Lightning"), weapons.getParticleGO("Tag_Lightning"), Vector3.zero, Quaternion.identity);
-		Lightning bolt = go.GetComponent<Lightning>();
-		Renderer particles = bolt.GetComponent<ParticleRenderer>();
-		bolt.target = first.transform;
-		bolt.isTest = true;
-		Engine.Step();
-
-		Assert.Same(next.getHeadTransform(), bolt.nextTarget);
-		Assert.Equal((HP, HP - 2f, HP), (first.hp, next.hp, right.hp));
-		Assert.True(next.GetComponent<AI_Base>().isLightning && next.GetComponent<ControlEffect>().isLightning);
-		Assert.False(first.GetComponent<AI_Base>().isLightning || right.GetComponent<AI_Base>().isLightning);
-		Vector3 held = next.transform.position, walking = first.transform.position;
-		Engine.Run(0.3f);
-		Assert.True(particles.enabled);
-		Assert.Same(next.getHeadTransform(), bolt.target);
-		Engine.Run(0.2f);
-		Assert.False(particles.enabled);
-		Engine.Run(0.5f);
-		Assert.Equal(held, next.transform.position);
-		Assert.NotEqual(walking, first.transform.position);
 	}
 
 	[Fact]

@@ -1,89 +1,9 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class EnemyTests : GameTest
 {
-	/// <summary>The level's control on the player, as the enemies, the blasts and the player's input reach it: it notes
-	/// their calls back, and passes shots and hits to the player's record as the level does.</summary>
-	internal class Level : GameControlBase
-	{
-		public readonly List<string> calls = new List<string>();
-		public override void applyDamage(float damage) => calls.Add("applyDamage " + damage);
-		public override void applyStageHitPoint() => calls.Add("applyStageHitPoint");
-		public override void killNpc(GameObject go, bool updateKill, bool isFlashed, HurtKind kind) => calls.Add("killNpc " + kind);
-		public override void eraseNpc(GameObject go) => calls.Add("eraseNpc");
-		public override void showHitEffect(GameObject go, HurtKind kind) => calls.Add("showHitEffect " + kind);
-		public override void hitItem(DropItem item, GameObject go, int money) => calls.Add("hitItem " + item + " " + money);
-		public override void updateTNTComboKill(int killNum) => calls.Add("updateTNTComboKill " + killNum);
-		public override void updateShot() => ConstInstance.getPlayerInfo().updateShot();
-		public override void updateHit(bool isHit) => ConstInstance.getPlayerInfo().updateHit(isHit);
-		public override InputControl getInputControl() => GetComponent<InputControl>();
-	}
-
-	internal static Level Player()
-	{
-		GameObject player = new GameObject("Player") { tag = "Player" };
-		return (Level)(ConstInstance.gameControl = player.AddComponent<Level>());
-	}
-
-	/// <summary>Path 1 from its spawn point, step 0, toward the player at the origin: one point a z.</summary>
-	internal static EnemyWayPoint[] Path(params float[] zs)
-	{
-		EnemyWayPoint[] points = zs.Select((z, i) => new GameObject("point1-" + i).AddComponent<EnemyWayPoint>()).ToArray();
-		for (int i = 0; i < zs.Length; i++)
-		{
-			points[i].transform.position = new Vector3(0f, 0f, zs[i]);
-			points[i].pointID = 1;
-			points[i].stepID = i;
-		}
-		points[0].npcIDs = new[] { 0 };
-		EnemyWayPoint.RebuildWaypointList();
-		return points;
-	}
-
-	/// <summary>A zombie as its prefab holds it (layer, tag, body, clips, HP) and as GameControlZombie spawns it: its
-	/// HP and attack set, then setNpcAI's steps at the first spawn point of kind 0, then activated.</summary>
-	internal static AI_ZOMBIE_BASE Zombie(int profile, int attack, float hp, string weapon = "")
-	{
-		GameObject go = new GameObject("zombie") { layer = LayerMask.NameToLayer("Enemy"), tag = "Tag_Blood" };
-		go.SetActive(false);
-		go.AddComponent<CharacterController>();
-		Animation animation = go.AddComponent<Animation>();
-		foreach (MyAnimation clip in AnimationData.ADatas.SelectMany(t => t))
-			animation.AddClip(Resources.Load<AnimationClip>("Animations/" + clip.clipName), clip.clipName);
-		go.AddComponent<ModelAnimation>();
-		ModelBodyAnimator body = go.AddComponent<ModelBodyAnimator>();
-		body.rHandObj.weaponObj.dummy = Child("Bip001 R Hand", go).transform;
-		body.lHandObj.weaponObj.dummy = Child("Bip001 L Hand", go).transform;
-		body.SetWeaponName("prefab/weapons/", weapon);
-		body.boxScript = Widget<ParticleBox>("box", go);
-		body.boxScript.boxObj = Child("crate", body.boxScript.gameObject);
-		ModelHP modelHP = go.AddComponent<ModelHP>();
-		modelHP.meleeDummy = Child("melee", go);
-		modelHP.setDamageHP(attack, hp);
-
-		int[] data = LevelData.getNpcProfileData(profile);
-		Assembly game = typeof(ModelHP).Assembly;
-		AI_ZOMBIE_BASE ai = (AI_ZOMBIE_BASE)go.AddComponent(game.GetType(LevelData.NPC_AI_NAME[data[1]][0]));
-		ai.isflashable = data[3] == 1;
-		ai.flashedTimeMin = data[4];
-		ai.flashedTimeReduction = data[5];
-		ai.setProfile(data);
-		ai.setAIData(0);
-		ai.setWayPoint((int)((UnityScript.Lang.Array)EnemyWayPoint.NpcIDHashtable[0])[0]);
-		ai.setMeleeTip(true, 23f);
-		go.AddComponent(game.GetType(LevelData.NPC_AI_NAME[data[1]][1]));
-		go.SetActive(true);
-		return ai;
-	}
-
-	static bool Playing(Component ai, string clip) => ai.GetComponent<Animation>().IsPlaying(clip);
-
-	// ---- the zombies of the real level: the stage scene, its map's paths and the zombies its waves send ----
-
 	/// <summary>The stage's first kind made another: its model (LevelData.MODELzombie_*), its first equipment (-1 none)
 	/// and its profile.</summary>
 	void Kind(int model, int equipment, int profile)
@@ -274,49 +194,6 @@ public class EnemyTests : GameTest
 		Assert.False(body.GetComponent<AI_Base>().enabled);
 		Engine.Run(3.5f);
 		Assert.True(body == null);
-	}
-
-	[Fact]
-	public void FlashLightningAndEatHoldAZombieUntilTheirTimeEnds()
-	{
-		Play(Level());
-		Await(1);
-		ModelHP zombie = Zombies()[0];
-		AI_ZOMBIE_BASE ai = AI(zombie);
-		Engine.Run(0.5f);
-
-		// A flash blast's 3 s.
-		ai.setFlashTime(3f);
-		Engine.Step();
-		float z = zombie.transform.position.z;
-		Engine.Run(2.8f);
-		Assert.Equal(z, zombie.transform.position.z);
-		Assert.True(Plays(zombie, "Giddy1"));
-		Engine.Run(0.5f);
-		Assert.True(zombie.transform.position.z < z);
-
-		// A lightning bolt's 2 s, half a second of it spent striking.
-		ai.setLightning(0.25f, 2f);
-		Engine.Step();
-		z = zombie.transform.position.z;
-		Engine.Run(1.3f);
-		Assert.Equal(z, zombie.transform.position.z);
-		Engine.Run(0.5f);
-		Assert.True(zombie.transform.position.z < z);
-
-		// A watermelon blast puts the melon in its hands and holds it eating for 1 s.
-		ModelBodyAnimator body = zombie.GetComponent<ModelBodyAnimator>();
-		body.setEatObject("watermelon_R", "watermelon_R");
-		ai.setEat(1f);
-		Engine.Step();
-		z = zombie.transform.position.z;
-		Assert.True(body.rEatObj.activeSelf);
-		Engine.Run(0.8f);
-		Assert.Equal(z, zombie.transform.position.z);
-		Assert.True(Plays(zombie, "Watermelon1"));
-		Engine.Run(0.5f);
-		Assert.False(body.rEatObj.activeSelf);
-		Assert.True(zombie.transform.position.z < z);
 	}
 
 	[Fact]

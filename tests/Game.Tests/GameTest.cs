@@ -158,6 +158,7 @@ public abstract class GameTest : IDisposable
 
 	public virtual void Dispose()
 	{
+		restores.Reverse();
 		foreach (Action restore in restores)
 			restore();
 		Assert.Empty(Engine.Errors);

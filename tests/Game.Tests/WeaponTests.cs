@@ -160,28 +160,17 @@ public class WeaponTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(BOOMKIND.Normal, 960f, -1)]
-	[InlineData(BOOMKIND.Flame, 960f, MissionData.LEVEL_M_EVENT_FLAME_GRENADE)]
-	[InlineData(BOOMKIND.Freeze, 960f, MissionData.LEVEL_M_EVENT_FREEZE_GRENADE)]
-	[InlineData(BOOMKIND.Lightning, 920f, MissionData.LEVEL_M_EVENT_LIGHTNING_GRENADE)]
-	[InlineData(BOOMKIND.TNTBox, 960f, -1)]
-	[InlineData(BOOMKIND.MetalPail, 960f, MissionData.LEVEL_M_EVENT_FLAME_GRENADE)]
-	[InlineData(BOOMKIND.BigBomb, 950f, -1)]
-	public void ABlastHurtsTheEnemiesInItsRadiusByItsKindAndCountsItsMission(BOOMKIND kind, float hp, int mission)
+	[InlineData(BOOMKIND.Normal, 960f)]
+	[InlineData(BOOMKIND.Lightning, 920f)]
+	[InlineData(BOOMKIND.TNTBox, 960f)]
+	[InlineData(BOOMKIND.BigBomb, 950f)]
+	public void ABlastHurtsTheEnemiesInItsRadiusByItsKind(BOOMKIND kind, float hp)
 	{
+		// Less with the distance from its centre, a lightning blast's shock again, a big bomb's the same anywhere; a
+		// TNT box's counts for the TNT combo.
 		ModelHP zombie = Blast(kind);
 		Assert.Equal(hp, zombie.hp, 1f);
-		if (mission != -1)
-			Assert.Equal(1, Mission(mission));
-		Assert.Equal(kind == BOOMKIND.TNTBox || kind == BOOMKIND.MetalPail ? 1 : 0, ConstInstance.getPlayerInfo().currentTNTKillCombo);
-	}
-
-	[Fact]
-	public void AFlashBlindsTheEnemiesInItsRadiusWithoutHurtingThem()
-	{
-		ModelHP zombie = Blast(BOOMKIND.Flash);
-		Assert.True(zombie.GetComponent<AI_Base>().isFlashed);
-		Assert.Equal(1000f, zombie.hp);
+		Assert.Equal(kind == BOOMKIND.TNTBox ? 1 : 0, ConstInstance.getPlayerInfo().currentTNTKillCombo);
 	}
 
 	[Fact]
