@@ -103,7 +103,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
-	protected static void Play(GameControlZombie level)
+	protected static void PassTipsAndHelp(GameControlZombie level)
 	{
 		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
 		Click(level.missionTipsHandler, "Continue");
@@ -112,6 +112,12 @@ public abstract class GameTest : IDisposable
 		UICamera.Notify(help.helpFocus[0], "OnPress", false);
 		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
 		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+	}
+
+	/// <summary>Past the tips and the help, until the run starts.</summary>
+	protected static void Play(GameControlZombie level)
+	{
+		PassTipsAndHelp(level);
 		Assert.True(Engine.RunUntil(() => level.getGameStatus() == RUN, 5f));
 	}
 

@@ -289,14 +289,8 @@ public class WeaponTests : GameTest
 	{
 		GameControlZombie level = Level();
 		InputControl input = level.GetComponent<InputControl>();
-		// As Play, up to the banner that follows the help.
-		Assert.True(Engine.RunUntil(() => level.missionTipsHandler.continueLabel.gameObject.activeSelf, 1f));
-		Click(level.missionTipsHandler, "Continue");
-		Engine.Step();
-		GameHelpHandler help = level.helpHandler;
-		UICamera.Notify(help.helpFocus[0], "OnPress", false);
-		UICamera.Notify(help.helpFocus[1], "OnDrag", Vector2.one);
-		UICamera.Notify(help.helpFocus[1], "OnPress", false);
+		// Up to the banner that follows the help.
+		PassTipsAndHelp(level);
 		Engine.Step();
 		Assert.NotNull(GameObject.Find("StageStart(Clone)"));
 		Assert.False(input.aimCtrScript.aimNguiUp.enabled);
