@@ -11,7 +11,7 @@ public class EffectTests : GameTest
 	GameControlZombie PlayWith(params GameItems[] items)
 	{
 		SetKind(27, (int)HP);
-		ConstInstance.getPlayerInfo().itemIndex = items.Select(i => (int)i).ToArray();
+		Buy(items);
 		GameControlZombie level = Level();
 		Play(level);
 		Await(1);

@@ -102,6 +102,9 @@ public abstract class GameTest : IDisposable
 		return StageScene.Build();
 	}
 
+	/// <summary>The items bought in the item shop, as its Continue hands them to the level.</summary>
+	protected static void Buy(params GameItems[] items) => ConstInstance.getPlayerInfo().itemIndex = items.Select(i => (int)i).Concat(new[] { -1, -1 }).Take(3).ToArray();
+
 	/// <summary>The player taps the tips away once the level is ready and passes the help's tap and drag pages.</summary>
 	protected static void PassTipsAndHelp(GameControlZombie level)
 	{

@@ -381,9 +381,6 @@ public class LevelTests : GameTest
 		Assert.Equal("0", level.gameResultHandler.killLabel.text);
 	}
 
-	/// <summary>The items bought in the item shop, as its Continue hands them to the level.</summary>
-	static void Buy(params GameItems[] items) => ConstInstance.getPlayerInfo().itemIndex = items.Select(i => (int)i).Concat(new[] { -1, -1 }).Take(3).ToArray();
-
 	[Fact]
 	public void BoughtItemsAreUsedUpByTheirLevelSoRetryPlaysWithoutThemUnlessBoughtAgain()
 	{

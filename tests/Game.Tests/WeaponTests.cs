@@ -109,7 +109,7 @@ public class WeaponTests : GameTest
 	public void TheItemButtonsUseTheItemsBoughtAndTheReloadButtonReloads()
 	{
 		PlayerInfo info = ConstInstance.getPlayerInfo();
-		info.itemIndex = new[] { (int)GameItems.FireGrenade, (int)GameItems.Bomb, (int)GameItems.WeaponExpert };
+		Buy(GameItems.FireGrenade, GameItems.Bomb, GameItems.WeaponExpert);
 		GameControlZombie level = Level();
 		Play(level);
 		InputControl input = level.getInputControl();
