@@ -384,7 +384,7 @@ public class ModelAnimation: ModelAnimationBase
 					// A different clip in this slot that has already stopped is dropped from the
 					// queue, so it does not start later.
 					AnimationState stateInt = this.animation[savePlayAni.aniList[i]];
-                    if(stateInt.enabled == false)
+                    if(stateInt != null && stateInt.enabled == false)
                     {
                         for (int j = 0;j < savePlayAniArray.Count;j++)
                         {

@@ -31,7 +31,7 @@ public class AudioAmountManager : MonoBehaviour{
 	static AudioAmountManager instance = null;
 
 	public int maxAmounts = 10;
-	public UnityScript.Lang.Array objectArray;
+	public UnityScript.Lang.Array objectArray = new UnityScript.Lang.Array();
 
 	public int LifeObjAmounts = 0;
 	public int EnemyBoomAmounts = 1;
@@ -153,7 +153,7 @@ public class AudioAmountManager : MonoBehaviour{
 			instance.MusicVolume = asobj.volume;
 		}
 		instance.MusicLoop = isloop;
-		instance.MusicAS.volume = instance.ManagerMusicVolume * asobj.volume;
+		instance.MusicAS.volume = instance.ManagerMusicVolume * instance.MusicVolume;
 		
 		
 		// A new clip restarts playback; the same clip restarts only when stopped, so re-sending
@@ -178,7 +178,7 @@ public class AudioAmountManager : MonoBehaviour{
 			instance.MusicAS.Pause();
 	}
 
-	public UnityScript.Lang.Array fixedASArray;
+	public UnityScript.Lang.Array fixedASArray = new UnityScript.Lang.Array();
 	public int fixedASIdx = 0;
 
 
@@ -314,7 +314,7 @@ public class AudioAmountManager : MonoBehaviour{
 		// Immediate sounds are scaled by the manager sound volume; delayed ones play at the
 		// source's own volume.
 		if(delaytime == AudioDelay.Zero)
-			go.PlayOneShot(clip, instance.ManagerSoundVolume * go.volume);
+			go.PlayOneShot(clip, instance.ManagerSoundVolume);
 		else
 			go.Play( (uint)delaytime );
 		
@@ -371,11 +371,12 @@ public class AudioAmountManager : MonoBehaviour{
 	/// per frame in Update.
 	/// </summary>
 	public static bool canPlayEnemyDeadSound(){
+		Create();
 		return instance.enemyDeadCnt == 0 ? true : false;
 
 	}
 	public static void setUsePlayEnemyDeadSound(){
-
+		Create();
 		instance.enemyDeadCnt +=1;
 	}
 

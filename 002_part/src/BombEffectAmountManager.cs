@@ -12,7 +12,7 @@ public class BombEffectAmountManager : MonoBehaviour{
 	public object ClearAllObject;
 	
 	public int maxAmounts = 3;
-	private UnityScript.Lang.Array objectArray;
+	private UnityScript.Lang.Array objectArray = new UnityScript.Lang.Array();
 			
 	public virtual void Start() {
 		if(BombEffectAmountManager.instance == null)

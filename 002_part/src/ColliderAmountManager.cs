@@ -11,7 +11,7 @@ public class ColliderAmountManager : MonoBehaviour{
 	static ColliderAmountManager instance = null;
 
 	public int maxAmounts = 6;
-	public UnityScript.Lang.Array objectArray;
+	public UnityScript.Lang.Array objectArray = new UnityScript.Lang.Array();
 	public int index = 0;
 
 	public virtual void Start() {
@@ -83,5 +83,6 @@ public class ColliderAmountManager : MonoBehaviour{
 			}
 			instance.objectArray.Clear();
 		}
+		instance.index = 0;
 	}
 }

@@ -127,6 +127,7 @@ public class ModelDead : MonoBehaviour
 						if (targetCollider)
 							Destroy (targetCollider);
 						Destroy (ragdollRigidbody [i]);
+						ragdollRigidbody [i] = null;
 					} else if (i == (int) RagdollMyIndex.CTRL || i == (int) RagdollMyIndex.HEAD || i == (int) RagdollMyIndex.R_CALF || i == (int) RagdollMyIndex.L_CALF) {
 						myJoint = ragdollRigidbody [i].GetComponent<CharacterJoint> ();
 						if (uprigidbody && myJoint)
@@ -134,6 +135,9 @@ public class ModelDead : MonoBehaviour
 					}
 				}
 			}
+			// The dropped bodies leave the array, so the force effect and the removal reach only
+			// the bodies left.
+			ragdollRigidbody = System.Array.FindAll (ragdollRigidbody, rb => rb != null);
 		}
 	}
 

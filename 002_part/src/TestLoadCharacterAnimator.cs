@@ -102,7 +102,7 @@ public class TestLoadCharacterAnimator : MonoBehaviour
 			ModelAnimator tmpModelAni = saveCharacterObj.GetComponent<ModelAnimator>();
 			
 			// Fills in the Animator reference before look-at setup needs it.
-			if( ! tmpModelAni.animator )
+			if( tmpModelAni && ! tmpModelAni.animator )
 				tmpModelAni.animator = tmpModelAni.GetComponent<Animator>();
 			
 			if( tmpModelAni )
@@ -121,7 +121,8 @@ public class TestLoadCharacterAnimator : MonoBehaviour
     public new GameObject LoadModelPrefab(string file_name, int model_idx, int texture_idx, string equip_path, string equip_name, string dynamic_animation)
     {
         //string file_name로 파일 로드하고 prefab 리턴
-        GameObject tmpmodel = (GameObject)Instantiate(Resources.Load(file_name));
+        UnityEngine.Object resource = Resources.Load(file_name);
+        GameObject tmpmodel = resource != null ? (GameObject)Instantiate(resource) : null;
 
         if (tmpmodel != null)
         {
@@ -143,7 +144,8 @@ public class TestLoadCharacterAnimator : MonoBehaviour
     public new GameObject LoadModelPrefab(object[] obj, string equip_name)
     {
         //object[] obj로 파일 로드하고 prefab 리턴
-        GameObject tmpmodel = (GameObject)Instantiate(Resources.Load("Prefab/npc/" + obj[0]));
+        UnityEngine.Object resource = Resources.Load("Prefab/npc/" + obj[0]);
+        GameObject tmpmodel = resource != null ? (GameObject)Instantiate(resource) : null;
 
         if (tmpmodel != null)
         {

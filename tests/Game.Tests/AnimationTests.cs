@@ -97,6 +97,24 @@ public class AnimationTests : GameTest
 		Assert.False(animation.IsPlaying("Attack"));
 		Assert.False(model.getPlaying());
 		Assert.True(animation.IsPlaying("Run1"));
+
+		// A clip this model lacks, then one it has, in the same slot.
+		model.Play("Jump1");
+		model.Play("Attack");
+		Engine.Step();
+		Assert.True(animation.IsPlaying("Attack"));
+	}
+
+	[Fact]
+	public void ASlimmedRagdollKeepsOnlyTheBodiesLeft()
+	{
+		GameObject dead = new GameObject("zombie_01");
+		ModelDead body = dead.AddComponent<ModelDead>();
+		body.ragdollRigidbody = Enumerable.Range(0, 11).Select(i => Child("bone" + i, dead).AddComponent<Rigidbody>()).ToArray();
+		body.lowEffectSet();
+		Engine.Step();
+		Assert.Equal(7, body.ragdollRigidbody.Length);
+		Assert.DoesNotContain(body.ragdollRigidbody, rb => rb == null);
 	}
 
 	/// <summary>A zombie as its prefab holds it: head and hand dummies, two skins sharing one head part.</summary>

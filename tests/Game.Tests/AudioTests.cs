@@ -9,6 +9,9 @@ public class AudioTests : GameTest
 	[Fact]
 	public void TheManagerPlaysOnAFreeSourceThenReusesOnesThatAreNotThePlayers()
 	{
+		// The manager is placed in the scene and takes over when it starts.
+		new GameObject("AudioAmountManager").AddComponent<AudioAmountManager>();
+		Engine.Step();
 		AudioAmountManager.Init(2);
 		AudioSource player = AudioAmountManager.Add(5, Clip("m4a1_fire"), AudioPriorityKind.FIRE, true);
 		AudioSource groan = AudioAmountManager.Add(128, Clip("groan"), AudioPriorityKind.NORMAL, true);
@@ -26,6 +29,15 @@ public class AudioTests : GameTest
 		AudioAmountManager.Clear();
 		Engine.Step();
 		Assert.True(player == null);
+	}
+
+	[Fact]
+	public void AnEnemyDeathSoundHoldsTheNextForAFrame()
+	{
+		AudioAmountManager.setUsePlayEnemyDeadSound();
+		Assert.False(AudioAmountManager.canPlayEnemyDeadSound());
+		Engine.Step();
+		Assert.True(AudioAmountManager.canPlayEnemyDeadSound());
 	}
 
 	[Fact]
@@ -74,6 +86,9 @@ public class AudioTests : GameTest
 		Engine.Run(1.5f);
 		Assert.Equal("stage1", channel.clip.name);
 		Assert.True(channel.isPlaying);
+		AudioAmountManager.SetManagerMusicVolume(0.5f);
+		AudioAmountManager.AddMusic(channel, channel.clip, AudioPriorityKind.NORMAL, false, true);
+		Assert.Equal(0.5f, channel.volume);
 
 		music.PlayMusic(1, true);
 		Assert.Equal("stage2", channel.clip.name);

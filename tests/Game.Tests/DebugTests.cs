@@ -64,6 +64,12 @@ public class DebugTests : GameTest
 		Assert.Same(body.rHandObj.weaponObj.dummy, body.rHandObj.dynamicWeaponObj.transform.parent);
 		Assert.Same(body.lHandObj.weaponObj.dummy, body.lHandObj.dynamicWeaponObj.transform.parent);
 		Assert.Null(body.GetComponent<GUITest>());
+
+		// A character without ModelAnimator is loaded with no look-at.
+		GameObject plain = new GameObject("character_01_pistol");
+		plain.AddComponent<ModelBodyAnimator>();
+		InScene<TestLoadCharacterAnimator>("Loader", l => { l.saveCharacterObj = plain; l.target = target; });
+		Engine.Step();
 	}
 
 	[Fact]

@@ -203,6 +203,10 @@ public class WeaponTests : GameTest
 	public void PoolsKeepToTheirCapsAndRemoversRemoveOnTime()
 	{
 		GameObject Particle(string name) => Resources.Load<GameObject>("Prefab/particles/" + name);
+		// The blast effect and collider managers are placed in the scene and take over when they start.
+		new GameObject("BombEffectAmountManager").AddComponent<BombEffectAmountManager>();
+		new GameObject("ColliderAmountManager").AddComponent<ColliderAmountManager>();
+		Engine.Step();
 		for (int i = 0; i < 25; i++)
 			ShellAmountManager.Add(new GameObject("shell" + i));
 		for (int i = 0; i < 4; i++)
@@ -225,6 +229,10 @@ public class WeaponTests : GameTest
 		Assert.Equal(6, colliders.Distinct().Count());
 		Assert.Same(colliders[0], colliders[6]);
 		Assert.Equal(Vector3.forward * 6f, colliders[0].transform.position);
+		// A smaller ring starts again from its first collider.
+		ColliderAmountManager.Init(2);
+		colliders = Enumerable.Range(0, 3).Select(i => ColliderAmountManager.Add(Vector3.forward * i)).ToArray();
+		Assert.Same(colliders[0], colliders[2]);
 
 		destroyScript.destroy(0.5f);
 		Assert.Contains("HitDust_low(Clone)", Pooled());
