@@ -367,7 +367,8 @@ public class BulletMarkPath : MonoBehaviour
             var controlObj = gameControl.getInputControl();
             if (controlObj && controlObj.weaponMgrScript)
                 weaponMgrScript = controlObj.weaponMgrScript;
-            fireLayerMask = gameControl.getInputControl().fireLayerMask;
+            if (controlObj)
+                fireLayerMask = controlObj.fireLayerMask;
         }
 
         // Without a game control, weaponMgrScript must already be assigned in the inspector for

@@ -317,8 +317,7 @@ public class ModelWeapon : ModelWeaponBase
 	public override void FireGrenade(int _damage, Vector3 target_pos, GameObject go_collider, int _boss_damage)
 	{
 		GameObject gameObject = null;
-		// Reads dummyGrenade before the null test below, so dummyGrenade must be assigned.
-		Vector3 position = dummyGrenade.transform.position;
+		Vector3 position = ((bool)dummyGrenade) ? dummyGrenade.position : Vector3.zero;
 		if ((bool)goGrenade && (bool)dummyGrenade)
 		{
 			gameObject = UnityEngine.Object.Instantiate(goGrenade, position, dummyGrenade.rotation) as GameObject;
@@ -362,8 +361,8 @@ public class ModelWeapon : ModelWeaponBase
 
 	public virtual void gunFire()
 	{
-		// The flash is created once and reused; with no prefab or dummy it stays null and the next
-		// line throws.
+		// The flash is created once and reused; with no prefab or dummy it stays null and no flash
+		// shows.
 		if (dynamicGunFire == null)
 		{
 			if (moduleLv[1] > 0)
@@ -387,6 +386,10 @@ public class ModelWeapon : ModelWeaponBase
 			{
 				Debug.LogError("goGunFire is Empty!");
 			}
+		}
+		if (dynamicGunFire == null)
+		{
+			return;
 		}
 		dynamicGunFire.active = true;
 		// Turns by a growing angle, 45 more per shot, wrapping to 0 at 360, so consecutive flashes
@@ -425,6 +428,10 @@ public class ModelWeapon : ModelWeaponBase
 			{
 				Debug.LogError("goGunFire is Empty!");
 			}
+		}
+		if (dynamicGunFire == null)
+		{
+			return;
 		}
 		ParticleSystem[] componentsInChildren = dynamicGunFire.GetComponentsInChildren<ParticleSystem>();
 		for (int i = 0; i < componentsInChildren.Length; i++)

@@ -107,7 +107,7 @@ public class ModelWeaponAnimation : ModelWeapon
 			readySpeed = 1.3f - runRate;
 			PlayReadySound();
 			// Needs at least one ready clip, or this throws.
-			soundLingth = readyClips[0].length * readySpeed;
+			soundLingth = readyClips[0].length / readySpeed;
 			soundLingthCnt = 0f;
 		}
 	}

@@ -39,7 +39,8 @@ public class ModelWeaponGrenade : ModelWeaponBase
     public Transform[] dummyGunFireOther;
 
     /// <summary>
-    /// -1 selects dummyGunFire; 0..Length-1 selects an entry of dummyGunFireOther.
+    /// -1 selects dummyGunFire; 0..Length-1 selects an entry of dummyGunFireOther. Without
+    /// dummyGunFire the index starts and wraps at 0.
     /// </summary>
     public int dummyGunFireUseIdx = -1;
 
@@ -56,6 +57,7 @@ public class ModelWeaponGrenade : ModelWeaponBase
 	public override void  Start()
 	{
 		if (dummyGunFire) dummyGunFireTotal = 1;
+		else if (dummyGunFireOther.Length > 0) dummyGunFireUseIdx = 0;
         dummyGunFireTotal += dummyGunFireOther.Length;
 	}
 
@@ -127,8 +129,8 @@ public class ModelWeaponGrenade : ModelWeaponBase
 
     public override void OutDown()
     {
-        // With fire points the weapon model stays and only base handling runs. Without them the
-        // weapon is replaced by a spawned grenade and destroyed.
+        // With fire points the weapon model itself drops and is removed after removeTime. Without
+        // them the weapon is replaced by a spawned grenade and destroyed.
         if (dummyGunFireTotal > 0)
         {
             base.OutDown();
@@ -156,8 +158,9 @@ public class ModelWeaponGrenade : ModelWeaponBase
                     {
                         if (bomb.GetComponentsInChildren<Transform>()[i].name == safeObject.name)
                         {
-                            bomb.GetComponentsInChildren<Transform>()[i].parent = null;
-                            UnityEngine.Object.Destroy(bomb.GetComponentsInChildren<Transform>()[i].gameObject);
+                            Transform child = bomb.GetComponentsInChildren<Transform>()[i];
+                            child.parent = null;
+                            UnityEngine.Object.Destroy(child.gameObject);
                             break;
                         }
                     }
@@ -243,8 +246,9 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			if(safeObject && safeObject.activeSelf == false){
 				for(int i = 0, total=go_out_grenade.GetComponentsInChildren<Transform>().Length; i < total; ++i){
 					if(go_out_grenade.GetComponentsInChildren<Transform>()[i].name == safeObject.name){
-						go_out_grenade.GetComponentsInChildren<Transform>()[i].parent = null;
-						UnityEngine.Object.Destroy(go_out_grenade.GetComponentsInChildren<Transform>()[i].gameObject);
+						Transform child = go_out_grenade.GetComponentsInChildren<Transform>()[i];
+						child.parent = null;
+						UnityEngine.Object.Destroy(child.gameObject);
 						break;
 					}
 				}
@@ -287,8 +291,9 @@ public class ModelWeaponGrenade : ModelWeaponBase
 		}
 
 		if (dummyGunFireTotal == 0) dynamic_obj.SetActiveRecursively(false);
-        // Cycles the fire point after each throw. With two other points the order is -1, 0, 1, -1.
-        if ((dummyGunFireUseIdx += 1) >= dummyGunFireOther.Length) dummyGunFireUseIdx = -1;
+        // Cycles the fire point after each throw. With two other points the order is -1, 0, 1, -1
+        // (0, 1, 0 without dummyGunFire).
+        if ((dummyGunFireUseIdx += 1) >= dummyGunFireOther.Length) dummyGunFireUseIdx = dummyGunFire ? -1 : 0;
 		return go_out_grenade;
 	}
 	
@@ -314,8 +319,9 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			if(safeObject && safeObject.activeSelf == false){
 				for(int i = 0, total=go_out_grenade.GetComponentsInChildren<Transform>().Length; i < total; ++i){
 					if(go_out_grenade.GetComponentsInChildren<Transform>()[i].name == safeObject.name){
-						go_out_grenade.GetComponentsInChildren<Transform>()[i].parent = null;
-						UnityEngine.Object.Destroy(go_out_grenade.GetComponentsInChildren<Transform>()[i].gameObject);
+						Transform child = go_out_grenade.GetComponentsInChildren<Transform>()[i];
+						child.parent = null;
+						UnityEngine.Object.Destroy(child.gameObject);
 						break;
 					}
 				}

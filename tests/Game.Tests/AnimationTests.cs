@@ -160,6 +160,35 @@ public class AnimationTests : GameTest
 	}
 
 	[Fact]
+	public void AReadiedGrenadeLosesOnlyItsPinWhenThrownLobbedOrDropped()
+	{
+		ModelBodyAnimator body = Zombie();
+		Engine.Step();
+		body.SetWeaponName("prefab/weapons/", "weapon_m67", "weapon_m67");
+		ModelWeaponGrenade[] hands = System.Array.ConvertAll(body.getWeaponGO(), go => go.GetComponent<ModelWeaponGrenade>());
+		GameObject Grenade(string name) { GameObject go = new GameObject(name); Child("Pin", go); Child("Fuse", go); return go; }
+		foreach (ModelWeaponGrenade hand in hands)
+			hand.safeObject = Child("Pin", hand.gameObject);
+		// The right hand fires from a point of its own, with a muzzle flash.
+		hands[0].goGunFire = new GameObject("Flash");
+		hands[0].dummyGunFireOther = new[] { Child("Muzzle", hands[0].gameObject).transform };
+		hands[0].outGrenadeObject = Grenade("Tweened");
+		hands[1].outGrenadeObject = Grenade("Lobbed");
+		body.weaponSetTarget(new GameObject("Player").transform);
+		Engine.Step();
+
+		body.weaponReadyFire();
+		body.weaponFireR();
+		body.weaponFireR();
+		hands[1].Fire(15, Vector3.forward * 10f, false, null, 15);
+		hands[1].outGrenadeObject = Grenade("Dropped");
+		body.weaponOutDown();
+		Engine.Step();
+		foreach (string thrown in new[] { "Tweened(Clone)", "Lobbed(Clone)", "Dropped(Clone)" })
+			Assert.Equal(new[] { "Fuse" }, GameObject.Find(thrown).GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
+	}
+
+	[Fact]
 	public void ACopyOfABuiltBodyKeepsOneHeadAndHoldsItsOwnWeapons()
 	{
 		ModelBodyAnimator template = Zombie();

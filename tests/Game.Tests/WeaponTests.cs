@@ -305,4 +305,16 @@ public class WeaponTests : GameTest
 		Assert.True(Vector2.Distance(Camera.main.WorldToScreenPoint(Sky), input.aimCtrScript.aimPos) < 2f);
 		Assert.Equal("29/30", input.gui_bullet.text);
 	}
+
+	[Fact]
+	public void ABulletMarkOfAnotherHitTypeTakesTheWoodMaterialOnTheObjectHit()
+	{
+		GameObject wall = new GameObject("Wall");
+		BulletMarks mark = new GameObject("Mark").AddComponent<BulletMarks>();
+		Decal decal = mark.gameObject.AddComponent<Decal>();
+		mark.wood = Resources.Load<Material>("Materials/wood");
+		mark.GenerateDecal(HitType.Max, wall);
+		Assert.Same(mark.wood, decal.decalMaterial);
+		Assert.Same(wall.transform, mark.transform.parent);
+	}
 }
