@@ -168,10 +168,11 @@ public class AimControl : MonoBehaviour
 		{
 			stability -= Time.deltaTime * stabilityRestorationUnit;
 
+			// Closed: one more redraw draws the arms at zero spread, after which Update clears the flag.
 			if (stability <= 0)
 			{
 				stability = 0;
-				isMove = false;
+				isMove = true;
 			}
 		}
 	}

@@ -115,12 +115,12 @@ public class AimControlPoint : MonoBehaviour
 		{
 			stability -= Time.deltaTime * stabilityRestorationUnit;
 
-			// Only a drop below zero clears the move flag; landing exactly on zero leaves it to
-			// Update.
+			// A drop below zero is clamped, and one more redraw draws the arms at zero spread;
+			// Update then clears the move flag.
 			if (stability < 0)
 			{
 				stability = 0;
-				isMove = false;
+				isMove = true;
 			}
 		}
 	}

@@ -55,9 +55,8 @@ public class ColliderResize : MonoBehaviour
         }
         else
         {
-            // Height mode scales the Y centre by screen width but the Y size by screen height,
-            // both divided by Base_ScreenSize.
-            float @double = (float)this.mcollider.center.y * (float)Screen.width;
+            // Height mode scales the Y centre and size by Screen.height / Base_ScreenSize.
+            float @double = (float)this.mcollider.center.y * (float)Screen.height;
             float local_7 = this.Base_ScreenSize;
             float x = @double / local_7;
             Vector3 vector3_1 = this.mcollider.center;

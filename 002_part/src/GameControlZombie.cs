@@ -1023,9 +1023,10 @@ public class GameControlZombie : GameControlBase
 					switch (ConstInstance.gameMode)
 					{
 					// Endless and Defense loop back: fresh clones are made for the waves from the
-					// loop start, and the time scale grows by the column 3 percentage compounded.
-					// With 10, a scale of 1.0 becomes 1.1, then 1.21. Extra HP is the loop count
-					// times column 4.
+					// loop start, and the base time scale grows by the column 3 percentage
+					// compounded. With 10, a scale of 1.0 becomes 1.1, then 1.21. An item slow
+					// motion still running keeps its scale until it ends. Extra HP is the loop
+					// count times column 4.
 					case GameMode.Endless:
 					case GameMode.Defense:
 						prepareGenerateUnlimitedNpc();
@@ -1033,8 +1034,8 @@ public class GameControlZombie : GameControlBase
 						// increments it, so the loop-start wave is the next one played.
 						currentWaveIndex = unlimitedWaveIdx;
 						unlimitedWaveCount++;
-						Time.timeScale += Time.timeScale * (float)current_level_data[3] / 100f;
-						currentTimeScale = Time.timeScale;
+						currentTimeScale += currentTimeScale * (float)current_level_data[3] / 100f;
+						Time.timeScale = ((!isSlowMotionMode) ? currentTimeScale : LevelData.SLOW_MOTION_NUMBER);
 						if (Debug.isDebugBuild)
 						{
 							Debug.LogWarning("unlimitedWaveCount=" + unlimitedWaveCount + ",currentTimeScale=" + currentTimeScale);
@@ -1397,8 +1398,8 @@ public class GameControlZombie : GameControlBase
 				}
 				waveNpcs = current_level_waves_id[i] as UnityScript.Lang.Array;
 				// Draws spawnCount enemies at random from the pool. If the drawn kind has reached
-				// its per-wave limit, the pool is scanned from the front for an entry whose kind
-				// in this wave still has room.
+				// its per-wave limit (0 is no limit), the pool is scanned from the front for an
+				// entry whose kind in this wave still has room.
 				for (int k = 0; k < spawnCount; k++)
 				{
 					// An empty pool skips the draw, so the wave ends up smaller than its spawn
@@ -1414,7 +1415,7 @@ public class GameControlZombie : GameControlBase
 						{
 							continue;
 						}
-						if (kindUsed[kind] < kindLimit[kind])
+						if (kindLimit[kind] == 0 || kindUsed[kind] < kindLimit[kind])
 						{
 							kindUsed[kind]++;
 							break;
@@ -1425,7 +1426,7 @@ public class GameControlZombie : GameControlBase
 							int other;
 							for (other = 0; other < kindCount; other++)
 							{
-								if (RuntimeServices.EqualityOperator(npcPool[pick], kinds[other]) && kindUsed[other] < kindLimit[other])
+								if (RuntimeServices.EqualityOperator(npcPool[pick], kinds[other]) && (kindLimit[other] == 0 || kindUsed[other] < kindLimit[other]))
 								{
 									kindUsed[other]++;
 									break;
@@ -1436,6 +1437,7 @@ public class GameControlZombie : GameControlBase
 								break;
 							}
 						}
+						break;
 					}
 					waveNpcs.Add(npcPool[pick]);
 					npcPool.RemoveAt(pick);

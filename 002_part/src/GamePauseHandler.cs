@@ -24,8 +24,8 @@ public class GamePauseHandler : MonoBehaviour
 
     public void showPauseMenu(bool isShow)
     {
-        // The game panel is shown and hidden together with the pause panel.
-        showPauseMenu(isShow, isShow);
+        // The game panel is hidden while the pause panel shows, and shown again when it hides.
+        showPauseMenu(isShow, !isShow);
     }
 
     public void showPauseMenu(bool isShow, bool showGameUI)

@@ -48,9 +48,14 @@ public class TestAimCtl : MonoBehaviour
 		if( Input.GetButton("Fire1") )
 		{
 			// Fire rate gate: with timeToFire 0.05, holding Fire1 fires at most about once per
-			// 0.05 s; the counter resets only when a shot goes off.
+			// 0.05 s; the counter resets only when a shot goes off. A gated frame still sets the
+			// crosshair's offset.
 			if( timeCnt <= timeToFire )
+			{
+				if( accuracyCtrScript )
+				aimCtrScript.setOffsetPos( accuracyCtrScript.deviationAimPos );
 				return;
+			}
 			
 
 			timeCnt = 0;

@@ -262,8 +262,10 @@ public class LevelTests : GameTest
 		Assert.Equal("15", level.gameResultHandler.killLabel.text);
 	}
 
-	[Fact]
-	public void EndlessLoopsBackToItsLoopWaveFasterOnceItsLastWaveIsCleared()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void EndlessLoopsBackToItsLoopWaveFasterOnceItsLastWaveIsClearedAlsoInTheSlowMotionItemsTime(bool slowMotion)
 	{
 		GameControlZombie level = Level(GameMode.Endless);
 		Play(level);
@@ -275,7 +277,20 @@ public class LevelTests : GameTest
 				Engine.Step();
 		}
 		Assert.Equal(1f, Time.timeScale);
+		if (slowMotion)
+		{
+			GameObject drop = (GameObject)Object.Instantiate(Resources.Load(LevelData.Drop_Item_Path + LevelData.Drop_Item_Prefab[(int)DropItem.SlowMotion]));
+			drop.transform.position = new Vector3(1f, 1f, 6f);
+			drop.AddComponent<ItemHandler>().itemType = DropItem.SlowMotion;
+			Shoot(drop.transform.position);
+		}
 		Assert.True(Engine.RunUntil(() => Zombies().Length > 0, 5f));
+		// The item's slow motion lasts its time, then the loop's faster scale takes over.
+		if (slowMotion)
+		{
+			Assert.Equal(LevelData.SLOW_MOTION_NUMBER, Time.timeScale);
+			Engine.Run(LevelData.SLOW_MOTION_TIME);
+		}
 		Assert.Equal(1.1f, Time.timeScale, 3);
 		Assert.Equal(RUN, level.getGameStatus());
 	}
