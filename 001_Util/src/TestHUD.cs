@@ -64,9 +64,9 @@ public class TestHUD : MonoBehaviour {
 	{
 		// Update interval
 		timeleft -= Time.deltaTime;
-		// Sums each frame's instantaneous rate, scaled by timeScale, so a paused game reads 0.
+		// Sums each frame's instantaneous rate, scaled by timeScale; a paused frame (delta 0) adds 0.
 		// Example: 30 frames at 60 fps add 1800, and 1800 / 30 = 60.00.
-		accum += Time.timeScale/Time.deltaTime;
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0f;
 		++frames;
         
 		// Interval ended - update stats values.

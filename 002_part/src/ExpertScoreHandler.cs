@@ -56,7 +56,7 @@ public class ExpertScoreHandler : MonoBehaviour {
     [ContextMenu("doSetData")]
     public virtual void doSetData()
     {
-        setDisplayData(new int[] { 999, 999, 999, 99, 999, 999 ,999 ,999 ,999 ,999 }, new int[] { 999999, 999999, 999999, 999999, 999999, 999999, 999999, 999999, 999999 },
+        setDisplayData(new int[] { 999, 999, 999, 99, 999, 999 ,999 ,999 ,999 ,999 ,999 }, new int[] { 999999, 999999, 999999, 999999, 999999, 999999, 999999, 999999, 999999, 999999 },
             new int[] { 999, 999,99 ,99 ,999 },new int[] { 999,999,99,99,999});
     }
 	public virtual void Start () {

@@ -117,15 +117,15 @@ public class MVPMedalInfo : MonoBehaviour {
         playerRank.text = rank != -1 && rank <= 999 ? (string.Empty + rank) : "999";
 		playerRank.fontSize = rank==1 ? 36 : 24;
 		
-		// Ranks below 4 get the top colours; with changeRankColor off, the label colours are left
-		// unchanged.
+		// Ranks 1 to 3 get the top colours, as they get the top backgrounds; with changeRankColor
+		// off, the label colours are left unchanged.
 		if(changeRankColor)
-			playerRank.color = rank < 4 ? playerRankColorTop : playerRankColor;
+			playerRank.color = rank >= 1 && rank < 4 ? playerRankColorTop : playerRankColor;
 		
 		playerName.text = name;
 		
 		if(changeRankColor)
-			playerName.color = rank < 4 ? playerNameColorTop : playerNameColor;
+			playerName.color = rank >= 1 && rank < 4 ? playerNameColorTop : playerNameColor;
 		
 		// medals must hold at least medalCount.Length entries, and medalX is indexed alongside
 		// medalCount.
@@ -135,14 +135,14 @@ public class MVPMedalInfo : MonoBehaviour {
 			
 			if(changeRankColor)
 			{
-					medalCount[i].color = rank < 4 ? playerScoreColorTop : playerScoreColor;
-					medalX[i].color = rank < 4 ? playerScoreColorTop : playerScoreColor;
+					medalCount[i].color = rank >= 1 && rank < 4 ? playerScoreColorTop : playerScoreColor;
+					medalX[i].color = rank >= 1 && rank < 4 ? playerScoreColorTop : playerScoreColor;
 			}
 		}
 
 		playerID = info.playerId;
 		platformKind = info.platform;
-		if(photoUrl != null)
+		if(photoUrl != null && photoUrl != System.String.Empty)
 		{
 			// Only Android players get a downloaded photo; other platforms keep the current
 			// texture.
@@ -169,6 +169,7 @@ public class MVPMedalInfo : MonoBehaviour {
 		if( PlayGameServices.debugLog )
 			Debug.Log("LoadPicture path:"+path);
 		WWW www = new WWW(path);
+		Texture2D texture = null;
 		yield return www;
 		// An error leaves the texture unchanged, and a response without a texture falls back to
 		// defaultTexture.
@@ -177,9 +178,9 @@ public class MVPMedalInfo : MonoBehaviour {
 			if( PlayGameServices.debugLog )
 				Debug.Log(www.error);
 		}
-		else if( www.texture != null )
+		else if( (texture = www.texture) != null )
 		{
-			uiTexture.mainTexture = www.texture;
+			uiTexture.mainTexture = texture;
 		}else
 			uiTexture.mainTexture = defaultTexture;
 

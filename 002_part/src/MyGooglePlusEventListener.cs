@@ -83,10 +83,12 @@ public class MyGooglePlusEventListener : GooglePlusEventListener{
 	}
 
 	public override void destroyChildren(Transform transform){
-		// Unity's Destroy takes effect at the end of the frame, so childCount and the indexes stay
-		// fixed during the loop and every child is reached.
-		for(int i=0;i<transform.childCount;i++){
-			Destroy(transform.GetChild(i).gameObject); 
+		// Unity's Destroy takes effect at the end of the frame, so each child is first taken off the
+		// table (from the last, as the indexes shift): the rows added this frame are laid out alone.
+		for(int i=transform.childCount-1;i>=0;i--){
+			Transform child = transform.GetChild(i);
+			child.parent = null;
+			Destroy(child.gameObject); 
 		} 
 	}
 }

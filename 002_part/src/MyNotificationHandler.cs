@@ -398,7 +398,7 @@ public class MyNotificationHandler : MonoBehaviour
 			// Weekly reminders are set only for gift states 1 and 2. Any other state leaves the
 			// text empty, and the check below then skips scheduling.
 			if (ConstInstance.freeGiftState == 1) {				
-				if (value [0] >= 0) {  //chip
+				if (value [0] > 0) {  //chip
 					notification_string = LevelData.getNotificationString (1);
 				} else if (value [1] > 0) { //gem
 					notification_string = LevelData.getNotificationString (3);					
@@ -406,7 +406,7 @@ public class MyNotificationHandler : MonoBehaviour
 					notification_string = LevelData.getNotificationString (3);
 				}
 			} else if (ConstInstance.freeGiftState == 2) {				
-				if (value [0] >= 0) {  //chip
+				if (value [0] > 0) {  //chip
 					notification_string = LevelData.getNotificationString (2);
 				} else if (value [1] > 0) { //gem
 					notification_string = LevelData.getNotificationString (3);					

@@ -41,8 +41,10 @@ public class WeeklyMVPGroup : MonoBehaviour {
 		if(currentWeek)
 		{
 			// A TimeSpan tick is 100 ns, so seconds × 10,000,000 gives ticks; a 0.5 s frame
-			// removes 5,000,000 ticks.
+			// removes 5,000,000 ticks. The countdown stops at zero when the week ends.
 			leftTimeSpan = leftTimeSpan.Subtract(new TimeSpan((long)(Time.deltaTime * 10000000)));
+			if(leftTimeSpan < TimeSpan.Zero)
+				leftTimeSpan = TimeSpan.Zero;
 			updateWeekLabel();
 		}
 	}

@@ -192,6 +192,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 		// that setMVPList saved.
 		if(!isInit[tabHandler.getTabIndex()])
 		{
+			int tab = tabHandler.getTabIndex();
 			isInit[tabHandler.getTabIndex()] = true;
 			isLoading = true;
 			loadDataTimePass = 0;
@@ -205,10 +206,12 @@ public class WeeklyMVPHandler : MonoBehaviour {
 			scorePanel[tabHandler.getTabIndex()].enabled = false;
 			
 			// The queried year is rank_Year plus the tab index, and the result is read from
-			// ParseWeeklyMVP after the coroutine ends.
-			yield return StartCoroutine(MyParseHandler.getInstance().queryMVPWeekly(rank_Year + tabHandler.getTabIndex(),refreshRank));
+			// ParseWeeklyMVP after the coroutine ends. A query that outlasts the timeout can end
+			// after the player has moved to another tab; that tab is not filled with its year.
+			yield return StartCoroutine(MyParseHandler.getInstance().queryMVPWeekly(rank_Year + tab,refreshRank));
 			
-			setMVPList(ParseWeeklyMVP.getWeeklyHashTable());
+			if(tab == tabHandler.getTabIndex())
+				setMVPList(ParseWeeklyMVP.getWeeklyHashTable());
 		}
 		else
 		{
@@ -391,6 +394,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 				if(photoLoading != null)
 					photoLoading.gameObject.SetActive(true);
 				WWW www = new WWW( avatarUrl );
+				Texture2D texture = null;
 				yield return www;
 
 				if ( !string.IsNullOrEmpty( www.error ) )
@@ -398,10 +402,10 @@ public class WeeklyMVPHandler : MonoBehaviour {
 					if( PlayGameServices.debugLog )
 						Debug.Log(www.error);
 				}
-				else if( www.texture != null )
+				else if( (texture = www.texture) != null )
 				{
-					playerPhoto.mainTexture = www.texture;
-					weeklyMVPUserPhoto.mainTexture = www.texture;
+					playerPhoto.mainTexture = texture;
+					weeklyMVPUserPhoto.mainTexture = texture;
 				}
 			}
 

@@ -19,10 +19,11 @@ public class SetPlatformSprite : MonoBehaviour
 	{
 		uiButton	=	GetComponent<UIButton>();
 
-		// The iOS sprite is never applied here; an empty Android name leaves the button sprite
-		// unchanged.
-		if ( uiButton && sprite_Android.Length > 0 )
-			ConstInstance.setButtonSprite( uiButton, sprite_Android, false );
+		// iOS takes the iOS sprite, every other platform the Android one; an empty name leaves the
+		// button sprite unchanged.
+		string	sprite	=	( Application.platform == RuntimePlatform.IPhonePlayer ) ? sprite_iOS : sprite_Android;
+		if ( uiButton && sprite.Length > 0 )
+			ConstInstance.setButtonSprite( uiButton, sprite, false );
 	}
 }
 

@@ -274,5 +274,11 @@ public class OnlineTests : GameTest
 		Assert.Equal(new[] { "Dan", "Eve" }, rows.Select(r => r.friendName.text));
 		Assert.Equal(50, rows[0].friendPhoto.mainTexture.width);
 		Assert.Same(rows[1].defaultTexture, rows[1].friendPhoto.mainTexture);
+
+		Vector3 first = rows[0].transform.localPosition;
+		listener.LoadPeopleSuccessEvent("{\"friendInfo\":[{\"playerId\":\"3\",\"name\":\"Fay\"}]}");
+		Assert.Equal(first, listener.friendTable.GetComponentsInChildren<FriendInfo>().Last().transform.localPosition);
+		Engine.Step();
+		Assert.Equal(new[] { "Fay" }, listener.friendTable.GetComponentsInChildren<FriendInfo>().Select(r => r.friendName.text));
 	}
 }

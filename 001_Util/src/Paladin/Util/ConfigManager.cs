@@ -134,9 +134,10 @@ namespace Paladin.Util
 				}
 				
 				// FileMode.Create overwrites any existing file with the same name.
-				FileStream fs = new FileStream((AssetStoreBaseURL + assetname),FileMode.Create);
-				fs.Write(database.bytes, 0, database.bytes.Length);
-				fs.Close();
+				using(FileStream fs = new FileStream((AssetStoreBaseURL + assetname),FileMode.Create))
+				{
+					fs.Write(database.bytes, 0, database.bytes.Length);
+				}
 				
 				storeLocation[assetname] = "1";
 				// The whole record is rewritten after every saved bundle, so a bundle written
@@ -217,9 +218,10 @@ namespace Paladin.Util
 			}
 			
 			byte[] textByte  =  System.Text.Encoding.UTF8.GetBytes (data);
-			FileStream fs = new FileStream((path+name),FileMode.Create);
-			fs.Write(textByte, 0, textByte.Length);
-			fs.Close();
+			using(FileStream fs = new FileStream((path+name),FileMode.Create))
+			{
+				fs.Write(textByte, 0, textByte.Length);
+			}
 		}
 		
 		
@@ -233,9 +235,10 @@ namespace Paladin.Util
 				return null;
 			}
 			
+			FileStream fr = null;
 			try 
 			{
-				FileStream fr = new FileStream((path+name) , FileMode.Open);
+				fr = new FileStream((path+name) , FileMode.Open);
 				byte[] bytes = new Byte[fr.Length];
 				int numBytesToRead = (int)fr.Length;
 				int numBytesRead = 0;
@@ -250,7 +253,6 @@ namespace Paladin.Util
 					numBytesToRead -= n;
 				}
 				
-				fr.Close ();
 				String str  =  System.Text.Encoding.UTF8.GetString (bytes);
 				if(Debug.isDebugBuild) 
 					Debug.Log ("FilesStreamReadFile = " + str);
@@ -263,6 +265,11 @@ namespace Paladin.Util
 					Debug.Log ("FilesStreamReadFile exception= " + e.ToString ());
 				return null;
 			}	
+			finally
+			{
+				if(fr != null)
+					fr.Close ();
+			}
 		}
 	}
 }
