@@ -1,7 +1,7 @@
 /// <summary>
 /// The 11 bodies of a ragdoll in the order ModelDead.ragdollRigidbody holds them. lowEffectSet
-/// drops the pelvis, neck and thighs and joins the body after each (control, head, calves) to the
-/// one above it.
+/// drops the pelvis, neck and thighs (from the array too) and joins the body after each (control,
+/// head, calves) to the one above it.
 /// </summary>
 [System.Serializable]
 public enum RagdollMyIndex

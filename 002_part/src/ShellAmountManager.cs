@@ -15,7 +15,7 @@ public class ShellAmountManager : MonoBehaviour {
    	
    	public object ClearAllObject;
    	
-	public UnityScript.Lang.Array objectArray;
+	public UnityScript.Lang.Array objectArray = new UnityScript.Lang.Array();
 	public float farDistance = -8;
 	
 	public virtual void Start () {
