@@ -865,7 +865,8 @@ public class AI_Base : MonoBehaviour
             isEatReset = false;
             isEatResume = false;
             aiAnimation.setShowEatObject(false);
-            ConstInstance.setMissionEatWatermelonNum(1);
+            // Cancelling eating takes it back off the watermelon counter.
+            ConstInstance.setMissionEatWatermelonNum(-1);
         }
         else if (!isLightning)
         {

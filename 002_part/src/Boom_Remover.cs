@@ -22,9 +22,8 @@ public class Boom_Remover : MonoBehaviour {
 	public int power = 200;
 	public float radius = 3.5f;
 	/// <summary>
-	/// Upper bound of the falloff for hostages. Unless this is positive, GameControlBase and
-	/// WeaponsManager are never fetched, so item hits and the weapon-manager particle effects are
-	/// skipped.
+	/// Upper bound of the falloff for hostages. Unless this is positive, WeaponsManager is never
+	/// fetched, so the weapon-manager particle effects are skipped.
 	/// </summary>
 	public float bombDamage = 100.0f;
 	/// <summary>
@@ -139,10 +138,10 @@ public class Boom_Remover : MonoBehaviour {
 		AI_Base enemy_ai = null;
 		ControlEffect ceScript = null;
 		bool is_sound = false;
-		// Both stay null unless bombDamage is positive; the effect and item branches test them for
-		// null and skip their work when they are.
+		// wm stays null unless bombDamage is positive; the effect branches test it for null and
+		// skip their work when it is.
+		gcb = ConstInstance.gameControl;
 		if(bombDamage > 0){
-			gcb = ConstInstance.gameControl;
 			wm = gcb.getInputControl().weaponMgrScript;
 		}
 		GameObject prootGO= null,effect=null;
@@ -270,7 +269,7 @@ public class Boom_Remover : MonoBehaviour {
 										}
 										enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 										if(enemy_ai!=null && enemy_ai.getCanEffect()){
-											if(!transform.root.name.Contains("animal") && !hp.isCivilian && !enemy_ai.isFlashed && hp.isCanByFlash)
+											if(!col.transform.root.name.Contains("animal") && !hp.isCivilian && !enemy_ai.isFlashed && hp.isCanByFlash)
 												combomissionnum ++;
 											enemy_ai.setFlashTime(damageIn);
 										}

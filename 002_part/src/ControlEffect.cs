@@ -179,8 +179,8 @@ public class ControlEffect : MonoBehaviour
                 if (!isPlayingFreeze())
                     ConstInstance.setMissionFreezeNum(1);
                 // Dead enemies are not paused, so the freeze visual can still play on a corpse
-                // without touching its AI.
-                if (hpScript.hp > 0 && aiScript)
+                // without touching its AI; a target without an HP script is paused.
+                if ((!hpScript || hpScript.hp > 0) && aiScript)
                     aiScript.freezePause();
                 freezeEffectTime = effect_time;
                 freezeEffectTimeCnt = Time.realtimeSinceStartup + freezeEffectTime;

@@ -121,7 +121,7 @@ public class FruitJuice : MonoBehaviour
 	public virtual string getNameTexture (string _tag)
 	{
 		int idx=0; 
-		object result = null;
+		object result = string.Empty;
 		while(idx < juiceData.Length){
 			if(juiceData[idx].getIsTag(_tag)){
 				result = juiceData[idx].getRandomNameTexture();

@@ -27,8 +27,8 @@ public class Grenade_Remover : RemoverBase
     public float bombDamage;
     public bool IsOnlyHitPlayer;
     /// <summary>
-    /// When false, Dead skips the explosion effect and its Boom_Remover but still applies player
-    /// damage and destroys the projectile.
+    /// When false, or when there is no BoomObject, Dead skips the explosion effect and its
+    /// Boom_Remover but still applies player damage and destroys the projectile.
     /// </summary>
     public bool OpenBombEffect;
     /// <summary>
@@ -139,7 +139,7 @@ public class Grenade_Remover : RemoverBase
             return;
         }
         int index = 0;
-        if (this.OpenBombEffect)
+        if (this.OpenBombEffect && this.BoomObject != null)
         {
             UnityEngine.GameObject effectObject = UnityEngine.Object.Instantiate(this.BoomObject) as UnityEngine.GameObject;
             if (effectObject != null)
@@ -274,8 +274,8 @@ public class Grenade_Remover : RemoverBase
                 this.Dead(hitPlayer, hit_pos);
             }
         }
-        // Any collision ends the scripted path on this object and on its parent, and hands the
-        // projectile back to physics with gravity on.
+        // Any collision ends the scripted path on this object and on its parent, if any, and hands
+        // the projectile back to physics with gravity on.
         if (base.isUseITween)
         {
             iTween iTween = (iTween)this.GetComponent("iTween");
@@ -283,7 +283,7 @@ public class Grenade_Remover : RemoverBase
             {
                 UnityEngine.Object.Destroy(iTween);
             }
-            iTween = (iTween)this.transform.parent.GetComponent("iTween");
+            iTween = this.transform.parent ? (iTween)this.transform.parent.GetComponent("iTween") : null;
             if (iTween != null)
             {
                 UnityEngine.Object.Destroy(iTween);

@@ -222,17 +222,15 @@ public class Lightning : UnityEngine.MonoBehaviour
                         if (enemyHP)
                         {
                             ModelBodyAnimator bodyScript = enemyHP.getBodyScript();
+                            bool onScreen = true;
                             if (bodyScript && bodyScript.modelObj != null && bodyScript.modelObj.Length > 0)
                             {
                                 UnityEngine.Renderer bodyRenderer = bodyScript.modelObj[0].bodyRender.GetComponent<UnityEngine.Renderer>();
                                 // Enemies whose first body renderer is off-screen are skipped.
-                                if (bodyRenderer && !bodyRenderer.isVisible)
-                                {
-                                    continue;
-                                }
+                                onScreen = !bodyRenderer || bodyRenderer.isVisible;
                             }
                             // The current target is never picked as its own next target.
-                            if (enemyHP != targetHP)
+                            if (onScreen && enemyHP != targetHP)
                             {
                                 enemyAI = hitObject.GetComponent(typeof(AI_Base)) as AI_Base;
                                 if (enemyAI)
@@ -273,11 +271,11 @@ public class Lightning : UnityEngine.MonoBehaviour
                         }
                     }
                     // When the first pass reaches the last collider without a choice, the scan
-                    // starts again as the second pass.
+                    // starts again from the first collider as the second pass.
                     if (!secondPass && index + 1 >= colliders.Length)
                     {
                         secondPass = true;
-                        index = 0;
+                        index = -1;
                     }
                 }
             }

@@ -83,6 +83,27 @@ public class EffectTests : GameTest
 	}
 
 	[Fact]
+	public void AThrownGrenadeThatHitsSomethingFallsAndOneWithNoBlastOfItsKindStillGoesOff()
+	{
+		GameControlZombie level = PlayWith(GameItems.FireGrenade);
+		ModelHP zombie = Zombies()[0];
+		Press(level, "Item0");
+		Shoot(zombie.transform.position + Vector3.up);
+		// On its way it hits the zombie, as the physics tells it: it leaves its path and falls.
+		Grenade_Remover thrown = Object.FindObjectOfType<Grenade_Remover>();
+		thrown.OnCollisionEnter(new Collision { collider = zombie.GetComponent<Collider>() });
+		Assert.True(thrown.GetComponent<Rigidbody>().useGravity);
+
+		// An ice grenade with no blast set goes off on time and is gone.
+		GameObject ice = new GameObject("grenade_ice");
+		ice.SetActive(false);
+		ice.AddComponent<Grenade_Remover>().boomKind = BOOMKIND.Freeze;
+		ice.SetActive(true);
+		Engine.Run(3.1f);
+		Assert.True(ice == null);
+	}
+
+	[Fact]
 	public void TheLevelsPauseKeepsAFreezesTimeAndANewEffectEndsTheBurn()
 	{
 		GameControlZombie level = PlayWith(GameItems.FireGrenade, GameItems.IceGrenade);

@@ -174,6 +174,43 @@ public class WeaponTests : GameTest
 	}
 
 	[Fact]
+	public void ABlastWithNoHostageDamageStillHurtsAPropByItsOwnDistanceAndABigBombPassesACivilian()
+	{
+		SetKind(27, 1000);
+		GameControlZombie level = Level();
+		Play(level);
+		Await(2);
+		ModelHP zombie = Object.FindObjectsOfType<ModelHP>()[0], other = Object.FindObjectsOfType<ModelHP>()[1];
+		WeaponRemover drum = GameObject.Find("Drum").GetComponent<WeaponRemover>();
+		drum.gameObject.layer = LayerMask.NameToLayer("StageWeapon");
+		void Blast(BOOMKIND kind, Vector3 at, float hostageDamage)
+		{
+			Boom_Remover blast = ((GameObject)Object.Instantiate(Resources.Load("Prefab/particles/WeaponEffect/" + (kind == BOOMKIND.BigBomb ? "explosion_bomb" : "explosion_grenade")))).GetComponent<Boom_Remover>();
+			blast.transform.position = at;
+			blast.setBombKind(kind);
+			blast.SetbombDamage(hostageDamage);
+			Engine.Run(0.1f);
+		}
+
+		// With no damage for hostages: a TNT box's blast (counted for the TNT combo), and one on a range target.
+		Blast(BOOMKIND.TNTBox, zombie.transform.position + Vector3.right * 2.5f, 0f);
+		Assert.Equal(960f, zombie.hp, 1f);
+		Assert.Equal(1, ConstInstance.getPlayerInfo().currentTNTKillCombo);
+		zombie.gameObject.layer = LayerMask.NameToLayer("RangeTarget");
+		Blast(BOOMKIND.Normal, zombie.transform.position + Vector3.right * 2.5f, 0f);
+		Assert.Equal(920f, zombie.hp, 1f);
+		// The drum 2.5 m off loses 40 of its 60.
+		Blast(BOOMKIND.Normal, drum.transform.position + Vector3.right * 2.5f, 100f);
+		Assert.Equal(20f, drum.hp, 1f);
+		// A big bomb spares a civilian (here off the enemy layer) and hits what comes after it.
+		zombie.isCivilian = true;
+		zombie.gameObject.layer = 0;
+		Blast(BOOMKIND.BigBomb, zombie.transform.position, 100f);
+		Assert.Equal(920f, zombie.hp, 1f);
+		Assert.True(other.hp <= 0f);
+	}
+
+	[Fact]
 	public void ShotPropsLoseHPShowTheirSurfaceBreakAndCountOrBlowUp()
 	{
 		GameControlZombie level = Level();
