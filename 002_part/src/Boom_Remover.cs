@@ -22,8 +22,9 @@ public class Boom_Remover : MonoBehaviour {
 	public int power = 200;
 	public float radius = 3.5f;
 	/// <summary>
-	/// Upper bound of the falloff for hostages. Unless this is positive, WeaponsManager is never
-	/// fetched, so the weapon-manager particle effects are skipped.
+	/// Upper bound of the falloff for hostages. Unless this is positive, GameControlBase and
+	/// WeaponsManager are never fetched, so item hits, range-target hurt numbers, the TNT combo and
+	/// the weapon-manager particle effects are skipped.
 	/// </summary>
 	public float bombDamage = 100.0f;
 	/// <summary>
@@ -138,10 +139,10 @@ public class Boom_Remover : MonoBehaviour {
 		AI_Base enemy_ai = null;
 		ControlEffect ceScript = null;
 		bool is_sound = false;
-		// wm stays null unless bombDamage is positive; the effect branches test it for null and
-		// skip their work when it is.
-		gcb = ConstInstance.gameControl;
+		// Both stay null unless bombDamage is positive; the effect, item, range-target and TNT
+		// combo branches test them for null and skip their work when they are.
 		if(bombDamage > 0){
+			gcb = ConstInstance.gameControl;
 			wm = gcb.getInputControl().weaponMgrScript;
 		}
 		GameObject prootGO= null,effect=null;
@@ -454,7 +455,7 @@ public class Boom_Remover : MonoBehaviour {
 										// Living RangeTarget objects not flagged unDamage are
 										// passed to gcb.updateHurtNum with the damage truncated to
 										// int, before the damage is applied.
-										if(ls_layer == LayerMask.NameToLayer("RangeTarget") && hp.getHP() > 0 && !hp.unDamage)
+										if(gcb != null && ls_layer == LayerMask.NameToLayer("RangeTarget") && hp.getHP() > 0 && !hp.unDamage)
 										{
 											gcb.updateHurtNum(colGO,(int)damageIn, colGO.transform.position);
 										}
@@ -752,7 +753,8 @@ public class Boom_Remover : MonoBehaviour {
 			}
 
 			// Each counter is reported once per blast and only when positive. The TNT and
-			// MetalPail combo is the exception and is always sent for those kinds.
+			// MetalPail combo is the exception and is always sent for those kinds, through the
+			// game control that a positive bombDamage fetched.
 			if(CanHitEnemy){
 				if(enemy_kill_num > 0){// 連打MISSION COMBO KILL
 					ConstInstance.updateBombComboKill (enemy_kill_num);
@@ -772,7 +774,7 @@ public class Boom_Remover : MonoBehaviour {
 				if(mission_eatwatermelon_num > 0){
 					ConstInstance.setMissionEatWatermelonGrendaNum(mission_eatwatermelon_num);
 				}
-				if(boomKind == BOOMKIND.TNTBox || boomKind == BOOMKIND.MetalPail){
+				if(gcb != null && (boomKind == BOOMKIND.TNTBox || boomKind == BOOMKIND.MetalPail)){
 					if(boomKind == BOOMKIND.TNTBox)
 						gcb.updateTNTComboKill (combonum);
 					else

@@ -192,10 +192,9 @@ public class WeaponTests : GameTest
 			Engine.Run(0.1f);
 		}
 
-		// With no damage for hostages: a TNT box's blast (counted for the TNT combo), and one on a range target.
+		// With no damage for hostages (so no game control to report to): a TNT box's blast, and one on a range target.
 		Blast(BOOMKIND.TNTBox, zombie.transform.position + Vector3.right * 2.5f, 0f);
 		Assert.Equal(960f, zombie.hp, 1f);
-		Assert.Equal(1, ConstInstance.getPlayerInfo().currentTNTKillCombo);
 		zombie.gameObject.layer = LayerMask.NameToLayer("RangeTarget");
 		Blast(BOOMKIND.Normal, zombie.transform.position + Vector3.right * 2.5f, 0f);
 		Assert.Equal(920f, zombie.hp, 1f);
