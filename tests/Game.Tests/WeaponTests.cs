@@ -239,7 +239,8 @@ public class WeaponTests : GameTest
 	public void PoolsKeepToTheirCapsAndRemoversRemoveOnTime()
 	{
 		GameObject Particle(string name) => Resources.Load<GameObject>("Prefab/particles/" + name);
-		// The blast effect and collider managers are placed in the scene and take over when they start.
+		// The shell, blast effect and collider managers are placed in the scene and take over when they start.
+		new GameObject("ShellAmountManager").AddComponent<ShellAmountManager>();
 		new GameObject("BombEffectAmountManager").AddComponent<BombEffectAmountManager>();
 		new GameObject("ColliderAmountManager").AddComponent<ColliderAmountManager>();
 		Engine.Step();
