@@ -3048,11 +3048,11 @@ public class GameControlZombie : GameControlBase
 
 	/// <summary>
 	/// Weighted random pick among drop slots 0 to 7. Slots 0 to 2 take part only when
-	/// checkSupplyInfo flags them, at PlayerInfo.supplyRate times their weight. Weights of 2, 0
-	/// (unflagged) and 5 fill a pool of 7 entries. Slot 2 loads the grenade prefab for the equipped
-	/// grenade. The pickup handler goes on the item
+	/// checkSupplyInfo flags them. Weights of 2, 0 (unflagged) and 5 fill a pool of 7 entries. Slot
+	/// 2 loads the grenade prefab for the equipped grenade. The pickup handler goes on the item
 	/// itself if it renders, otherwise on the first child with a Rigidbody, which is pushed up and
 	/// forward.
+	/// Flagged slots weigh PlayerInfo.supplyRate times their weight.
 	/// </summary>
 	public override void generateItem(GameObject gameObject)
 	{
