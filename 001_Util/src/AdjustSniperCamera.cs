@@ -13,7 +13,7 @@ public class AdjustSniperCamera : MonoBehaviour {
 
 	// Use this for initialization
 	public  void Start () {
-		Paladin.Util.ScreenParameter.updateScale(1);
+		Paladin.Util.ScreenParameter.updateScale(Paladin.Util.ScreenParameter.SCALE_HEIGHT);
 		
 		if(Debug.isDebugBuild)
 			Debug.Log("AdjustSniperCamera getCurrentScaleY = "+Paladin.Util.ScreenParameter.getCurrentScaleY());
