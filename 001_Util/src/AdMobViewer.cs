@@ -65,11 +65,11 @@ public class AdMobViewer {
 		if(isShowAds)
 		{
 			// The bool goes to the native side as 1 or 0.
-			int array = adViewEnabled?1:0;
+			int _adViewEnabled = adViewEnabled?1:0;
 			if(obj_AdMobViewer!=null) 
 			{
 				
-				obj_AdMobViewer.Call("setupAds",array,align,keywords,showDebug);
+				obj_AdMobViewer.Call("setupAds",_adViewEnabled,align,keywords,showDebug);
 			}
 		}
 		

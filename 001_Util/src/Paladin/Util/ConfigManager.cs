@@ -113,7 +113,7 @@ namespace Paladin.Util
 			return newKey > currentKey;
 		}
 
-		public void Save2Local (WWW database, string assetname)
+		public void Save2Local (WWW bundle, string assetname)
 		{
 			if(Debug.isDebugBuild) 
 				Debug.Log ("Check if need to save to Local = " + assetname);
@@ -136,7 +136,7 @@ namespace Paladin.Util
 				// FileMode.Create overwrites any existing file with the same name.
 				using(FileStream fs = new FileStream((AssetStoreBaseURL + assetname),FileMode.Create))
 				{
-					fs.Write(database.bytes, 0, database.bytes.Length);
+					fs.Write(bundle.bytes, 0, bundle.bytes.Length);
 				}
 				
 				storeLocation[assetname] = "1";

@@ -100,7 +100,7 @@ namespace Paladin.Util
 			return isKeyUsed;
 		}
 		
-		public static void kreReset()
+		public static void keyReset()
 		{
 			isKeyPressed = false;
 			isKeyUsed = false;
