@@ -33,8 +33,8 @@ namespace Paladin.Util
 		/// Computed from the screen size when the type is first used, and recomputed only in
 		/// updateScale.
 		/// </summary>
-		private static float _scaleReverseX  =  (ScreenParameter.nativeScreenWidth / (float)Screen.width);
-		private static float _scaleReverseY  =  (ScreenParameter.nativeScreenHeight / (float)Screen.height);
+		private static float _scaleReverseX  =  (ScreenParameter.nativeScreenWidth / Screen.width);
+		private static float _scaleReverseY  =  (ScreenParameter.nativeScreenHeight / Screen.height);
 		
 		public static int _CustomtFontSize  =  ScreenParameter.CustomtFont_LARGE;
 
@@ -113,13 +113,10 @@ namespace Paladin.Util
 		}
 
 		
-		/// <summary>
-		/// The first argument sets height and the second sets width.
-		/// </summary>
-		public static void resetNativeValue(int x, int y)
+		public static void resetNativeValue(int height, int width)
 		{
-			ScreenParameter.nativeScreenHeight = x;
-			ScreenParameter.nativeScreenWidth = y;
+			ScreenParameter.nativeScreenHeight = height;
+			ScreenParameter.nativeScreenWidth = width;
 		}
 
 		public static float getNativeScreenWidth()
@@ -144,7 +141,7 @@ namespace Paladin.Util
 			if(!ScreenParameter.initScreenHeightWidth)
 			{
 				ScreenParameter.initScreenHeightWidth = true;
-				float display_ratio = (0f + (float)(Screen.width)) / (float)(Screen.height);
+				float display_ratio = (float)Screen.width / Screen.height;
 				
 				if(display_ratio > 1.4f)
 				{
@@ -187,8 +184,8 @@ namespace Paladin.Util
 			ScreenParameter._scaleRelationX = (_Scale == ScreenParameter.SCALE_HEIGHT) ? (Screen.height / ScreenParameter.nativeScreenHeight) : (Screen.width / ScreenParameter.nativeScreenWidth);
 			ScreenParameter._scaleRelationY = (_Scale == ScreenParameter.SCALE_WIDTH) ? (Screen.width / ScreenParameter.nativeScreenWidth) : (Screen.height / ScreenParameter.nativeScreenHeight);
 			
-			ScreenParameter._scaleReverseX = (ScreenParameter.nativeScreenWidth / (float)Screen.width);
-			ScreenParameter._scaleReverseY = (ScreenParameter.nativeScreenHeight / (float)Screen.height);
+			ScreenParameter._scaleReverseX = (ScreenParameter.nativeScreenWidth / Screen.width);
+			ScreenParameter._scaleReverseY = (ScreenParameter.nativeScreenHeight / Screen.height);
 			
 			ScreenParameter.reCalcGUIValue(_Scale);
 			ScreenParameter.setCustomFontSize();
@@ -239,12 +236,12 @@ namespace Paladin.Util
 
 		public static float getRealScaleX()
 		{
-			return ((float)Screen.width / ScreenParameter.nativeScreenWidth);
+			return (Screen.width / ScreenParameter.nativeScreenWidth);
 		}
 		
 		public static float getRealScaleY()
 		{
-			return ((float)Screen.height / ScreenParameter.nativeScreenHeight);
+			return (Screen.height / ScreenParameter.nativeScreenHeight);
 		}
 		
 		public static float getReverseScaleX()
