@@ -11,22 +11,17 @@ namespace Paladin.Util
 		public static T[] FindObjectsOfType<T>()
 		{
 			// The "as" cast yields null if the returned array is not a T[].
-			T[] result = UnityEngine.Object.FindObjectsOfType(typeof(T)) as T[];
-			return result;
+			return UnityEngine.Object.FindObjectsOfType(typeof(T)) as T[];
 		}
 		
 		public static T GetComponent<T>(Component caller) where T : Component
 		{
-			T result = caller.GetComponent(typeof(T)) as T;
-			
-			return result;
+			return caller.GetComponent(typeof(T)) as T;
 		}
 		
 		public static T AddComponent<T>(GameObject parent) where T : Component
 		{
-			T result = parent.AddComponent(typeof(T)) as T;
-			
-			return result;
+			return parent.AddComponent(typeof(T)) as T;
 		}
 	}	
 }
