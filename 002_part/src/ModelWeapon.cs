@@ -120,26 +120,26 @@ public class ModelWeapon : ModelWeaponBase
 		// The suffix is non-empty unless the effect level is High, so High strips "_low" from the
 		// flash names and other levels add it.
 		Effect_Level effectLevel = ConstInstance.getEffectLevel();
-		string text = ((effectLevel != Effect_Level.High) ? string.Empty : "_low");
-		string text2 = null;
-		if (text != string.Empty)
+		string suffix = ((effectLevel != Effect_Level.High) ? string.Empty : "_low");
+		string effectName = null;
+		if (suffix != string.Empty)
 		{
 			if ((bool)goGunFire)
 			{
 				// Replace only changes the name if it already had the suffix, so an already-full
 				// prefab is not reloaded.
-				text2 = goGunFire.name.Replace(text, string.Empty);
-				if (text2 != goGunFire.name)
+				effectName = goGunFire.name.Replace(suffix, string.Empty);
+				if (effectName != goGunFire.name)
 				{
-					goGunFire = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + text2);
+					goGunFire = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + effectName);
 				}
 			}
 			if ((bool)goGunFire2)
 			{
-				text2 = goGunFire2.name.Replace(text, string.Empty);
-				if (text2 != goGunFire2.name)
+				effectName = goGunFire2.name.Replace(suffix, string.Empty);
+				if (effectName != goGunFire2.name)
 				{
-					goGunFire2 = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + text2);
+					goGunFire2 = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + effectName);
 				}
 			}
 		}
@@ -147,20 +147,20 @@ public class ModelWeapon : ModelWeaponBase
 		{
 			if ((bool)goGunFire)
 			{
-				text2 = goGunFire.name;
+				effectName = goGunFire.name;
 				// Only loads the low variant when the name lacks it, so a second Start does not
 				// produce "_low_low".
-				if (!text2.Contains("_low"))
+				if (!effectName.Contains("_low"))
 				{
-					goGunFire = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + text2 + "_low");
+					goGunFire = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + effectName + "_low");
 				}
 			}
 			if ((bool)goGunFire2)
 			{
-				text2 = goGunFire2.name;
-				if (!text2.Contains("_low"))
+				effectName = goGunFire2.name;
+				if (!effectName.Contains("_low"))
 				{
-					goGunFire2 = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + text2 + "_low");
+					goGunFire2 = (GameObject)Resources.Load("Prefab/particles/WeaponEffect/" + effectName + "_low");
 				}
 			}
 		}
@@ -172,8 +172,8 @@ public class ModelWeapon : ModelWeaponBase
 	/// </summary>
 	public virtual void init()
 	{
-		int num = 0;
-		int num2 = 0;
+		int kind = 0;
+		int prefabIndex = 0;
 		GameObject gameObject = null;
 		int length = moduleArray.length;
 		if (length > 0)
@@ -185,34 +185,32 @@ public class ModelWeapon : ModelWeaponBase
 			}
 			moduleArray.Clear();
 		}
-		for (num = 0; num < moduleLv.Length; num++)
+		for (kind = 0; kind < moduleLv.Length; kind++)
 		{
-			if (isDefault[num])
+			if (isDefault[kind])
 			{
-				if (moduleLv[num] < goModule[num].length)
+				if (moduleLv[kind] < goModule[kind].length)
 				{
 					// Example with isDefault true: moduleLv 2 fits prefab index 2.
-					object arguments = UnityEngine.Object.Instantiate((UnityEngine.Object)goModule[num][moduleLv[num]]);
-					gameObject = (GameObject)arguments;
+					gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)goModule[kind][moduleLv[kind]]);
 					gameObject.transform.parent = base.transform;
 					gameObject.transform.localPosition = Vector3.zero;
 					gameObject.transform.localRotation = Quaternion.identity;
-					gameObject.name = "Module" + num + "_" + moduleLv[num];
+					gameObject.name = "Module" + kind + "_" + moduleLv[kind];
 					moduleArray.Add(gameObject);
 				}
 			}
-			else if (moduleLv[num] > 0)
+			else if (moduleLv[kind] > 0)
 			{
 				// Example with isDefault false: moduleLv 2 fits prefab index 1; level 0 fits none.
-				num2 = moduleLv[num] - 1;
-				if (num2 < goModule[num].length)
+				prefabIndex = moduleLv[kind] - 1;
+				if (prefabIndex < goModule[kind].length)
 				{
-					object arguments2 = UnityEngine.Object.Instantiate((UnityEngine.Object)goModule[num][num2]);
-					gameObject = (GameObject)arguments2;
+					gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)goModule[kind][prefabIndex]);
 					gameObject.transform.parent = base.transform;
 					gameObject.transform.localPosition = Vector3.zero;
 					gameObject.transform.localRotation = Quaternion.identity;
-					gameObject.name = "Module" + num + "_" + num2;
+					gameObject.name = "Module" + kind + "_" + prefabIndex;
 					moduleArray.Add(gameObject);
 				}
 			}
@@ -283,7 +281,7 @@ public class ModelWeapon : ModelWeaponBase
 			return;
 		}
 		GameObject gameObject = null;
-		Vector3 zero = Vector3.zero;
+		Vector3 force = Vector3.zero;
 		// Skips the shell when the shell manager refuses one at this depth, keeping shell counts
 		// bounded.
 		if (!ShellAmountManager.getDistanceCanAdd(base.transform.position.z))
@@ -298,13 +296,13 @@ public class ModelWeapon : ModelWeaponBase
 		if (!(shellVForce.x < 0f))
 		{
 			// Both branches yield the same force: x is negated and jittered by an integer 0 to 4.
-			zero = new Vector3(0f - shellVForce.x + UnityEngine.Random.Range(0, 5), shellVForce.y, shellVForce.z);
+			force = new Vector3(0f - shellVForce.x + UnityEngine.Random.Range(0, 5), shellVForce.y, shellVForce.z);
 		}
 		else
 		{
-			zero = new Vector3(0f - shellVForce.x + UnityEngine.Random.Range(0, 5), shellVForce.y, shellVForce.z);
+			force = new Vector3(0f - shellVForce.x + UnityEngine.Random.Range(0, 5), shellVForce.y, shellVForce.z);
 		}
-		gameObject.rigidbody.AddRelativeForce(zero);
+		gameObject.rigidbody.AddRelativeForce(force);
 		gameObject.rigidbody.AddRelativeTorque(0f, 100f, 0f);
 		ShellAmountManager.Add(gameObject);
 	}
@@ -325,11 +323,11 @@ public class ModelWeapon : ModelWeaponBase
 		if (gameObject != null)
 		{
 			Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
-			int num;
-			for (num = 0; num < componentsInChildren.Length; num++)
+			int i;
+			for (i = 0; i < componentsInChildren.Length; i++)
 			{
 				// Grenade parts go on Ignore Raycast so weapon raycasts do not hit the projectile.
-				componentsInChildren[num].gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+				componentsInChildren[i].gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
 			}
 			gameObject.transform.LookAt(target_pos);
 			Grenade_Remover grenade_Remover = gameObject.GetComponentInChildren(typeof(Grenade_Remover)) as Grenade_Remover;
@@ -462,11 +460,11 @@ public class ModelWeapon : ModelWeaponBase
 	{
 		if (bulletPathObject != null)
 		{
-			float num = 1f;
-			Vector3 zero = Vector3.zero;
+			float distance = 1f;
+			Vector3 position = Vector3.zero;
 			// Spawns the path 1 unit from the target toward the weapon and faces it at the weapon.
-			zero = Vector3.MoveTowards(target.position, base.transform.position, num);
-			dynamicBulletPathObject = UnityEngine.Object.Instantiate(bulletPathObject, zero, target.rotation) as GameObject;
+			position = Vector3.MoveTowards(target.position, base.transform.position, distance);
+			dynamicBulletPathObject = UnityEngine.Object.Instantiate(bulletPathObject, position, target.rotation) as GameObject;
 			dynamicBulletPathObject.transform.LookAt(base.transform);
 			bulletmarkScript = dynamicBulletPathObject.GetComponentInChildren(typeof(BulletMarkPath)) as BulletMarkPath;
 			if (bulletmarkScript != null)
