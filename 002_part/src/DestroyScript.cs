@@ -12,28 +12,28 @@ public class DestroyScript : UnityEngine.MonoBehaviour
 	public virtual void loadDynamicResource()
 	{
 		Effect_Level effectLevel = ConstInstance.getEffectLevel();
-		// High effect level gives "_low" as the text to strip; any other level leaves y empty, so
-		// the else branch loads the "_low" variant.
-		string y = ((effectLevel != Effect_Level.High) ? string.Empty : "_low");
-		string text = default(string);
-		if (!(y == string.Empty))
+		// High effect level gives "_low" as the text to strip; any other level leaves the suffix
+		// empty, so the else branch loads the "_low" variant.
+		string suffix = ((effectLevel != Effect_Level.High) ? string.Empty : "_low");
+		string effectName = default(string);
+		if (!(suffix == string.Empty))
 		{
-			if ((bool)(UnityEngine.Object)object1Particle)
+			if ((bool)object1Particle)
 			{
-				string name = (text = ((UnityEngine.Object)object1Particle).name.Replace(y, string.Empty));
+				effectName = object1Particle.name.Replace(suffix, string.Empty);
 				// Reloads only if the name actually changed.
-				if (name != ((UnityEngine.Object)object1Particle).name)
+				if (effectName != object1Particle.name)
 				{
-					object1Particle = UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Prefab/particles/WeaponEffect/", text)) as UnityEngine.GameObject;
+					object1Particle = UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Prefab/particles/WeaponEffect/", effectName)) as UnityEngine.GameObject;
 				}
 			}
 		}
-		else if ((bool)(UnityEngine.Object)object1Particle)
+		else if ((bool)object1Particle)
 		{
-			text = ((UnityEngine.Object)object1Particle).name;
-			if (!text.Contains("_low"))
+			effectName = object1Particle.name;
+			if (!effectName.Contains("_low"))
 			{
-				object1Particle = UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Prefab/particles/WeaponEffect/", text), "_low")) as UnityEngine.GameObject;
+				object1Particle = UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Prefab/particles/WeaponEffect/", effectName), "_low")) as UnityEngine.GameObject;
 			}
 		}
 	}
@@ -49,7 +49,7 @@ public class DestroyScript : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void destroy(float delayTime)
 	{
-		if ((bool)(UnityEngine.Object)object1Particle)
+		if ((bool)object1Particle)
 		{
 			// EFFECTKIND.Max marks no kind, so the effect plays directly instead of going through
 			// the per-kind pool.
