@@ -140,7 +140,7 @@ public class AI_ZOMBIE_MOVE : AI_ZOMBIE_BASE{
 				setWaypoint((curWayPoint.flag_Dodge_Setting!=EnemyWayPoint.DODGE_SETTING_TURN_POINT));
 				setAction();
 			}else if((curWayPoint.flags_Restrict_Action & UnityScript.Lang.UnityBuiltins.parseInt(32))==32){
-				aiAnimation.SetSpeed((float)0);
+				aiAnimation.SetSpeed(0f);
 				aiAnimation.fixDirection(true);
 				resetActionData();
 				ai_status=STATUS_WAIT_ATTACK;	
@@ -277,7 +277,7 @@ public class AI_ZOMBIE_MOVE : AI_ZOMBIE_BASE{
 							// With [3]=0.25, a roll below 0.25 hits the player; otherwise the
 							// stage takes [2].
 							if(temp_attack_action[3]>0 && !(Random.Range(0f,1f)>=temp_attack_action[3])){
-								applyDamage((float)hpScript.getWeaponDamage());
+								applyDamage(hpScript.getWeaponDamage());
 							}else{
 								applyStageHitPoint((int)temp_attack_action[2]);
 							}
@@ -296,7 +296,7 @@ public class AI_ZOMBIE_MOVE : AI_ZOMBIE_BASE{
 				// The loop counter is incremented before comparing, so a loop count of 3 allows
 				// two reloads and the third round ends in self-kill.
 				if((attack_loop_count+=1)>=temp_data[ITEM_ID_ATTACK_LOOP_COUNT]){
-					hpScript.applyDamage((float)999999,false,HurtKind.Gun);
+					hpScript.applyDamage(999999f,false,HurtKind.Gun);
 				}else{
 					aiAnimation.Play(aiAnimation.getState(AIAnimation_Zombie_Move.ANIMATION_RELOAD));
 					ai_status=STATUS_RELOAD;	
@@ -345,7 +345,7 @@ public class AI_ZOMBIE_MOVE : AI_ZOMBIE_BASE{
 			tmp.y=newHigh;
 			transform.position=tmp;
 			if(transform.position.y>=target_waypointPosition.y){
-				float newY=(float )(target_waypointPosition.y);
+				float newY=target_waypointPosition.y;
 				Vector3 tmpVar=transform.position;
 				tmpVar.y=newY;
 				transform.position=tmpVar;

@@ -293,7 +293,7 @@ public class AI_ZOMBIE_POWERUP : AI_ZOMBIE_BASE{
 							attackHandler=true;
 							aiAnimation.fireLight();
 							if(temp_attack_action[3]>0 && !(Random.Range(0f,1f)>=temp_attack_action[3])){
-								applyDamage((float)hpScript.getWeaponDamage());
+								applyDamage(hpScript.getWeaponDamage());
 							}else{
 								applyStageHitPoint((int)temp_attack_action[2]);
 							}
