@@ -15,7 +15,7 @@ public class UIWidgetRelativeResize : MonoBehaviour
 
     public virtual void Awake()
     {
-        this.widget = ((object)((Component)this).GetComponent(typeof(UIWidget)) as UIWidget);
+        this.widget = GetComponent(typeof(UIWidget)) as UIWidget;
     }
 
     [ContextMenu("autoResize")]
@@ -35,7 +35,7 @@ public class UIWidgetRelativeResize : MonoBehaviour
             return;
         // The widget is fetched again here because the context menu can run this before Awake.
         if (this.widget == null)
-            this.widget = ((object)((Component)this).GetComponent(typeof(UIWidget)) as UIWidget);
+            this.widget = GetComponent(typeof(UIWidget)) as UIWidget;
         if (resizeWidth)
             this.widget.width = this.relativeWidget.width + border_width * 2;
         if (!resizeHight)
