@@ -32,7 +32,7 @@ public class RelativeObjectOnOff : UnityEngine.MonoBehaviour
 		{
 			for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)retiveObjects); i++)
 			{
-				if ((bool)(UnityEngine.Object)retiveObjects[i])
+				if ((bool)retiveObjects[i])
 				{
 					retiveObjects[i].SetActive((!OnOff) ? (!isOn) : isOn);
 				}
@@ -49,7 +49,7 @@ public class RelativeObjectOnOff : UnityEngine.MonoBehaviour
 		{
 			for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array)retiveObjects); i++)
 			{
-				if ((bool)(UnityEngine.Object)retiveObjects[i])
+				if ((bool)retiveObjects[i])
 				{
 					TweenColor.Begin(retiveObjects[i], tweenTime, _color);
 				}
