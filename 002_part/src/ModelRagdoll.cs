@@ -71,7 +71,7 @@ public class ModelRagdoll : MonoBehaviour
 			md.ragdollRigidbody = new Rigidbody[rbs.length];
 			for(i=0; i<rbs.length; i++)
 			{
-				Rigidbody rb = (Rigidbody)rbs[i] as Rigidbody;
+				Rigidbody rb = (Rigidbody)rbs[i];
 				md.ragdollRigidbody[i] = rb;
 			}
 		}
