@@ -56,7 +56,7 @@ public class GamePauseHandler : MonoBehaviour
     {
         if (!isQuit)
         {
-            ConstInstance.PlaySound(0); //play the button click sound
+            ConstInstance.PlaySound((int)SoundIdx.Button); //play the button click sound
             if (Debug.isDebugBuild)
                 Debug.Log("GamePauseHandler OnButtonPause()");
 
@@ -69,7 +69,7 @@ public class GamePauseHandler : MonoBehaviour
     {
         OnButtonResume2();
 
-        ConstInstance.PlaySound(0); //play the button click sound
+        ConstInstance.PlaySound((int)SoundIdx.Button); //play the button click sound
         if (Debug.isDebugBuild)
             Debug.Log("GamePauseHandler OnButtonResume()");
     }
@@ -93,6 +93,6 @@ public class GamePauseHandler : MonoBehaviour
         // Set after the menu is hidden, because showPauseMenu does nothing once isQuit is true.
         isQuit = true;
         //play the button click sound
-        ConstInstance.PlaySound(1);
+        ConstInstance.PlaySound((int)SoundIdx.Back);
     }
 }

@@ -163,7 +163,7 @@ public class GameResultHandler : MonoBehaviour
 
 	void closeRating()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		NGUITools.SetActive(ratingPanel, false);
 		isShowRatingPop = false;
 	}
@@ -190,7 +190,7 @@ public class GameResultHandler : MonoBehaviour
 	{
 		if (isShowTrialPop || isShowExperpPop || isShowRatingPop)
 			return;
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		Time.timeScale = 1f;
 		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel(level);
 	}

@@ -61,7 +61,7 @@ public class GameUnlockHandler : UnityEngine.MonoBehaviour
 
 	public virtual void OnButtonQuit()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		showPage(false);
 
 		// Undoes what setDisplayData did for the same mode.

@@ -26,7 +26,7 @@ public class WeeklyBattleFieldMain : MonoBehaviour
 
 	public void openMainMenu()
 	{
-	    ConstInstance.PlaySound(1);
+	    ConstInstance.PlaySound((int)SoundIdx.Back);
 	    if( Debug.isDebugBuild )
 		    Debug.Log( "WeeklyBattleField onButtonBack()");
 	    // The sound plays before the fade and level load begin.
