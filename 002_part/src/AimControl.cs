@@ -218,11 +218,11 @@ public class AimControl : MonoBehaviour
 	public virtual void AddOffsetPos(Vector2 _pos)
 	{
 		if(!isShowAim)return;
-		float crosshairRect = stabilityMax;
-		float temp = crosshairRect + crosshairRect;
+		float halfSize = stabilityMax;
+		float size = halfSize + halfSize;
 		// Moves that land within the maximum spread of the anchor snap back to it; only larger
 		// moves shift the aim and anchor.
-		if(!new Rect(beforePos.x - crosshairRect, beforePos.y - crosshairRect, temp, temp).Contains(_pos + aimPos))
+		if(!new Rect(beforePos.x - halfSize, beforePos.y - halfSize, size, size).Contains(_pos + aimPos))
 		{
 			aimPos += _pos;
 			beforePos = aimPos;

@@ -146,10 +146,10 @@ public class AimControlPoint : MonoBehaviour
 
 	public virtual void AddOffsetPos(Vector2 _pos)
 	{
-		float crosshairRect = stabilityMax;
-		float temp = crosshairRect + crosshairRect;
+		float halfSize = stabilityMax;
+		float size = halfSize + halfSize;
 		// Moves ending inside the maximum spread around the anchor snap back to it.
-		if(!new Rect(beforePos.x - crosshairRect, beforePos.y - crosshairRect, temp, temp).Contains(_pos + aimPos))
+		if(!new Rect(beforePos.x - halfSize, beforePos.y - halfSize, size, size).Contains(_pos + aimPos))
 		{
 			aimPos += _pos;
 			beforePos = aimPos;
