@@ -79,7 +79,7 @@ public class MVPMedalHandler : MonoBehaviour {
 		//-- 清掉舊資料 --
 		destroyChildren(gridTable.transform);
 		
-		GameObject _tmpObj = null;
+		GameObject row = null;
 		MVPMedalInfo mvpMedalInfo = null;
 		int loadCount = 0;
 		
@@ -95,14 +95,14 @@ public class MVPMedalHandler : MonoBehaviour {
 				+", MVP3="+parseInfo.medals[2]);
 			
 			//-- 放置勳章資訊Panel --
-			_tmpObj = Instantiate(MVPMedalItem.gameObject) as GameObject;
-			_tmpObj.SetActive(true);
+			row = Instantiate(MVPMedalItem.gameObject) as GameObject;
+			row.SetActive(true);
 			// The rank is zero-padded to two digits, so rank 3 gives "Rank03".
-			_tmpObj.name = "Rank"+string.Format("{0:00}", parseInfo.rank);//-- 不整理節省效能 --
-			_tmpObj.transform.parent = gridTable.transform;
-			_tmpObj.transform.localScale = Vector3.one;
+			row.name = "Rank"+string.Format("{0:00}", parseInfo.rank);//-- 不整理節省效能 --
+			row.transform.parent = gridTable.transform;
+			row.transform.localScale = Vector3.one;
 
-			mvpMedalInfo = _tmpObj.GetComponent(typeof(MVPMedalInfo)) as MVPMedalInfo;
+			mvpMedalInfo = row.GetComponent(typeof(MVPMedalInfo)) as MVPMedalInfo;
 			mvpMedalInfo.setInfo(parseInfo);
 
 			loadCount ++;
