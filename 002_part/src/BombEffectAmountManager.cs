@@ -39,15 +39,15 @@ public class BombEffectAmountManager : MonoBehaviour{
 			instance.objectArray = new UnityScript.Lang.Array();
 		}
 		
-		GameObject ado = null;
+		GameObject oldest = null;
 		
 
 		// A limit of 0 still keeps the newest object, because one is removed before each add.
 		if(instance.objectArray.length >= instance.maxAmounts){
-			ado = instance.objectArray[0] as GameObject;
+			oldest = instance.objectArray[0] as GameObject;
 		
-			if(ado != null)
-				Destroy(ado);
+			if(oldest != null)
+				Destroy(oldest);
 			
 		
 			instance.objectArray.RemoveAt(0);
