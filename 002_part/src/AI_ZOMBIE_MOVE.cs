@@ -57,9 +57,8 @@ public class AI_ZOMBIE_MOVE : AI_ZOMBIE_BASE{
 		// Waypoints that check height never start below ground: a negative y is raised to 1.
 		if(!curWayPoint.dontCheckHeight){
 			if(transform.position.y<0){
-				int tmp=1;
 				Vector3 newPos=transform.position;
-				newPos.y=tmp;
+				newPos.y=1;
 				transform.position=newPos;
 			}
 		}

@@ -66,9 +66,8 @@ public class AI_ZOMBIE_POWERUP : AI_ZOMBIE_BASE{
 		setCanEffect(false);
 		if(!curWayPoint.dontCheckHeight){
 			if(transform.position.y<0){
-				int tmp=1;
 				Vector3 newPos=transform.position;
-				newPos.y=tmp;
+				newPos.y=1;
 				transform.position=newPos;
 			}
 		}
