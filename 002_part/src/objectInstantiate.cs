@@ -5,7 +5,7 @@ public class objectInstantiate : MonoBehaviour
 {
 	public GameObject obj;
 	public float outTime;
-	float outTimes;
+	float nextSpawnTime;
 	
 	public objectInstantiate()
 	{
@@ -15,16 +15,16 @@ public class objectInstantiate : MonoBehaviour
 	public new void Start()
 	{
 		// Uses real time, so spawning continues at the same pace even when time scale is changed.
-		outTimes = outTime + Time.realtimeSinceStartup;
+		nextSpawnTime = outTime + Time.realtimeSinceStartup;
 	}
 	
 	public new void Update()
 	{
-		if( Time.realtimeSinceStartup >= outTimes )
+		if( Time.realtimeSinceStartup >= nextSpawnTime )
 		{
 			// The next spawn is scheduled from now, so a long frame delays spawns rather than
 			// bunching them.
-			outTimes = outTime + Time.realtimeSinceStartup;
+			nextSpawnTime = outTime + Time.realtimeSinceStartup;
 			
 			GameObject tmpobj = (GameObject)Instantiate(obj);
 			
