@@ -28,7 +28,7 @@ public class UIWidgetRelativeResize : MonoBehaviour
     /// Sizes this widget to the reference widget plus a border on each side; e.g. width 100 with
     /// border 4 gives 108.
     /// </summary>
-    public virtual void autoResize(bool resizeWidth, bool resizeHight, int border_width, int border_height)
+    public virtual void autoResize(bool resizeWidth, bool resizeHeight, int border_width, int border_height)
     {
         // Nothing happens without a reference widget.
         if (!(bool)this.relativeWidget)
@@ -38,7 +38,7 @@ public class UIWidgetRelativeResize : MonoBehaviour
             this.widget = GetComponent(typeof(UIWidget)) as UIWidget;
         if (resizeWidth)
             this.widget.width = this.relativeWidget.width + border_width * 2;
-        if (!resizeHight)
+        if (!resizeHeight)
             return;
         this.widget.height = this.relativeWidget.height + border_height * 2;
     }
