@@ -66,9 +66,8 @@ public class AI_ZOMBIE_POWERUP : AI_ZOMBIE_BASE{
 		setCanEffect(false);
 		if(!curWayPoint.dontCheckHeight){
 			if(transform.position.y<0){
-				int tmp=1;
 				Vector3 newPos=transform.position;
-				newPos.y=tmp;
+				newPos.y=1;
 				transform.position=newPos;
 			}
 		}
@@ -293,7 +292,7 @@ public class AI_ZOMBIE_POWERUP : AI_ZOMBIE_BASE{
 							attackHandler=true;
 							aiAnimation.fireLight();
 							if(temp_attack_action[3]>0 && !(Random.Range(0f,1f)>=temp_attack_action[3])){
-								applyDamage((float)hpScript.getWeaponDamage());
+								applyDamage(hpScript.getWeaponDamage());
 							}else{
 								applyStageHitPoint((int)temp_attack_action[2]);
 							}
