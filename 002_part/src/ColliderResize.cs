@@ -32,46 +32,26 @@ public class ColliderResize : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        float num;
-        Vector3 local;
-        float local_1;
-        Vector3 local_2;
-        float local_3;
-        Vector3 local_4;
-        float local_5;
-        Vector3 local_6;
         // Width mode scales the X centre and size by Screen.width / Base_ScreenSize, e.g. 2276 px
         // wide with base 1138 doubles both.
         if (this.Relative_ScreenWidth)
         {
-            num = (float)this.mcollider.center.x * (float)Screen.width / this.Base_ScreenSize;
-            local = this.mcollider.center;
-            local.x = local_1 = num;
-            this.mcollider.center = local_2 = local;
-            local_3 = (float)this.mcollider.size.x * (float)Screen.width / this.Base_ScreenSize;
-            local_4 = this.mcollider.size;
-            local_4.x = local_5 = local_3;
-            this.mcollider.size = local_6 = local_4;
+            Vector3 center = this.mcollider.center;
+            center.x = center.x * Screen.width / this.Base_ScreenSize;
+            this.mcollider.center = center;
+            Vector3 size = this.mcollider.size;
+            size.x = size.x * Screen.width / this.Base_ScreenSize;
+            this.mcollider.size = size;
         }
         else
         {
             // Height mode scales the Y centre and size by Screen.height / Base_ScreenSize.
-            float @double = (float)this.mcollider.center.y * (float)Screen.height;
-            float local_7 = this.Base_ScreenSize;
-            float x = @double / local_7;
-            Vector3 vector3_1 = this.mcollider.center;
-            Vector3 local_8 = vector3_1;
-            float local_9 = x;
-            float local_10 = local_9;
-            local_8.y = local_10;
-            Vector3 local_11 = local_8;
-            Vector3 vector3_2 = this.mcollider.center = local_11;
-            float num1 = (float)this.mcollider.size.y * (float)Screen.height;
-            float local_12 = this.Base_ScreenSize;
-            float x1 = num1 / local_12;
-            Vector3 local_13 = this.mcollider.size;
-            local_13.y = (float)x1;
-            Vector3 vector3_3 = this.mcollider.size = local_13;
+            Vector3 center = this.mcollider.center;
+            center.y = center.y * Screen.height / this.Base_ScreenSize;
+            this.mcollider.center = center;
+            Vector3 size = this.mcollider.size;
+            size.y = size.y * Screen.height / this.Base_ScreenSize;
+            this.mcollider.size = size;
         }
     }
 
