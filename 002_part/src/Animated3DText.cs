@@ -55,10 +55,8 @@ public class Animated3DText : UnityEngine.MonoBehaviour
 				// two thirds of aniTime; at aniTime 2 fading starts near 1.33 seconds.
 				float a = UnityEngine.Mathf.Lerp(3f, 0f, passTime / aniTime);
 				UnityEngine.Color color = material.color;
-				float num = default(float);
-				color.a = num = a;
-				UnityEngine.Color color2 = default(UnityEngine.Color);
-				material.color = color2 = color;
+				color.a = a;
+				material.color = color;
 			}
 		}
 		else
