@@ -31,22 +31,22 @@ public class ModelWeaponAnimation : ModelWeapon
 
 	public override bool Fire()
 	{
-		float num = default(float);
+		float elapsed;
 		// saveTime 0 marks a new burst; the first shot uses the frame delta as elapsed time.
 		if (saveTime == 0f)
 		{
 			saveTime = Time.realtimeSinceStartup;
-			num = Time.deltaTime;
+			elapsed = Time.deltaTime;
 		}
 		else
 		{
-			num = Time.realtimeSinceStartup - saveTime;
+			elapsed = Time.realtimeSinceStartup - saveTime;
 			saveTime = Time.realtimeSinceStartup;
 		}
-		runRate += num;
+		runRate += elapsed;
 		isFire = true;
 		isFireCnt = 0.4f;
-		int num2;
+		int fired;
 		if (!(runRate <= fireRate))
 		{
 			base.Fire();
@@ -56,13 +56,13 @@ public class ModelWeaponAnimation : ModelWeapon
 				runRate = fireRateOver;
 			}
 			soundLingth = 0f;
-			num2 = 1;
+			fired = 1;
 		}
 		else
 		{
-			num2 = 0;
+			fired = 0;
 		}
-		return num2 != 0;
+		return fired != 0;
 	}
 
 	public override void Update()
