@@ -15,10 +15,9 @@ public class UIButtonFocus : MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        float local1 = ((Component)this).gameObject.transform.position.x;
-        Vector3 local2 = ((Component)this.uiFocus).gameObject.transform.position;
-        local2.x = local1;
-        Vector3 vector3 = ((Component)this.uiFocus).gameObject.transform.position = local2;
+        Vector3 position = this.uiFocus.gameObject.transform.position;
+        position.x = this.gameObject.transform.position.x;
+        this.uiFocus.gameObject.transform.position = position;
     }
 
     public virtual void Main()
