@@ -27,13 +27,12 @@ public class UIResetPositionWidth : MonoBehaviour
     public virtual void Awake()
     {
         if (!(bool)this.mtransform)
-            this.mtransform = ((Component)this).gameObject.transform;
+            this.mtransform = this.gameObject.transform;
         if (Debug.isDebugBuild)
             Debug.Log((object)RuntimeServices.op_Addition("mtransform.localScale.x=", (object)(float)this.mtransform.localScale.x));
-        float local_1 = (float)Screen.width * this.relativeScale;
-        Vector3 local = this.mtransform.localPosition;
-        local.x = local_1;
-        this.mtransform.transform.localPosition = local;
+        Vector3 position = this.mtransform.localPosition;
+        position.x = Screen.width * this.relativeScale;
+        this.mtransform.transform.localPosition = position;
     }
 
     public virtual void Main()
