@@ -19,12 +19,12 @@ public class KeepGameObject : MonoBehaviour
     {
         if ((bool)KeepGameObject.instance)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
         else
         {
             KeepGameObject.instance = this;
-            UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this);
+            UnityEngine.Object.DontDestroyOnLoad(this);
         }
     }
 
