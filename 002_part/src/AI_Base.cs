@@ -143,12 +143,11 @@ public class AI_Base : MonoBehaviour
 
     public AI_Base()
     {
-        float num = 2f;
         rotationSpeed = 15f;
         attackRange = 30f;
         minumumStopRange = 0.02f;
         isflashable = true;
-        flashedTimeMin = (int)num;
+        flashedTimeMin = 2;
         showMeleeTip = true;
         meleeDistance = 23f;
         currentAISpeed = 1f;
