@@ -563,15 +563,15 @@ public class AI_Base : MonoBehaviour
 
     public virtual void RotateTowards(Vector3 position)
     {
-        Vector3 val1 = position - transform.position;
-        val1.y = 0;
+        Vector3 direction = position - transform.position;
+        direction.y = 0;
         // Closer than 0.1 on the ground plane, LookRotation would get a near-zero vector, so the
         // turn is skipped.
-        if (!(val1.magnitude >= 0.1f))
+        if (!(direction.magnitude >= 0.1f))
         {
             return;
         }
-        transform.rotation = UnityEngine.Quaternion.Slerp(transform.rotation, UnityEngine.Quaternion.LookRotation(val1), rotationSpeed * UnityEngine.Time.deltaTime);
+        transform.rotation = UnityEngine.Quaternion.Slerp(transform.rotation, UnityEngine.Quaternion.LookRotation(direction), rotationSpeed * UnityEngine.Time.deltaTime);
         transform.eulerAngles= new Vector3(0, transform.eulerAngles.y, 0);
     }
 
