@@ -47,7 +47,6 @@ public class HexConverter : UnityEngine.MonoBehaviour
 		float g = (float)(HexToInt(color[3]) + (float)HexToInt(color[2]) * 16f) / 255f;
 		float b = (float)(HexToInt(color[5]) + (float)HexToInt(color[4]) * 16f) / 255f;
 		UnityEngine.Color result = default(UnityEngine.Color);
-		result = default(UnityEngine.Color);
 		result.r = r;
 		result.g = g;
 		result.b = b;
