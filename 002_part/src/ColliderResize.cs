@@ -23,7 +23,7 @@ public class ColliderResize : MonoBehaviour
     public virtual void Awake()
     {
         if (!(bool)this.mcollider)
-            this.mcollider = ((object)((Component)this).gameObject.collider as BoxCollider);
+            this.mcollider = this.gameObject.collider as BoxCollider;
     }
 
     /// <summary>
