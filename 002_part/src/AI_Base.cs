@@ -371,7 +371,7 @@ public class AI_Base : MonoBehaviour
         EnemyWayPoint result = null;
         // 99 and -1 are "not found" markers, so step IDs must stay within 0 to 98; a step ID of 99
         // or more is never picked going forward.
-        float num = reverse ? -1 : 99;
+        float closestStep = reverse ? -1 : 99;
         EnemyWayPoint sp;
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(waypointGroup);
         while (enumerator.MoveNext())
@@ -384,9 +384,9 @@ public class AI_Base : MonoBehaviour
 			sp=(EnemyWayPoint)obj;
             // Forward keeps the smallest step above stepID and reverse the largest step below it,
             // so step IDs need not be consecutive (from 2 forward over steps 0, 2, 5, 9 gives 5).
-            if (reverse ? sp.stepID < stepID && sp.stepID > num : sp.stepID > stepID && sp.stepID < num)
+            if (reverse ? sp.stepID < stepID && sp.stepID > closestStep : sp.stepID > stepID && sp.stepID < closestStep)
             {
-                num = sp.stepID;
+                closestStep = sp.stepID;
                 UnityRuntimeServices.Update(enumerator, sp);
                 result = sp;
                 UnityRuntimeServices.Update(enumerator, sp);
@@ -394,13 +394,13 @@ public class AI_Base : MonoBehaviour
 		}
         // With no step found, continueFind turns back the other way once; otherwise the path
         // wraps: forward restarts at step 0 and reverse jumps to the highest step.
-        return num != (!reverse ? 99 : -1)? result : !continueFind ? !reverse ? Find(pointID, 0) : FindEnd(pointID) : FindNext(pointID, stepID, !reverse, false);
+        return closestStep != (!reverse ? 99 : -1)? result : !continueFind ? !reverse ? Find(pointID, 0) : FindEnd(pointID) : FindNext(pointID, stepID, !reverse, false);
     }
 
     public virtual EnemyWayPoint FindNext(int pointID, int stepID, bool reverse, bool continueFind, int movingStatus)
     {
         EnemyWayPoint result = null;
-        float num = reverse ? -1 : 99;
+        float closestStep = reverse ? -1 : 99;
         EnemyWayPoint sp;
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(waypointGroup);
         while (enumerator.MoveNext())
@@ -412,9 +412,9 @@ public class AI_Base : MonoBehaviour
 			}
 			sp=(EnemyWayPoint)obj;
             // Only waypoints whose flag_Dodge_Setting equals movingStatus count as candidates.
-            if (sp.flag_Dodge_Setting == movingStatus && (reverse ? sp.stepID < stepID && sp.stepID > num : sp.stepID > stepID && sp.stepID < num))
+            if (sp.flag_Dodge_Setting == movingStatus && (reverse ? sp.stepID < stepID && sp.stepID > closestStep : sp.stepID > stepID && sp.stepID < closestStep))
             {
-                num = sp.stepID;
+                closestStep = sp.stepID;
                 UnityRuntimeServices.Update(enumerator, sp);
                 result = sp;
                 UnityRuntimeServices.Update(enumerator, sp);
@@ -422,11 +422,11 @@ public class AI_Base : MonoBehaviour
 		}
         if (Debug.isDebugBuild)
         {
-            Debug.Log(RuntimeServices.op_Addition("FindNext closestID = ", (object)num));
+            Debug.Log(RuntimeServices.op_Addition("FindNext closestID = ", (object)closestStep));
         }
         // Unlike the overload above, with no match and no continueFind this returns the waypoint
         // at the current step, so the enemy stays where it is instead of wrapping.
-        return num != (!reverse ? 99 : -1) ? result : !continueFind ? Find(pointID, stepID) : FindNext(pointID, stepID, !reverse, false, movingStatus);
+        return closestStep != (!reverse ? 99 : -1) ? result : !continueFind ? Find(pointID, stepID) : FindNext(pointID, stepID, !reverse, false, movingStatus);
     }
 
     public virtual EnemyWayPoint FindEnd(int pointID) => FindEnd(pointID, false);
@@ -439,7 +439,7 @@ public class AI_Base : MonoBehaviour
             EnemyWayPoint result2 = null;
             // Starting from 0 with a strict "greater than" means a group holding only step 0
             // returns null here.
-            float num = 0f;
+            float highestStep = 0f;
             EnemyWayPoint sp;
             IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(waypointGroup);
             while (enumerator.MoveNext())
@@ -450,9 +450,9 @@ public class AI_Base : MonoBehaviour
 					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(EnemyWayPoint));
 				}
 				sp=(EnemyWayPoint)obj;
-                if (sp.stepID > num)
+                if (sp.stepID > highestStep)
                 {
-                    num = sp.stepID;
+                    highestStep = sp.stepID;
                     UnityRuntimeServices.Update(enumerator, sp);
                     result2 = sp;
                     UnityRuntimeServices.Update(enumerator, sp);
