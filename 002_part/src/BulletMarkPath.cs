@@ -161,7 +161,7 @@ public class BulletMarkPath : MonoBehaviour
     /// </summary>
     public virtual void setEffectOut(Vector3 pos)
     {
-        var pbj = (GameObject) null;
+        GameObject hitEffect = null;
         var hit = new RaycastHit();
         // Negative so the spawn point is pulled 0.02 into the surface; for flat ground hit at y =
         // 0 with normal (0, 1, 0) the effect spawns at y = -0.02.
@@ -195,7 +195,7 @@ public class BulletMarkPath : MonoBehaviour
                 {
                     // The rotation turns the effect's forward axis to the surface normal, so it
                     // points out of the hit surface.
-                    pbj = EffectAmountManager.addObject(0, woodParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(0, woodParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -203,7 +203,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (metalParticle && openMetalEffect)
                 {
-                    pbj = EffectAmountManager.addObject(1, metalParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(1, metalParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -211,7 +211,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (concreteParticle && openConcreteEffect)
                 {
-                    pbj = EffectAmountManager.addObject(2, concreteParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(2, concreteParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -219,7 +219,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (snowParticle && openSnowEffect)
                 {
-                    pbj = EffectAmountManager.addObject(3, snowParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(3, snowParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -227,7 +227,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (bloodParticle && openBloodEffect)
                 {
-                    pbj = EffectAmountManager.addObject(4, bloodParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(4, bloodParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -235,7 +235,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (clothParticle && openClothEffect)
                 {
-                    pbj = EffectAmountManager.addObject(5, clothParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(5, clothParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -243,7 +243,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (grassParticle && openGrassEffect)
                 {
-                    pbj = EffectAmountManager.addObject(6, grassParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(6, grassParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -251,7 +251,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (roofParticle && openRoofEffect)
                 {
-                    pbj = EffectAmountManager.addObject(7, roofParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(7, roofParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -259,7 +259,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (strawParticle && openStrawEffect)
                 {
-                    pbj = EffectAmountManager.addObject(8, strawParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(8, strawParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -267,7 +267,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (treeParticle && openTreeEffect)
                 {
-                    pbj = EffectAmountManager.addObject(9, treeParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(9, treeParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -275,7 +275,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (waterParticle && openWaterEffect)
                 {
-                    pbj = EffectAmountManager.addObject(10, waterParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(10, waterParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -283,7 +283,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (water2Particle && openWater2Effect)
                 {
-                    pbj = EffectAmountManager.addObject(11, water2Particle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(11, water2Particle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -291,7 +291,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (leafParticle && openLeafEffect)
                 {
-                    pbj = EffectAmountManager.addObject(14, leafParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(14, leafParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -299,7 +299,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (dustParticle && openDustEffect)
                 {
-                    pbj = EffectAmountManager.addObject(15, dustParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(15, dustParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -307,7 +307,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (bambooParticle && openBambooEffect)
                 {
-                    pbj = EffectAmountManager.addObject(16, bambooParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(16, bambooParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -315,7 +315,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (paperParticle && openPaperEffect)
                 {
-                    pbj = EffectAmountManager.addObject(17, paperParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(17, paperParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -323,7 +323,7 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (glassParticle && openGlassEffect)
                 {
-                    pbj = EffectAmountManager.addObject(18, glassParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(18, glassParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
@@ -331,13 +331,13 @@ public class BulletMarkPath : MonoBehaviour
             {
                 if (desertParticle && openDesertEffect)
                 {
-                    pbj = EffectAmountManager.addObject(22, desertParticle, hitPoint,
+                    hitEffect = EffectAmountManager.addObject(22, desertParticle, hitPoint,
                         Quaternion.FromToRotation(Vector3.forward, normal));
                 }
             }
 
             // The spawned effect takes the layer of the object it landed on.
-            if (pbj != null) pbj.layer = hit.collider.gameObject.layer;
+            if (hitEffect != null) hitEffect.layer = hit.collider.gameObject.layer;
         }
     }
 
