@@ -21,8 +21,8 @@ public class CheckEnabledUIObj : MonoBehaviour
 
     public virtual void Start()
     {
-        this.uiSprite = ((Component)this).GetComponent<UISprite>();
-        this.enabledUITweener = ((Component)this).GetComponent<UITweener>();
+        this.uiSprite = GetComponent<UISprite>();
+        this.enabledUITweener = GetComponent<UITweener>();
     }
 
     /// <summary>
@@ -35,17 +35,17 @@ public class CheckEnabledUIObj : MonoBehaviour
         // Only the Alpha kind is handled; a missing sprite or tweener makes this a no-op.
         if (this.factorKind == FactorKind.Alpha && (bool)this.uiSprite)
         {
-            if ((double)((UIWidget)this.uiSprite).alpha <= (double)this.factorLessNumOff)
+            if (this.uiSprite.alpha <= this.factorLessNumOff)
             {
                 if (!(bool)this.enabledUITweener)
                     return;
-                ((Behaviour)this.enabledUITweener).enabled = false;
+                this.enabledUITweener.enabled = false;
             }
             else
             {
-                if ((double)((UIWidget)this.uiSprite).alpha < (double)this.factorGreaterNumOn || !(bool)this.enabledUITweener)
+                if (this.uiSprite.alpha < this.factorGreaterNumOn || !(bool)this.enabledUITweener)
                     return;
-                ((Behaviour)this.enabledUITweener).enabled = true;
+                this.enabledUITweener.enabled = true;
             }
         }
     }

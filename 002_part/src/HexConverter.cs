@@ -15,8 +15,7 @@ public class HexConverter : UnityEngine.MonoBehaviour
 	/// </summary>
 	public static int HexToInt(char hexChar)
 	{
-		string b = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)hexChar);
-		string text = b;
+		string text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)hexChar);
 		return (!(text == "0")) ? ((!(text == "1")) ? ((!(text == "2")) ? ((!(text == "3")) ? ((!(text == "4")) ? ((!(text == "5")) ? ((!(text == "6")) ? ((!(text == "7")) ? ((!(text == "8")) ? ((!(text == "9")) ? ((!(text == "A")) ? ((!(text == "B")) ? ((!(text == "C")) ? ((!(text == "D")) ? ((!(text == "E")) ? ((!(text == "F")) ? 0 : 15) : 14) : 13) : 12) : 11) : 10) : 9) : 8) : 7) : 6) : 5) : 4) : 3) : 2) : 1) : 0;
 	}
 

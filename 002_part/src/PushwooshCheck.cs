@@ -21,16 +21,16 @@ public class PushwooshCheck : MonoBehaviour
     {
         if (!ConstInstance.usePushwoosh)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)(PushNotificator)((Component)this).GetComponent(typeof(PushNotificator)));
-            UnityEngine.Object.Destroy(((Component)this).gameObject);
+            UnityEngine.Object.Destroy(GetComponent(typeof(PushNotificator)));
+            UnityEngine.Object.Destroy(gameObject);
         }
         else
         {
             // The test flag picks which app code is handed to Pushwoosh.
-            object obj = !this.testMode ? (object)"YOUR_PUSHWOOSH_APP_CODE" : (object)"YOUR_PUSHWOOSH_TEST_APP_CODE";
+            string appCode = !this.testMode ? "YOUR_PUSHWOOSH_APP_CODE" : "YOUR_PUSHWOOSH_TEST_APP_CODE";
             if (Debug.isDebugBuild)
-                Debug.Log((object)RuntimeServices.op_Addition("PushwooshCheck app_id=", obj));
-            Pushwoosh.APP_CODE = obj.ToString();
+                Debug.Log(RuntimeServices.op_Addition("PushwooshCheck app_id=", appCode));
+            Pushwoosh.APP_CODE = appCode;
         }
     }
 
