@@ -25,7 +25,7 @@ public class MyAnimation
 	/// </summary>
 	public float fadeTime = 0.0f;
 
-    public MyAnimation(string clip_Name,WrapMode wrap_mode,AnimationBlendMode blend_mode,int _layer,float _weight, string sync_Name,bool add_Mixing,int[] tfs_Index,float time_Queued)
+    public MyAnimation(string clip_Name,WrapMode wrap_mode,AnimationBlendMode blend_mode,int _layer,float _weight, string sync_Name,bool add_Mixing,int[] tfs_Index,float fade_Time)
     {
         this.clipName = clip_Name;
         this.wrapMode = wrap_mode;
@@ -35,7 +35,7 @@ public class MyAnimation
         this.syncName = sync_Name;
         this.addMixing = add_Mixing;
         this.tfsIndex = tfs_Index;
-        this.fadeTime = time_Queued;
+        this.fadeTime = fade_Time;
     }
 }
 
@@ -111,7 +111,7 @@ public class ModelAnimation: ModelAnimationBase
 			// Counts clips of the current request that are finished: disabled one-shot clips,
 			// one-shot clips running over a second past the longest clip, and all looping clips.
 			// Only when every clip is counted does playback end and the hurt flag clear.
-			int cnt2 = 0;
+			int finishedCount = 0;
 			for (int i = 0; i < savePlayAni.aniList.Length; i++) 
 			{
 				AnimationState nowAniState = this.animation[savePlayAni.aniList[i]];
@@ -121,12 +121,12 @@ public class ModelAnimation: ModelAnimationBase
 					{
 						if(nowAniState.enabled == false)
 						{
-							cnt2 ++;
+							finishedCount ++;
 						}
 						else 
 						{
 							if(playTime > playLength + 1.0f)
-								cnt2 ++;
+								finishedCount ++;
 							// With an extra crossfade requested, a one-shot clip is rewound once
 							// when its time reaches the saved fade time, and the counter is
 							// cleared so it rewinds only once.
@@ -138,10 +138,10 @@ public class ModelAnimation: ModelAnimationBase
 						}
 					}
 					else
-						cnt2 ++;
+						finishedCount ++;
 				}
 			}
-			if(cnt2 == savePlayAni.aniList.Length)
+			if(finishedCount == savePlayAni.aniList.Length)
 			{
 				isPlay = false;
 				isHurt = false;

@@ -63,7 +63,7 @@ public class FruitJuice : MonoBehaviour
 	public virtual void  setJuiceShow (string _tag)
 	{				
 		int i = 0; 
-		int r = 0;
+		int inactiveCount = 0;
 		int[] rIndex = new int[fruitJuiceObj.Length];
 		int randomPos = default(int);
 		UISprite mSprite = null;
@@ -73,17 +73,17 @@ public class FruitJuice : MonoBehaviour
 			// Every slot needs a UISprite, or reading its depth throws.
 			if(fruitJuiceObj[i].active == false)
 			{
-				rIndex[r] = i;
-				mSprite = fruitJuiceObj[i].GetComponent<UISprite>() as UISprite;					
+				rIndex[inactiveCount] = i;
+				mSprite = fruitJuiceObj[i].GetComponent<UISprite>();					
 				if( depthCnt < mSprite.depth) depthCnt = mSprite.depth;
-				r++;
+				inactiveCount++;
 			}
 		}
 
 		// When every slot is active, no splash is shown.
-		if(r > 0){
+		if(inactiveCount > 0){
 			depthCnt++;
-			randomPos = Random.Range(0, r);
+			randomPos = Random.Range(0, inactiveCount);
 			
 			GameObject go_floor_fruit_juice = fruitJuiceObj[rIndex[randomPos]];
 			
@@ -92,7 +92,7 @@ public class FruitJuice : MonoBehaviour
 				nameTexture = getNameTexture(_tag);
 
 				if(nameTexture != string.Empty){
-					mSprite = go_floor_fruit_juice.GetComponent<UISprite>() as UISprite;			
+					mSprite = go_floor_fruit_juice.GetComponent<UISprite>();			
 					mSprite.spriteName = nameTexture;							
 					
 					Transform tf = mSprite.transform;
@@ -140,7 +140,7 @@ public class FruitJuice : MonoBehaviour
 	/// </summary>
 	public virtual void  closeObject (GameObject _go)
 	{		
-		UISprite mSprite = _go.GetComponent<UISprite>() as UISprite;
+		UISprite mSprite = _go.GetComponent<UISprite>();
 		mSprite.depth = depth;
 		
 		_go.SetActive(false);

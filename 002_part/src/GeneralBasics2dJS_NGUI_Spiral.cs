@@ -80,12 +80,12 @@ public class GeneralBasics2dJS_NGUI_Spiral : MonoBehaviour
 			float r = (Mathf.Sin(tVal + LeanTween.tau * 0 / 3) * 0.5f) + 0.5f;
 			float g = (Mathf.Sin(tVal + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
 			float b = (Mathf.Sin(tVal + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
-			Vector3 v3 = new Vector3(r, g, b);
+			Vector3 targetColor = new Vector3(r, g, b);
 			
 			Color co = ((UIWidget) ((UISprite) dude.GetComponent(typeof(UISprite)))).color;
-			Vector3 v32 = new Vector3(co.r, co.g, co.b);
+			Vector3 startColor = new Vector3(co.r, co.g, co.b);
 			
-			LeanTween.value(dude, v32, v3, intervalTime).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((0.1f + (i * intervalTime)));
+			LeanTween.value(dude, startColor, targetColor, intervalTime).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((0.1f + (i * intervalTime)));
 			// Avatar i turns (79 - i) × 12° clockwise over (79 - i) × 0.0375 s, so i = 0 turns
 			// 948° in about 2.96 s. Delay plus duration is the same for every i, so all the spins
 			// end at about 3.06 s.
