@@ -148,7 +148,7 @@ public class AI_ZOMBIE_SHIELD : AI_ZOMBIE_BASE
 	public override void do_FORWARD()
 	{
 		float change = 0f;
-		float num = shiftCount;
+		float newShift = shiftCount;
 		// A shift of zero turns the sway off and leaves change at 0, so doZombieMove gets +shift,
 		// which is also 0.
 		if (temp_data[ITEM_ID_FORWARD_SHIFT] != 0f)
@@ -161,8 +161,8 @@ public class AI_ZOMBIE_SHIELD : AI_ZOMBIE_BASE
 			{
 				change = Time.deltaTime * temp_data[ITEM_ID_FORWARD_SPEED];
 			}
-			num += change;
-			if (isShiftRight && !(num >= (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
+			newShift += change;
+			if (isShiftRight && !(newShift >= (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
 			{
 				// Clamps the overshoot so shiftCount lands exactly on the edge rather than past
 				// it.
@@ -170,7 +170,7 @@ public class AI_ZOMBIE_SHIELD : AI_ZOMBIE_BASE
 				shiftCount = 0f - temp_data[ITEM_ID_FORWARD_SHIFT];
 				isShiftRight = false;
 			}
-			else if (!isShiftRight && !(num < temp_data[ITEM_ID_FORWARD_SHIFT]))
+			else if (!isShiftRight && !(newShift < temp_data[ITEM_ID_FORWARD_SHIFT]))
 			{
 				change = temp_data[ITEM_ID_FORWARD_SHIFT] - shiftCount;
 				shiftCount = temp_data[ITEM_ID_FORWARD_SHIFT];
@@ -178,7 +178,7 @@ public class AI_ZOMBIE_SHIELD : AI_ZOMBIE_BASE
 			}
 			else
 			{
-				shiftCount = num;
+				shiftCount = newShift;
 			}
 		}
 		if (doZombieMove((!hasShield) ? temp_data[ITEM_ID_FORWARD_SPEED] : temp_data[ITEM_ID_SHIELD_SPEED], (!(change < 0f)) ? temp_data[ITEM_ID_FORWARD_SHIFT] : (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
