@@ -15,12 +15,12 @@ public class GunShopItem : MonoBehaviour
     public UISprite moneyIcon;
     public UILabel moneyText;
     public UISprite newAlert;
-    int itemType = (int) 0;
-    int itemIndex = (int) 0;
-    int equitmentID = (int) 0;
-    int gunShopIndex = (int) 0;
-    bool isLock = (bool) false;
-    bool isSpecial = (bool) false;
+    int itemType = 0;
+    int itemIndex = 0;
+    int equitmentID = 0;
+    int gunShopIndex = 0;
+    bool isLock = false;
+    bool isSpecial = false;
     UISprite uiFocus;
     /// <summary>
     /// Indexed by (int)ItemStatus, so its order must match that enum; the second and third entries
@@ -46,10 +46,10 @@ public class GunShopItem : MonoBehaviour
         itemSprite.spriteName = iconName;
         // Free aspect lets MakePixelPerfect take the sprite's native size; switching to
         // BasedOnWidth afterwards scales the height with the fixed width of 140.
-        itemSprite.keepAspectRatio = (UIWidget.AspectRatioSource) UIWidget.AspectRatioSource.Free;
+        itemSprite.keepAspectRatio = UIWidget.AspectRatioSource.Free;
         itemSprite.MakePixelPerfect();
-        itemSprite.keepAspectRatio = (UIWidget.AspectRatioSource) UIWidget.AspectRatioSource.BasedOnWidth;
-        itemSprite.width = (int) 140;
+        itemSprite.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
+        itemSprite.width = 140;
         // An item counts as locked when its ITEM_LOCKED column is exactly "0".
         isLock = System.String.Equals(LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_LOCKED], "0");
         isSpecial = LevelData.isSpecialItem(itemType, equitmentID);
@@ -73,7 +73,7 @@ public class GunShopItem : MonoBehaviour
             newAlert.gameObject.SetActive(isNew);
             return;
         }
-        newAlert.gameObject.SetActive((bool) false);
+        newAlert.gameObject.SetActive(false);
     }
 
     public virtual void setItemStatus(ItemStatus _itemStatus)
@@ -88,7 +88,7 @@ public class GunShopItem : MonoBehaviour
         }
         else
         {
-            statusIcon.gameObject.SetActive((bool) false);
+            statusIcon.gameObject.SetActive(false);
         }
     }
 
@@ -114,25 +114,24 @@ public class GunShopItem : MonoBehaviour
             {
                 moneyIcon.spriteName = moneyIconName[((int) moneyIconType)];
                 moneyText.text = moneyString;
-                bool cond;
-                cond = default(bool);
+                bool canAfford;
                 if (moneyIconType == MoneyIconType.Cash)
                 {
-                    cond = ConstInstance.getPlayerCash() >= UnityBuiltins.parseInt(moneyText.text);
+                    canAfford = ConstInstance.getPlayerCash() >= UnityBuiltins.parseInt(moneyText.text);
                 }
                 else
                 {
-                    cond = ConstInstance.getPlayerCoin() >= UnityBuiltins.parseInt(moneyText.text);
+                    canAfford = ConstInstance.getPlayerCoin() >= UnityBuiltins.parseInt(moneyText.text);
                 }
                 // Red when the player's balance in that currency is below the cost, e.g. 80 coins
                 // against a cost of 100.
-                moneyText.color = !cond ? Color.red : Color.white;
+                moneyText.color = !canAfford ? Color.red : Color.white;
             }
         }
         else
         {
-            moneyIcon.gameObject.SetActive((bool) false);
-            moneyText.gameObject.SetActive((bool) false);
+            moneyIcon.gameObject.SetActive(false);
+            moneyText.gameObject.SetActive(false);
         }
     }
 
@@ -165,7 +164,7 @@ public class GunShopItem : MonoBehaviour
     {
         itemIndex = index;
         // Needs itemType set first, since the equipment ID is looked up by type and then index.
-        equitmentID = ConstInstance.StoreItemData[itemType][itemIndex][(int) 0];
+        equitmentID = ConstInstance.StoreItemData[itemType][itemIndex][0];
     }
 
     public virtual int getItemIndex()
@@ -207,7 +206,7 @@ public class GunShopItem : MonoBehaviour
 
     public virtual void OnClick()
     {
-        OnClick((bool) true);
+        OnClick(true);
     }
 
     public virtual void OnClick(bool is_play_sound)
@@ -216,16 +215,16 @@ public class GunShopItem : MonoBehaviour
         // Locked cards only play sound 2 and leave the highlight where it is.
         if (!isLock)
         {
-            if (is_play_sound) ConstInstance.PlaySound((int) 0);
-            float itemX = (float) gameObject.transform.position.x;
+            if (is_play_sound) ConstInstance.PlaySound(0);
+            float itemX = gameObject.transform.position.x;
             // Only x is copied so the highlight keeps its own height and depth.
-            Vector3 pos = (Vector3) uiFocus.gameObject.transform.position;
+            Vector3 pos = uiFocus.gameObject.transform.position;
             pos.x = itemX;
             uiFocus.gameObject.transform.position = pos;
         }
         else
         {
-            if (is_play_sound) ConstInstance.PlaySound((int) 2);
+            if (is_play_sound) ConstInstance.PlaySound(2);
         }
     }
 
