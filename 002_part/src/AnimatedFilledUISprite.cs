@@ -36,7 +36,7 @@ public class AnimatedFilledUISprite : UnityEngine.MonoBehaviour
 	{
 		uiSprite = this.GetComponent(typeof(UISprite)) as UISprite;
 		// With no usable Filled sprite, uiSprite stays null and Update does nothing.
-		if ((UnityEngine.Object)uiSprite == (UnityEngine.Object)null)
+		if (uiSprite == null)
 		{
 			if (UnityEngine.Debug.isDebugBuild)
 			{
@@ -122,13 +122,13 @@ public class AnimatedFilledUISprite : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)(UnityEngine.Object)uiSprite)
+		if ((bool)uiSprite)
 		{
 			if (isPaused)
 			{
 				return;
 			}
-			int num = default(int);
+			int step;
 			if (playOnce)
 			{
 				// Uses real time, so one-shot playback ignores Time.timeScale; realTime briefly
@@ -147,17 +147,17 @@ public class AnimatedFilledUISprite : UnityEngine.MonoBehaviour
 					return;
 				}
 				// For example 1 s elapsed of 2 s over 8 steps gives step 4.
-				num = (int)(playOnceTime * (float)animationTotalStep / framesPerSecond);
+				step = (int)(playOnceTime * (float)animationTotalStep / framesPerSecond);
 			}
 			else
 			{
 				// Looping uses scaled game time at framesPerSecond steps per second.
-				num = (int)(UnityEngine.Time.time * framesPerSecond);
+				step = (int)(UnityEngine.Time.time * framesPerSecond);
 			}
 			// The fill is only written when the step changes.
-			if (num != index)
+			if (step != index)
 			{
-				index = num;
+				index = step;
 			}
 			else
 			{
