@@ -16,20 +16,20 @@ public class CheckPlugin : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        bool flag = false;
+        bool isPluginOff = false;
         switch (this.type)
         {
             case pluginType.AdMob:
                 if (!ConstInstance.useAdMob)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.GoogleIAB:
                 if (!ConstInstance.useAndroidIAB)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
@@ -38,116 +38,116 @@ public class CheckPlugin : MonoBehaviour
             case pluginType.FenriRelOfferBanner:
                 if (!ConstInstance.useFenriRelOfferBanner && !ConstInstance.useFenriRelOfferWall)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.GCM:
                 if (!ConstInstance.useGCM)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.LGIAP:
                 if (!ConstInstance.useLGIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.KTIAP:
                 if (!ConstInstance.useKTIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.TStoreIAP:
                 if (!ConstInstance.useTStoreIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.TapJoy:
                 if (!ConstInstance.useTapJoy)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.TNKOfferWall:
                 if (!ConstInstance.useTNKOfferWall)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.YijifenOfferWall:
                 if (!ConstInstance.useYijifenOfferWall)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.GoogleGamePlay:
                 if (!ConstInstance.useGPGS)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.AmazonIAP:
                 if (!ConstInstance.useAmazonIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.VELNENO_CMIAP:
                 if (!ConstInstance.useVELNENO_CMIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.VELNENO_MMIAP:
                 if (!ConstInstance.useVELNENO_MMIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.VELNENO_CTIAP:
                 if (!ConstInstance.useVELNENO_CTIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.VELNENO_CUIAP:
                 if (!ConstInstance.useVELNENO_CUIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.VELNENO_UnionIAP:
                 if (!ConstInstance.useVELNENO_UnionIAP)
                 {
-                    flag = true;
+                    isPluginOff = true;
                     break;
                 }
                 break;
             case pluginType.Parse:
                 if (!ConstInstance.useParse)
-                    flag = true;
+                    isPluginOff = true;
                 break;
         }
-        if (!flag)
+        if (!isPluginOff)
             return;
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void Main()
