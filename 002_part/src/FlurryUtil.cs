@@ -7,14 +7,14 @@ public class FlurryUtil : UnityEngine.MonoBehaviour
 	public static void FlurryInit()
 	{
 		// 120000 ms, so a return within two minutes continues the same session.
-		float num = 120000f;
+		float continueSessionMillis = 120000f;
 		if (ConstInstance.useFlurry && !ConstInstance.isFlurryInit)
 		{
 			ConstInstance.isFlurryInit = true;
 			System.Collections.Generic.Dictionary<string, string> dictionary = new System.Collections.Generic.Dictionary<string, string>();
 			// Device value looks like model_operatingSystem.
 			dictionary.Add("Device", Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.SystemInfo.deviceModel, "_"), UnityEngine.SystemInfo.operatingSystem));
-			Prime31.FlurryAnalytics.setContinueSessionMillis((long)num);
+			Prime31.FlurryAnalytics.setContinueSessionMillis((long)continueSessionMillis);
 			Prime31.FlurryAnalytics.startSession("YOUR_FLURRY_API_KEY", false);
 			// The Channel entry is added after the session starts but before BuildInfo is logged,
 			// so it is still sent.
