@@ -75,9 +75,9 @@ public class TestScoreAnimation2 : MonoBehaviour
                 // Positions each character from the previous one, which is why unitList is filled
                 // as the loop goes.
                 float x = unitList[i - 1].transform.localPosition.x + scoreWidth;
-                Vector3 value2 = score.transform.localPosition;
-                value2.x = x;
-                score.transform.localPosition = value2;
+                Vector3 position = score.transform.localPosition;
+                position.x = x;
+                score.transform.localPosition = position;
             }
             unitList[i] = score;
         }
@@ -98,8 +98,8 @@ public class TestScoreAnimation2 : MonoBehaviour
 
                 // Drawn once per number so all of its characters share the same sideways shift and
                 // rise height, keeping the row intact.
-                int value = UnityEngine.Random.Range(-scoreXOffset, scoreXOffset);
-                float value2 = UnityEngine.Random.Range(scoreYOffset.x,scoreYOffset.y);
+                int xShift = UnityEngine.Random.Range(-scoreXOffset, scoreXOffset);
+                float rise = UnityEngine.Random.Range(scoreYOffset.x,scoreYOffset.y);
 
                 GameObject[] unitList =  createScore("score" + i, scorePoint, "+" + UnityEngine.Random.Range(100, 10000));
                 for (int j = 0; j < unitList.Length; j++) {
@@ -115,15 +115,15 @@ public class TestScoreAnimation2 : MonoBehaviour
 
                     // The target keeps each character's scoreWidth*j spacing after the shared
                     // shift, reached in half the animation time.
-                    LeanTween.moveLocalX(unitList[j], scorePoint.x + value + scoreWidth * j, animationTime / 2).setDelay(i * intervalTimeS + j * intervalTimeL).
+                    LeanTween.moveLocalX(unitList[j], scorePoint.x + xShift + scoreWidth * j, animationTime / 2).setDelay(i * intervalTimeS + j * intervalTimeL).
                         setEase(jumpEase);
                     if (useCurve)
                     {
-                        LeanTween.moveLocalY(unitList[j], scorePoint.y + value2, animationTime).setDelay(i * intervalTimeS + j * intervalTimeL)
+                        LeanTween.moveLocalY(unitList[j], scorePoint.y + rise, animationTime).setDelay(i * intervalTimeS + j * intervalTimeL)
                         .setEase(scoreCurve);
                     } else
                     {
-                        LeanTween.moveLocalY(unitList[j], scorePoint.y + value2, animationTime).setDelay(i * intervalTimeS + j * intervalTimeL)
+                        LeanTween.moveLocalY(unitList[j], scorePoint.y + rise, animationTime).setDelay(i * intervalTimeS + j * intervalTimeL)
                         .setEase(scoreEase);
                     }
 
