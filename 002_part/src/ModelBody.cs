@@ -56,16 +56,16 @@ public class ModelBody : MonoBehaviour
                     Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" textutrIndex : ", textutrIndex), " is over of size"));
                 textutrIndex = 0;
             }
-            for (int index = 0; index < myModels.obj.Length; ++index)
+            for (int i = 0; i < myModels.obj.Length; ++i)
             {
-                GameObject gameObject = Instantiate(myModels.obj[index].go) as GameObject;
-                gameObject.transform.parent = myModels.obj[index].dummy;
+                GameObject gameObject = Instantiate(myModels.obj[i].go) as GameObject;
+                gameObject.transform.parent = myModels.obj[i].dummy;
                 gameObject.transform.localPosition = Vector3.zero;
                 gameObject.transform.localRotation = Quaternion.identity;
                 // Part names are split on underscores. A part whose first segment contains "Head"
                 // gets the head materials, and the others get equip materials.
-                string[] strArray = gameObject.name.ToString().Split("_"[0]);
-                if (strArray.Length > 0 && strArray[0].Contains("Head"))
+                string[] nameParts = gameObject.name.ToString().Split("_"[0]);
+                if (nameParts.Length > 0 && nameParts[0].Contains("Head"))
                 {
                     headObj = gameObject;
                     // Reading renderer.material creates a per-object material copy, so these
@@ -104,8 +104,8 @@ public class ModelBody : MonoBehaviour
     {
         // The resource path is a plain concatenation, so _path must end with a separator, as in
         // the default "prefab/weapons/".
-        string to = RuntimeServices.op_Addition(_path, _weaponname);
-        GameObject gameObject = Resources.Load(to, typeof(GameObject)) as GameObject;
+        string resPath = RuntimeServices.op_Addition(_path, _weaponname);
+        GameObject gameObject = Resources.Load(resPath, typeof(GameObject)) as GameObject;
         if (handKind == HandKind.Right || handKind == HandKind.TwoHand)
         {
             rHandObj.weaponObj.go = gameObject;
