@@ -25,9 +25,9 @@ public class NGUIPositionSettimg : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void setPosition()
 	{
-		UnityEngine.Vector3 vector = nguiCamera.WorldToViewportPoint(targetTransform.position);
-		UnityEngine.Vector3 vector2 = gameCamera.ViewportToWorldPoint(vector);
-		thisTransform.localPosition = vector2;
+		UnityEngine.Vector3 viewportPos = nguiCamera.WorldToViewportPoint(targetTransform.position);
+		UnityEngine.Vector3 gamePos = gameCamera.ViewportToWorldPoint(viewportPos);
+		thisTransform.localPosition = gamePos;
 		// The logs below appear only in debug builds.
 		if (UnityEngine.Debug.isDebugBuild)
 		{
@@ -35,11 +35,11 @@ public class NGUIPositionSettimg : UnityEngine.MonoBehaviour
 		}
 		if (UnityEngine.Debug.isDebugBuild)
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("ngui_pos = ", (object)vector));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("ngui_pos = ", (object)viewportPos));
 		}
 		if (UnityEngine.Debug.isDebugBuild)
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("game_pos = ", (object)vector2));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("game_pos = ", (object)gamePos));
 		}
 		if (UnityEngine.Debug.isDebugBuild)
 		{
@@ -51,7 +51,7 @@ public class NGUIPositionSettimg : UnityEngine.MonoBehaviour
 		}
 		if (UnityEngine.Debug.isDebugBuild)
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("gameCamera.WorldToViewportPoint = ", (object)gameCamera.WorldToViewportPoint(vector2)));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("gameCamera.WorldToViewportPoint = ", (object)gameCamera.WorldToViewportPoint(gamePos)));
 		}
 	}
 
