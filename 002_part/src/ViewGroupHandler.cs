@@ -26,13 +26,12 @@ public class ViewGroupHandler : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        ViewGroupHandler viewGroupHandler = this;
-        bool flag = ConstInstance.useVELNENO_IAP;
-        if (flag)
-            flag = !object.ReferenceEquals(this.viewGroupsVELNENO, (object)null);
-        if (flag)
-            flag = Extensions.get_length((Array)this.viewGroupsVELNENO) > 0;
-        viewGroupHandler.showVELNENO = flag;
+        bool useVELNENOGroups = ConstInstance.useVELNENO_IAP;
+        if (useVELNENOGroups)
+            useVELNENOGroups = !object.ReferenceEquals(this.viewGroupsVELNENO, null);
+        if (useVELNENOGroups)
+            useVELNENOGroups = Extensions.get_length((Array)this.viewGroupsVELNENO) > 0;
+        this.showVELNENO = useVELNENOGroups;
     }
 
     public virtual void Start()
@@ -82,18 +81,16 @@ public class ViewGroupHandler : MonoBehaviour
     {
         if (this.showVELNENO)
         {
-            GameObject local1 = this.viewGroups[index];
-            bool local2 = !ConstInstance.useVELNENO_IAP;
-            if (local2)
-                local2 = active;
-            local1.SetActive(local2);
+            bool showPlain = !ConstInstance.useVELNENO_IAP;
+            if (showPlain)
+                showPlain = active;
+            this.viewGroups[index].SetActive(showPlain);
             if (this.viewGroupsVELNENO[index] != null)
             {
-                GameObject local3 = this.viewGroupsVELNENO[index];
-                bool local4 = ConstInstance.useVELNENO_IAP;
-                if (local4)
-                    local4 = active;
-                local3.SetActive(local4);
+                bool showVELNENOGroup = ConstInstance.useVELNENO_IAP;
+                if (showVELNENOGroup)
+                    showVELNENOGroup = active;
+                this.viewGroupsVELNENO[index].SetActive(showVELNENOGroup);
             }
         }
         else
