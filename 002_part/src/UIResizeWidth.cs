@@ -31,17 +31,11 @@ public class UIResizeWidth : MonoBehaviour
     public virtual void Awake()
     {
         if (!(bool)this.mtransform)
-            this.mtransform = ((Component)this).gameObject.transform;
-        float num = this.useRelative ? (float)Screen.width * this.relativeScale : (float)Screen.width * this.Target_Width / this.Base_ScreenWidth;
-        float local_1 = this.Base_ScreenHeight;
-        float local_2 = (float)Screen.height;
-        float local_3 = num * local_1 / local_2;
-        Vector3 local_4 = this.mtransform.localScale;
-        float local_5 = local_3;
-        float local_6 = local_5;
-        local_4.x = local_6;
-        Vector3 local_7 = local_4;
-        Vector3 local_8 = this.mtransform.localScale = local_7;
+            this.mtransform = this.gameObject.transform;
+        float width = this.useRelative ? (float)Screen.width * this.relativeScale : (float)Screen.width * this.Target_Width / this.Base_ScreenWidth;
+        Vector3 scale = this.mtransform.localScale;
+        scale.x = width * this.Base_ScreenHeight / (float)Screen.height;
+        this.mtransform.localScale = scale;
     }
 
     public virtual void Main()
