@@ -23,7 +23,7 @@ public class UIWidgetResizeWidth : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        ((UIWidget)((object)((Component)this).GetComponent(typeof(UISprite)) as UISprite)).width = (int)((float)((float)(Screen.width * this.relativeScale) * this.Base_ScreenHeight) / (float)Screen.height);
+        (this.GetComponent(typeof(UISprite)) as UISprite).width = (int)(Screen.width * this.relativeScale * this.Base_ScreenHeight / (float)Screen.height);
     }
 
     public virtual void Main()
