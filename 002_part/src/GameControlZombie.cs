@@ -1755,15 +1755,15 @@ public class GameControlZombie : GameControlBase
 	/// already taken this wave, or in the two previous waves when waves overlap. They also skip
 	/// points not yet enabled, and record the id they grant.
 	/// </summary>
-	public override int checkPoint(int[] tempArray2, int npcIdx, int waveIndex)
+	public override int checkPoint(int[] candidates, int npcIdx, int waveIndex)
 	{
-		tempArray2 = Utility.Shuffle(tempArray2);
+		candidates = Utility.Shuffle(candidates);
 		EnemyWayPoint wayPoint = null;
 		if (isUnlimitedMode)
 		{
-			for (int i = 0; i < tempArray2.Length; i++)
+			for (int i = 0; i < candidates.Length; i++)
 			{
-				wayPoint = EnemyWayPoint.Find(tempArray2[i]);
+				wayPoint = EnemyWayPoint.Find(candidates[i]);
 				if ((bool)wayPoint)
 				{
 					// A waypoint can be used only from its enableWave onward; with enableWave 3,
@@ -1772,7 +1772,7 @@ public class GameControlZombie : GameControlBase
 					{
 						if (Debug.isDebugBuild)
 						{
-							Debug.LogWarning("checkPoint " + tempArray2[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
+							Debug.LogWarning("checkPoint " + candidates[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
 						}
 						continue;
 					}
@@ -1780,42 +1780,42 @@ public class GameControlZombie : GameControlBase
 					{
 						if (Debug.isDebugBuild)
 						{
-							Debug.LogWarning("checkPoint " + tempArray2[i] + " 已標記使用");
+							Debug.LogWarning("checkPoint " + candidates[i] + " 已標記使用");
 						}
 						continue;
 					}
-					return tempArray2[i];
+					return candidates[i];
 				}
 			}
 		}
 		else
 		{
-			for (int i = 0; i < tempArray2.Length; i++)
+			for (int i = 0; i < candidates.Length; i++)
 			{
 				if (isWaveOverlap)
 				{
-					if (WayPointCheck.Contains(tempArray2[i]) || preFirstWaveWayPointCheck.Contains(tempArray2[i]) || preSecondWaveWayPointCheck.Contains(tempArray2[i]))
+					if (WayPointCheck.Contains(candidates[i]) || preFirstWaveWayPointCheck.Contains(candidates[i]) || preSecondWaveWayPointCheck.Contains(candidates[i]))
 					{
 						continue;
 					}
 				}
-				else if (WayPointCheck.Contains(tempArray2[i]))
+				else if (WayPointCheck.Contains(candidates[i]))
 				{
 					continue;
 				}
-				wayPoint = EnemyWayPoint.Find(tempArray2[i]);
+				wayPoint = EnemyWayPoint.Find(candidates[i]);
 				// Here an id that does not resolve to a waypoint is still accepted; only a
 				// resolved, not-yet-enabled point is skipped.
 				if ((bool)wayPoint && waveIndex < wayPoint.enableWave)
 				{
 					if (Debug.isDebugBuild)
 					{
-						Debug.LogWarning("checkPoint " + tempArray2[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
+						Debug.LogWarning("checkPoint " + candidates[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
 					}
 					continue;
 				}
-				WayPointCheck.Add(tempArray2[i], 1);
-				return tempArray2[i];
+				WayPointCheck.Add(candidates[i], 1);
+				return candidates[i];
 			}
 		}
 		return -1;
@@ -2115,10 +2115,10 @@ public class GameControlZombie : GameControlBase
 			// only that one in the wave.
 			if (!audioEnabled)
 			{
-				AudioDynamicObjectOnStart component = NpcObject[i].GetComponent<AudioDynamicObjectOnStart>();
-				if ((bool)component)
+				AudioDynamicObjectOnStart audioObject = NpcObject[i].GetComponent<AudioDynamicObjectOnStart>();
+				if ((bool)audioObject)
 				{
-					component.SetTurnOff(_set: false);
+					audioObject.SetTurnOff(_set: false);
 					audioEnabled = true;
 				}
 			}
@@ -2236,14 +2236,14 @@ public class GameControlZombie : GameControlBase
 		{
 			waveData = RuntimeServices.Coerce(waveData, typeof(Hashtable));
 		}
-		Hashtable hashtable = (Hashtable)waveData;
-		object npcData = hashtable[index];
+		Hashtable waveTable = (Hashtable)waveData;
+		object npcData = waveTable[index];
 		if (!(npcData is UnityScript.Lang.Array))
 		{
 			npcData = RuntimeServices.Coerce(npcData, typeof(UnityScript.Lang.Array));
 		}
-		UnityScript.Lang.Array array = (UnityScript.Lang.Array)npcData;
-		int npcId = RuntimeServices.UnboxInt32(array[1]);
+		UnityScript.Lang.Array npcEntry = (UnityScript.Lang.Array)npcData;
+		int npcId = RuntimeServices.UnboxInt32(npcEntry[1]);
 		if (Debug.isDebugBuild)
 		{
 			Debug.Log("preGenerateNpc index = " + index + ", modelIdx = " + NpcModelIdx[npcId]);
@@ -2257,8 +2257,8 @@ public class GameControlZombie : GameControlBase
 		npc.transform.position = npc.transform.parent.position;
 		npc.transform.parent = null;
 		npc.name = npc.name + "_" + currentWaveIndex + "-" + index;
-		ModelHP component = npc.GetComponent<ModelHP>();
-		if ((bool)component)
+		ModelHP modelHP = npc.GetComponent<ModelHP>();
+		if ((bool)modelHP)
 		{
 			float hp = LevelData.getNpcHP(current_level_data, npcId);
 			hp += unlimitedExtraHP;
@@ -2266,21 +2266,21 @@ public class GameControlZombie : GameControlBase
 			{
 				hp = hp * (float)current_level_data[7] / 100f;
 			}
-			component.setDamageHP(LevelData.getNpcAttack(current_level_data, npcId), hp);
+			modelHP.setDamageHP(LevelData.getNpcAttack(current_level_data, npcId), hp);
 			// Profile column 6 equal to 1 marks a boss. Its enemy damage is set from a tenth of
 			// the HP value already passed to setDamageHP.
 			if (npcProfileData[6] == 1)
 			{
-				component.isBoss = true;
+				modelHP.isBoss = true;
 				hp *= 0.1f;
-				component.setEnemyDamage(hp);
+				modelHP.setEnemyDamage(hp);
 			}
 			// Enemies with a death animation take the matching clone from the kind's +100 entry
 			// and park it hidden at local x -10.
-			if (component.isPerformDeath)
+			if (modelHP.isPerformDeath)
 			{
 				GameObject deadModel = (NpcModel[npcId + 100] as UnityScript.Lang.Array)[NpcModelIdx[npcId]] as GameObject;
-				component.deadObject = deadModel;
+				modelHP.deadObject = deadModel;
 				int hideX = -10;
 				Vector3 localPosition = deadModel.transform.localPosition;
 				localPosition.x = hideX;
@@ -2338,8 +2338,8 @@ public class GameControlZombie : GameControlBase
 				UnityRuntimeServices.Update(enumerator2, npcId);
 				gameObject.SetActive(false);
 				models.Add(gameObject);
-				ModelHP component = gameObject.GetComponent<ModelHP>();
-				if ((bool)component && component.isPerformDeath)
+				ModelHP modelHP = gameObject.GetComponent<ModelHP>();
+				if ((bool)modelHP && modelHP.isPerformDeath)
 				{
 					UnityScript.Lang.Array deadModels = NpcModel[npcId + 100] as UnityScript.Lang.Array;
 					UnityRuntimeServices.Update(enumerator2, npcId);
@@ -2376,14 +2376,14 @@ public class GameControlZombie : GameControlBase
 		{
 			waveData = RuntimeServices.Coerce(waveData, typeof(Hashtable));
 		}
-		Hashtable hashtable = (Hashtable)waveData;
-		object npcData = hashtable[NpcIndex[currentNpcIndex]];
+		Hashtable waveTable = (Hashtable)waveData;
+		object npcData = waveTable[NpcIndex[currentNpcIndex]];
 		if (!(npcData is UnityScript.Lang.Array))
 		{
 			npcData = RuntimeServices.Coerce(npcData, typeof(UnityScript.Lang.Array));
 		}
-		UnityScript.Lang.Array array = (UnityScript.Lang.Array)npcData;
-		float spawnTime = RuntimeServices.UnboxSingle(array[0]);
+		UnityScript.Lang.Array npcEntry = (UnityScript.Lang.Array)npcData;
+		float spawnTime = RuntimeServices.UnboxSingle(npcEntry[0]);
 		if (ConstInstance.gameMode == GameMode.Blitz || ConstInstance.gameMode == GameMode.Defense)
 		{
 			spawnTime = 0f;
@@ -2392,9 +2392,9 @@ public class GameControlZombie : GameControlBase
 		{
 			if (Debug.isDebugBuild)
 			{
-				Debug.Log("generateNpc tempArray = " + array);
+				Debug.Log("generateNpc tempArray = " + npcEntry);
 			}
-			int[] npcProfileData = LevelData.getNpcProfileData(LevelData.getNpcProfile(current_level_data, RuntimeServices.UnboxInt32(array[1])));
+			int[] npcProfileData = LevelData.getNpcProfileData(LevelData.getNpcProfile(current_level_data, RuntimeServices.UnboxInt32(npcEntry[1])));
 			int aiType = npcProfileData[1];
 			// -3 tells setNpcAI to choose the point itself, either from the stored point or by
 			// calling setNpcPoint.
@@ -2408,7 +2408,7 @@ public class GameControlZombie : GameControlBase
 			}
 			else
 			{
-				generateNpc(pointIdx, array);
+				generateNpc(pointIdx, npcEntry);
 			}
 		}
 	}
@@ -2443,10 +2443,10 @@ public class GameControlZombie : GameControlBase
 		int pointIdx = setNpcAI(gameObject, tempArray, _pointIdx, currentWaveIndex);
 		if (pointIdx >= 0)
 		{
-			Animator component = gameObject.GetComponent<Animator>();
-			if ((bool)component)
+			Animator animator = gameObject.GetComponent<Animator>();
+			if ((bool)animator)
 			{
-				component.enabled = true;
+				animator.enabled = true;
 			}
 			gameObject.SetActive(true);
 			currentNpcCount++;
@@ -4021,13 +4021,13 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override void addHitPointDummy(GameObject _go, string model_name)
 	{
-		ModelHP component = _go.GetComponent<ModelHP>();
-		component.hitPointTF = (Transform[])ModelHit.addHitPoint(_go, model_name).ToBuiltin(typeof(Transform));
-		string text = _go.tag.ToString();
-		component.hitParticle = inputControl.weaponMgrScript.getParticleGO(text);
-		component.hitEffectKind = inputControl.weaponMgrScript.getParticleEffectKind(text);
-		component.helmetPointTF = (Transform[])ModelHit.addHelmetPoint(_go, model_name).ToBuiltin(typeof(Transform));
-		component.helmetParticle = inputControl.weaponMgrScript.getParticleGO(EFFECTKIND.Helmet);
+		ModelHP modelHP = _go.GetComponent<ModelHP>();
+		modelHP.hitPointTF = (Transform[])ModelHit.addHitPoint(_go, model_name).ToBuiltin(typeof(Transform));
+		string hitTag = _go.tag.ToString();
+		modelHP.hitParticle = inputControl.weaponMgrScript.getParticleGO(hitTag);
+		modelHP.hitEffectKind = inputControl.weaponMgrScript.getParticleEffectKind(hitTag);
+		modelHP.helmetPointTF = (Transform[])ModelHit.addHelmetPoint(_go, model_name).ToBuiltin(typeof(Transform));
+		modelHP.helmetParticle = inputControl.weaponMgrScript.getParticleGO(EFFECTKIND.Helmet);
 	}
 
 	/// <summary>
@@ -4035,19 +4035,19 @@ public class GameControlZombie : GameControlBase
 	/// particle for all points, unless its first effect kind is Max. Otherwise it takes the full
 	/// particle set.
 	/// </summary>
-	public override void setStageHitPoint(bool y_n)
+	public override void setStageHitPoint(bool isDynamicMode)
 	{
 		stageHitPointScript = UnityEngine.Object.FindObjectOfType(typeof(StageHitPoint)) as StageHitPoint;
 		if (stageHitPointScript == null)
 		{
 			return;
 		}
-		if (y_n)
+		if (isDynamicMode)
 		{
-			GameObject gameObject = stageHitPointScript.gameObject;
-			gameObject.transform.parent = transform.parent;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.identity;
+			GameObject hitPointObject = stageHitPointScript.gameObject;
+			hitPointObject.transform.parent = transform.parent;
+			hitPointObject.transform.localPosition = Vector3.zero;
+			hitPointObject.transform.localRotation = Quaternion.identity;
 			EFFECTKIND hitPointEffectKind = stageHitPointScript.getHitPointEffectKind(0);
 			if (hitPointEffectKind != EFFECTKIND.Max)
 			{
