@@ -3367,8 +3367,8 @@ public class GameControlZombie : GameControlBase
 				if (grenade_Remover != null)
 				{
 					grenade_Remover.SetbombDamage(_value1);
-					((RemoverBase)grenade_Remover).SetbombEnemyDamage(_value1);
-					((RemoverBase)grenade_Remover).setBombBossDamage(_value2);
+					grenade_Remover.SetbombEnemyDamage(_value1);
+					grenade_Remover.setBombBossDamage(_value2);
 				}
 			}
 			break;
