@@ -3558,7 +3558,7 @@ public class GameControlZombie : GameControlBase
 			}
 			if (ConstInstance.SubLevelData[(int)ConstInstance.gameMode][ConstInstance.mainLevelSelectIndex][2] != 0)
 			{
-				ConstInstance.PlaySound(9);
+				ConstInstance.PlaySound((int)SoundIdx.NewScore);
 			}
 		}
 	}
@@ -3615,7 +3615,7 @@ public class GameControlZombie : GameControlBase
 			}
 			if (ConstInstance.SubLevelData[(int)ConstInstance.gameMode][ConstInstance.mainLevelSelectIndex][2] != 0)
 			{
-				ConstInstance.PlaySound(9);
+				ConstInstance.PlaySound((int)SoundIdx.NewScore);
 			}
 		}
 	}

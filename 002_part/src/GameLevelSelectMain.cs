@@ -99,7 +99,7 @@ public class GameLevelSelectMain : MonoBehaviour{
     }
 
     public void openStore(GameObject gameObject) {        
-        ConstInstance.PlaySound(0);
+        ConstInstance.PlaySound((int)SoundIdx.Button);
         openStore2();
     }
 

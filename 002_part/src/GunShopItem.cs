@@ -215,7 +215,7 @@ public class GunShopItem : MonoBehaviour
         // Locked cards only play sound 2 and leave the highlight where it is.
         if (!isLock)
         {
-            if (is_play_sound) ConstInstance.PlaySound(0);
+            if (is_play_sound) ConstInstance.PlaySound((int)SoundIdx.Button);
             float itemX = gameObject.transform.position.x;
             // Only x is copied so the highlight keeps its own height and depth.
             Vector3 pos = uiFocus.gameObject.transform.position;
@@ -224,7 +224,7 @@ public class GunShopItem : MonoBehaviour
         }
         else
         {
-            if (is_play_sound) ConstInstance.PlaySound(2);
+            if (is_play_sound) ConstInstance.PlaySound((int)SoundIdx.Error);
         }
     }
 

@@ -114,7 +114,7 @@ public class MissionInfoHandler : MonoBehaviour {
 	/// <param name="game_object">Game object.</param>
 	/// <param name="btn_go">Button go.</param>
 	public virtual void OnButtonAwardReceived(GameObject game_object,GameObject btn_go) {
-		ConstInstance.PlaySound(6);
+		ConstInstance.PlaySound((int)SoundIdx.Button2);
 
 		MissionInfoItem missionInfo = null;
 		if(Debug.isDebugBuild) Debug.Log("MissionInfoHandler OnButtonAwardReceived()");

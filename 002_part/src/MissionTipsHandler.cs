@@ -72,7 +72,7 @@ public class MissionTipsHandler : MonoBehaviour
 	{
 		if (!isShow || !canContinue)
 			return;
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		showMissionTips(false);
 	}
 }

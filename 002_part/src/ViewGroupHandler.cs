@@ -46,11 +46,11 @@ public class ViewGroupHandler : MonoBehaviour
     {
         // A locked tab handler plays sound 2 and leaves every view group as it is.
         if (this.tabHandler.isLock())
-            ConstInstance.PlaySound(2);
+            ConstInstance.PlaySound((int)SoundIdx.Error);
         else
         {
             if (this.isCanPlaySound)
-                ConstInstance.PlaySound(0);
+                ConstInstance.PlaySound((int)SoundIdx.Button);
             // Exactly the group at the handler's tab index is activated, every other one is
             // deactivated; the clicked object is not consulted.
             for (int index = 0; index < Extensions.get_length((Array)this.viewGroups); ++index)
