@@ -166,10 +166,10 @@ public class MissionInfoHandler : MonoBehaviour {
 			?160:80;
 		float _h = Screen.width>=960 || Screen.height>=960
 			?60:30;
-		_offsetY=25;
-		_offsetX = 60;
-		// The Rect takes _offsetY as x and _offsetX as y, so the button sits at (25, 60).
-		if (GUI.Button(new Rect(_offsetY, _offsetX, _w, _h),"條件達成")) {
+		_offsetX=25;
+		_offsetY = 60;
+		// The button sits at (25, 60).
+		if (GUI.Button(new Rect(_offsetX, _offsetY, _w, _h),"條件達成")) {
 			MissionEvent[] MissionEvent_arr = ConstInstance.getMissionEventData();
 			for(i=0;i<MissionEvent_arr.Length;i++){
 				MissionEvent_arr[i].number = 1000;				
