@@ -2166,38 +2166,38 @@ public class GameControlZombie : GameControlBase
 		while (enumerator.MoveNext())
 		{
 			int waveKey = RuntimeServices.UnboxInt32(enumerator.Current);
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
+			IEnumerator npcEnumerator = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
 			UnityRuntimeServices.Update(enumerator, waveKey);
-			while (enumerator2.MoveNext())
+			while (npcEnumerator.MoveNext())
 			{
-				int npcId = RuntimeServices.UnboxInt32(enumerator2.Current);
+				int npcId = RuntimeServices.UnboxInt32(npcEnumerator.Current);
 				int skinIdx = 0;
 				UnityScript.Lang.Array models = NpcModel[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				UnityScript.Lang.Array baseModels = NpcModelBase[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				if (baseModels.length > 1)
 				{
 					skinIdx = UnityEngine.Random.Range(0, baseModels.length);
 				}
 				GameObject gameObject = UnityEngine.Object.Instantiate(baseModels[skinIdx] as GameObject);
 				gameObject.name = (baseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.transform.parent = (baseModels[skinIdx] as GameObject).transform.parent;
 				gameObject.transform.localPosition = new Vector3(0, 0, (baseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.SetActive(false);
 				models.Add(gameObject);
 				npcSerial[npcId] = npcSerial[npcId] + 1;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 			}
 		}
-		IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(NpcModelBase.Keys);
-		while (enumerator3.MoveNext())
+		IEnumerator baseEnumerator = UnityRuntimeServices.GetEnumerator(NpcModelBase.Keys);
+		while (baseEnumerator.MoveNext())
 		{
-			int npcKey = RuntimeServices.UnboxInt32(enumerator3.Current);
+			int npcKey = RuntimeServices.UnboxInt32(baseEnumerator.Current);
 			UnityScript.Lang.Array baseModels = NpcModelBase[npcKey] as UnityScript.Lang.Array;
-			UnityRuntimeServices.Update(enumerator3, npcKey);
+			UnityRuntimeServices.Update(baseEnumerator, npcKey);
 			GameObject baseModel = null;
 			for (int i = 0; i < baseModels.length; i++)
 			{
@@ -2316,46 +2316,46 @@ public class GameControlZombie : GameControlBase
 			{
 				continue;
 			}
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
+			IEnumerator npcEnumerator = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
 			UnityRuntimeServices.Update(enumerator, waveKey);
-			while (enumerator2.MoveNext())
+			while (npcEnumerator.MoveNext())
 			{
-				int npcId = RuntimeServices.UnboxInt32(enumerator2.Current);
+				int npcId = RuntimeServices.UnboxInt32(npcEnumerator.Current);
 				int skinIdx = 0;
 				UnityScript.Lang.Array models = NpcModel[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				UnityScript.Lang.Array baseModels = NpcModelBase[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				if (baseModels.length > 1)
 				{
 					skinIdx = UnityEngine.Random.Range(0, baseModels.length);
 				}
 				GameObject gameObject = UnityEngine.Object.Instantiate(baseModels[skinIdx] as GameObject);
 				gameObject.name = (baseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.transform.parent = (baseModels[skinIdx] as GameObject).transform.parent;
 				gameObject.transform.localPosition = new Vector3(0, 0, (baseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.SetActive(false);
 				models.Add(gameObject);
 				ModelHP modelHP = gameObject.GetComponent<ModelHP>();
 				if ((bool)modelHP && modelHP.isPerformDeath)
 				{
 					UnityScript.Lang.Array deadModels = NpcModel[npcId + 100] as UnityScript.Lang.Array;
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					UnityScript.Lang.Array deadBaseModels = NpcModelBase[npcId + 100] as UnityScript.Lang.Array;
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					GameObject deadModel = UnityEngine.Object.Instantiate(deadBaseModels[skinIdx] as GameObject);
 					deadModel.name = (deadBaseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					deadModel.transform.parent = (deadBaseModels[skinIdx] as GameObject).transform.parent;
 					deadModel.transform.localPosition = new Vector3(0, 0, (deadBaseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					deadModel.SetActive(false);
 					deadModels.Add(deadModel);
 				}
 				npcSerial[npcId] = npcSerial[npcId] + 1;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 			}
 		}
 	}
@@ -3939,18 +3939,18 @@ public class GameControlZombie : GameControlBase
 		while (enumerator.MoveNext())
 		{
 			int npcKey = RuntimeServices.UnboxInt32(enumerator.Current);
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(NpcModel[npcKey]);
+			IEnumerator modelEnumerator = UnityRuntimeServices.GetEnumerator(NpcModel[npcKey]);
 			UnityRuntimeServices.Update(enumerator, npcKey);
-			while (enumerator2.MoveNext())
+			while (modelEnumerator.MoveNext())
 			{
-				object current = enumerator2.Current;
+				object current = modelEnumerator.Current;
 				if (!(current is GameObject))
 				{
 					current = RuntimeServices.Coerce(current, typeof(GameObject));
 				}
 				GameObject gameObject = (GameObject)current;
 				gameObject.SetActive(false);
-				UnityRuntimeServices.Update(enumerator2, gameObject);
+				UnityRuntimeServices.Update(modelEnumerator, gameObject);
 			}
 		}
 		if (ConstInstance.dynamicMode)
