@@ -2430,25 +2430,25 @@ public class GameControlZombie : GameControlBase
 		{
 			currentNpcCount = 0;
 		}
-		GameObject gameObject = NpcObject[currentNpcIndex];
+		GameObject npc = NpcObject[currentNpcIndex];
 		ModelHP modelHP = null;
 		if (isBigHeadMode)
 		{
-			modelHP = gameObject.GetComponent<ModelHP>();
+			modelHP = npc.GetComponent<ModelHP>();
 			if ((bool)modelHP)
 			{
 				modelHP.setBigHeadMode(bigHeadTime - bigHeadTimeCnt);
 			}
 		}
-		int pointIdx = setNpcAI(gameObject, tempArray, _pointIdx, currentWaveIndex);
+		int pointIdx = setNpcAI(npc, tempArray, _pointIdx, currentWaveIndex);
 		if (pointIdx >= 0)
 		{
-			Animator animator = gameObject.GetComponent<Animator>();
+			Animator animator = npc.GetComponent<Animator>();
 			if ((bool)animator)
 			{
 				animator.enabled = true;
 			}
-			gameObject.SetActive(true);
+			npc.SetActive(true);
 			currentNpcCount++;
 		}
 		else
@@ -2457,12 +2457,12 @@ public class GameControlZombie : GameControlBase
 			{
 				Debug.LogError("generateNpc Failed! ");
 			}
-			modelHP = gameObject.GetComponent<ModelHP>();
+			modelHP = npc.GetComponent<ModelHP>();
 			if ((bool)modelHP)
 			{
 				UnityEngine.Object.Destroy(modelHP.deadObject);
 			}
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(npc);
 			updateLeft();
 		}
 		generateNpcCount--;
@@ -3992,27 +3992,27 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override GameObject createPlayerParticle(GameObject particle_go)
 	{
-		GameObject gameObject = null;
+		GameObject particle = null;
 		Transform particleTransform = null;
 		MyAnimationEvent myAnimationEvent = null;
-		gameObject = UnityEngine.Object.Instantiate(particle_go) as GameObject;
-		particleTransform = gameObject.transform;
+		particle = UnityEngine.Object.Instantiate(particle_go) as GameObject;
+		particleTransform = particle.transform;
 		particleTransform.parent = playerModel.transform;
 		particleTransform.localPosition = Vector3.zero;
 		particleTransform.localRotation = Quaternion.identity;
 		particleTransform.parent = playerModel.transform.parent;
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = particle.GetComponentsInChildren<Transform>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			componentsInChildren[i].gameObject.layer = LayerMask.NameToLayer("Player");
 		}
-		gameObject.SetActive(false);
-		myAnimationEvent = gameObject.GetComponent<MyAnimationEvent>();
+		particle.SetActive(false);
+		myAnimationEvent = particle.GetComponent<MyAnimationEvent>();
 		if ((bool)myAnimationEvent)
 		{
 			myAnimationEvent.targetMove = playerModel.transform;
 		}
-		return gameObject;
+		return particle;
 	}
 
 	/// <summary>
