@@ -373,7 +373,7 @@ public class GameControlZombie : GameControlBase
 	/// Counts elapsed survival time up from zero; Start resets it and Update adds scaled frame time
 	/// in Endless, Blitz and Defense.
 	/// </summary>
-	private ObscuredFloat timeLeft = 90f;
+	private ObscuredFloat survivalTime = 90f;
 
 	private bool isNewHiScore;
 
@@ -614,7 +614,7 @@ public class GameControlZombie : GameControlBase
 		// Column 1 equal to 1 turns on dynamic mode, which also forces waypoints to be chosen at
 		// spawn time.
 		ConstInstance.dynamicMode = current_level_data[1] == 1;
-		timeLeft = 0f;
+		survivalTime = 0f;
 		// Time columns are stored in tenths of a second, so a value of 35 gives a minimum wave
 		// time of 3.5 seconds.
 		waveLimitTime = (float)current_level_data[13] / 10f;
@@ -924,7 +924,7 @@ public class GameControlZombie : GameControlBase
 			case GameMode.Endless:
 			case GameMode.Blitz:
 			case GameMode.Defense:
-				timeLeft = timeLeft.GetValue() + Time.deltaTime;
+				survivalTime = survivalTime.GetValue() + Time.deltaTime;
 				updateGUI();
 				break;
 			case GameMode.Expert:
@@ -1089,10 +1089,10 @@ public class GameControlZombie : GameControlBase
 			case GameMode.Blitz:
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log("Survival Time=" + Mathf.RoundToInt(timeLeft.GetValue() * 1000f));
+					Debug.Log("Survival Time=" + Mathf.RoundToInt(survivalTime.GetValue() * 1000f));
 				}
 				// Survival time goes in as rounded milliseconds, so 83.4567 s gives 83457.
-				result[8] = (int)Mathf.Max(0f, Mathf.RoundToInt(timeLeft.GetValue() * 1000f));
+				result[8] = (int)Mathf.Max(0f, Mathf.RoundToInt(survivalTime.GetValue() * 1000f));
 				if (ConstInstance.gameMode == GameMode.Blitz && gameResult == GAME_RESULT.LEVEL_CLEAR)
 				{
 					result[2] = levelZombieCount;
@@ -3542,7 +3542,7 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override void showTime(bool showNewHiScore)
 	{
-		int totalMs = Mathf.RoundToInt(timeLeft.GetValue() * 1000);
+		int totalMs = Mathf.RoundToInt(survivalTime.GetValue() * 1000);
 		int ms = totalMs % 1000;
 		int seconds = (totalMs - ms) / 1000;
 		gui_gameModeText1[(int)ConstInstance.gameMode].text = string.Format("{0:00}", seconds / 60) + ":" + string.Format("{0:00}", seconds % 60) + "." + string.Format("{0:00}", ms / 10);
