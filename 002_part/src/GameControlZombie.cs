@@ -373,7 +373,7 @@ public class GameControlZombie : GameControlBase
 	/// Counts elapsed survival time up from zero; Start resets it and Update adds scaled frame time
 	/// in Endless, Blitz and Defense.
 	/// </summary>
-	private ObscuredFloat timeLeft = 90f;
+	private ObscuredFloat survivalTime = 90f;
 
 	private bool isNewHiScore;
 
@@ -614,7 +614,7 @@ public class GameControlZombie : GameControlBase
 		// Column 1 equal to 1 turns on dynamic mode, which also forces waypoints to be chosen at
 		// spawn time.
 		ConstInstance.dynamicMode = current_level_data[1] == 1;
-		timeLeft = 0f;
+		survivalTime = 0f;
 		// Time columns are stored in tenths of a second, so a value of 35 gives a minimum wave
 		// time of 3.5 seconds.
 		waveLimitTime = (float)current_level_data[13] / 10f;
@@ -924,7 +924,7 @@ public class GameControlZombie : GameControlBase
 			case GameMode.Endless:
 			case GameMode.Blitz:
 			case GameMode.Defense:
-				timeLeft = timeLeft.GetValue() + Time.deltaTime;
+				survivalTime = survivalTime.GetValue() + Time.deltaTime;
 				updateGUI();
 				break;
 			case GameMode.Expert:
@@ -1089,10 +1089,10 @@ public class GameControlZombie : GameControlBase
 			case GameMode.Blitz:
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log("Survival Time=" + Mathf.RoundToInt(timeLeft.GetValue() * 1000f));
+					Debug.Log("Survival Time=" + Mathf.RoundToInt(survivalTime.GetValue() * 1000f));
 				}
 				// Survival time goes in as rounded milliseconds, so 83.4567 s gives 83457.
-				result[8] = (int)Mathf.Max(0f, Mathf.RoundToInt(timeLeft.GetValue() * 1000f));
+				result[8] = (int)Mathf.Max(0f, Mathf.RoundToInt(survivalTime.GetValue() * 1000f));
 				if (ConstInstance.gameMode == GameMode.Blitz && gameResult == GAME_RESULT.LEVEL_CLEAR)
 				{
 					result[2] = levelZombieCount;
@@ -1755,15 +1755,15 @@ public class GameControlZombie : GameControlBase
 	/// already taken this wave, or in the two previous waves when waves overlap. They also skip
 	/// points not yet enabled, and record the id they grant.
 	/// </summary>
-	public override int checkPoint(int[] tempArray2, int npcIdx, int waveIndex)
+	public override int checkPoint(int[] candidates, int npcIdx, int waveIndex)
 	{
-		tempArray2 = Utility.Shuffle(tempArray2);
+		candidates = Utility.Shuffle(candidates);
 		EnemyWayPoint wayPoint = null;
 		if (isUnlimitedMode)
 		{
-			for (int i = 0; i < tempArray2.Length; i++)
+			for (int i = 0; i < candidates.Length; i++)
 			{
-				wayPoint = EnemyWayPoint.Find(tempArray2[i]);
+				wayPoint = EnemyWayPoint.Find(candidates[i]);
 				if ((bool)wayPoint)
 				{
 					// A waypoint can be used only from its enableWave onward; with enableWave 3,
@@ -1772,7 +1772,7 @@ public class GameControlZombie : GameControlBase
 					{
 						if (Debug.isDebugBuild)
 						{
-							Debug.LogWarning("checkPoint " + tempArray2[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
+							Debug.LogWarning("checkPoint " + candidates[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
 						}
 						continue;
 					}
@@ -1780,42 +1780,42 @@ public class GameControlZombie : GameControlBase
 					{
 						if (Debug.isDebugBuild)
 						{
-							Debug.LogWarning("checkPoint " + tempArray2[i] + " 已標記使用");
+							Debug.LogWarning("checkPoint " + candidates[i] + " 已標記使用");
 						}
 						continue;
 					}
-					return tempArray2[i];
+					return candidates[i];
 				}
 			}
 		}
 		else
 		{
-			for (int i = 0; i < tempArray2.Length; i++)
+			for (int i = 0; i < candidates.Length; i++)
 			{
 				if (isWaveOverlap)
 				{
-					if (WayPointCheck.Contains(tempArray2[i]) || preFirstWaveWayPointCheck.Contains(tempArray2[i]) || preSecondWaveWayPointCheck.Contains(tempArray2[i]))
+					if (WayPointCheck.Contains(candidates[i]) || preFirstWaveWayPointCheck.Contains(candidates[i]) || preSecondWaveWayPointCheck.Contains(candidates[i]))
 					{
 						continue;
 					}
 				}
-				else if (WayPointCheck.Contains(tempArray2[i]))
+				else if (WayPointCheck.Contains(candidates[i]))
 				{
 					continue;
 				}
-				wayPoint = EnemyWayPoint.Find(tempArray2[i]);
+				wayPoint = EnemyWayPoint.Find(candidates[i]);
 				// Here an id that does not resolve to a waypoint is still accepted; only a
 				// resolved, not-yet-enabled point is skipped.
 				if ((bool)wayPoint && waveIndex < wayPoint.enableWave)
 				{
 					if (Debug.isDebugBuild)
 					{
-						Debug.LogWarning("checkPoint " + tempArray2[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
+						Debug.LogWarning("checkPoint " + candidates[i] + " 啟用波次=" + wayPoint.enableWave + ",目前波次=" + waveIndex);
 					}
 					continue;
 				}
-				WayPointCheck.Add(tempArray2[i], 1);
-				return tempArray2[i];
+				WayPointCheck.Add(candidates[i], 1);
+				return candidates[i];
 			}
 		}
 		return -1;
@@ -2115,10 +2115,10 @@ public class GameControlZombie : GameControlBase
 			// only that one in the wave.
 			if (!audioEnabled)
 			{
-				AudioDynamicObjectOnStart component = NpcObject[i].GetComponent<AudioDynamicObjectOnStart>();
-				if ((bool)component)
+				AudioDynamicObjectOnStart audioObject = NpcObject[i].GetComponent<AudioDynamicObjectOnStart>();
+				if ((bool)audioObject)
 				{
-					component.SetTurnOff(_set: false);
+					audioObject.SetTurnOff(_set: false);
 					audioEnabled = true;
 				}
 			}
@@ -2166,38 +2166,38 @@ public class GameControlZombie : GameControlBase
 		while (enumerator.MoveNext())
 		{
 			int waveKey = RuntimeServices.UnboxInt32(enumerator.Current);
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
+			IEnumerator npcEnumerator = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
 			UnityRuntimeServices.Update(enumerator, waveKey);
-			while (enumerator2.MoveNext())
+			while (npcEnumerator.MoveNext())
 			{
-				int npcId = RuntimeServices.UnboxInt32(enumerator2.Current);
+				int npcId = RuntimeServices.UnboxInt32(npcEnumerator.Current);
 				int skinIdx = 0;
 				UnityScript.Lang.Array models = NpcModel[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				UnityScript.Lang.Array baseModels = NpcModelBase[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				if (baseModels.length > 1)
 				{
 					skinIdx = UnityEngine.Random.Range(0, baseModels.length);
 				}
 				GameObject gameObject = UnityEngine.Object.Instantiate(baseModels[skinIdx] as GameObject);
 				gameObject.name = (baseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.transform.parent = (baseModels[skinIdx] as GameObject).transform.parent;
 				gameObject.transform.localPosition = new Vector3(0, 0, (baseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.SetActive(false);
 				models.Add(gameObject);
 				npcSerial[npcId] = npcSerial[npcId] + 1;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 			}
 		}
-		IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(NpcModelBase.Keys);
-		while (enumerator3.MoveNext())
+		IEnumerator baseEnumerator = UnityRuntimeServices.GetEnumerator(NpcModelBase.Keys);
+		while (baseEnumerator.MoveNext())
 		{
-			int npcKey = RuntimeServices.UnboxInt32(enumerator3.Current);
+			int npcKey = RuntimeServices.UnboxInt32(baseEnumerator.Current);
 			UnityScript.Lang.Array baseModels = NpcModelBase[npcKey] as UnityScript.Lang.Array;
-			UnityRuntimeServices.Update(enumerator3, npcKey);
+			UnityRuntimeServices.Update(baseEnumerator, npcKey);
 			GameObject baseModel = null;
 			for (int i = 0; i < baseModels.length; i++)
 			{
@@ -2236,14 +2236,14 @@ public class GameControlZombie : GameControlBase
 		{
 			waveData = RuntimeServices.Coerce(waveData, typeof(Hashtable));
 		}
-		Hashtable hashtable = (Hashtable)waveData;
-		object npcData = hashtable[index];
+		Hashtable waveTable = (Hashtable)waveData;
+		object npcData = waveTable[index];
 		if (!(npcData is UnityScript.Lang.Array))
 		{
 			npcData = RuntimeServices.Coerce(npcData, typeof(UnityScript.Lang.Array));
 		}
-		UnityScript.Lang.Array array = (UnityScript.Lang.Array)npcData;
-		int npcId = RuntimeServices.UnboxInt32(array[1]);
+		UnityScript.Lang.Array npcEntry = (UnityScript.Lang.Array)npcData;
+		int npcId = RuntimeServices.UnboxInt32(npcEntry[1]);
 		if (Debug.isDebugBuild)
 		{
 			Debug.Log("preGenerateNpc index = " + index + ", modelIdx = " + NpcModelIdx[npcId]);
@@ -2257,8 +2257,8 @@ public class GameControlZombie : GameControlBase
 		npc.transform.position = npc.transform.parent.position;
 		npc.transform.parent = null;
 		npc.name = npc.name + "_" + currentWaveIndex + "-" + index;
-		ModelHP component = npc.GetComponent<ModelHP>();
-		if ((bool)component)
+		ModelHP modelHP = npc.GetComponent<ModelHP>();
+		if ((bool)modelHP)
 		{
 			float hp = LevelData.getNpcHP(current_level_data, npcId);
 			hp += unlimitedExtraHP;
@@ -2266,21 +2266,21 @@ public class GameControlZombie : GameControlBase
 			{
 				hp = hp * (float)current_level_data[7] / 100f;
 			}
-			component.setDamageHP(LevelData.getNpcAttack(current_level_data, npcId), hp);
+			modelHP.setDamageHP(LevelData.getNpcAttack(current_level_data, npcId), hp);
 			// Profile column 6 equal to 1 marks a boss. Its enemy damage is set from a tenth of
 			// the HP value already passed to setDamageHP.
 			if (npcProfileData[6] == 1)
 			{
-				component.isBoss = true;
+				modelHP.isBoss = true;
 				hp *= 0.1f;
-				component.setEnemyDamage(hp);
+				modelHP.setEnemyDamage(hp);
 			}
 			// Enemies with a death animation take the matching clone from the kind's +100 entry
 			// and park it hidden at local x -10.
-			if (component.isPerformDeath)
+			if (modelHP.isPerformDeath)
 			{
 				GameObject deadModel = (NpcModel[npcId + 100] as UnityScript.Lang.Array)[NpcModelIdx[npcId]] as GameObject;
-				component.deadObject = deadModel;
+				modelHP.deadObject = deadModel;
 				int hideX = -10;
 				Vector3 localPosition = deadModel.transform.localPosition;
 				localPosition.x = hideX;
@@ -2316,46 +2316,46 @@ public class GameControlZombie : GameControlBase
 			{
 				continue;
 			}
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
+			IEnumerator npcEnumerator = UnityRuntimeServices.GetEnumerator(current_level_waves_id[waveKey]);
 			UnityRuntimeServices.Update(enumerator, waveKey);
-			while (enumerator2.MoveNext())
+			while (npcEnumerator.MoveNext())
 			{
-				int npcId = RuntimeServices.UnboxInt32(enumerator2.Current);
+				int npcId = RuntimeServices.UnboxInt32(npcEnumerator.Current);
 				int skinIdx = 0;
 				UnityScript.Lang.Array models = NpcModel[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				UnityScript.Lang.Array baseModels = NpcModelBase[npcId] as UnityScript.Lang.Array;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				if (baseModels.length > 1)
 				{
 					skinIdx = UnityEngine.Random.Range(0, baseModels.length);
 				}
 				GameObject gameObject = UnityEngine.Object.Instantiate(baseModels[skinIdx] as GameObject);
 				gameObject.name = (baseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.transform.parent = (baseModels[skinIdx] as GameObject).transform.parent;
 				gameObject.transform.localPosition = new Vector3(0, 0, (baseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 				gameObject.SetActive(false);
 				models.Add(gameObject);
-				ModelHP component = gameObject.GetComponent<ModelHP>();
-				if ((bool)component && component.isPerformDeath)
+				ModelHP modelHP = gameObject.GetComponent<ModelHP>();
+				if ((bool)modelHP && modelHP.isPerformDeath)
 				{
 					UnityScript.Lang.Array deadModels = NpcModel[npcId + 100] as UnityScript.Lang.Array;
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					UnityScript.Lang.Array deadBaseModels = NpcModelBase[npcId + 100] as UnityScript.Lang.Array;
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					GameObject deadModel = UnityEngine.Object.Instantiate(deadBaseModels[skinIdx] as GameObject);
 					deadModel.name = (deadBaseModels[skinIdx] as GameObject).name + "-" + npcSerial[npcId];
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					deadModel.transform.parent = (deadBaseModels[skinIdx] as GameObject).transform.parent;
 					deadModel.transform.localPosition = new Vector3(0, 0, (deadBaseModels[skinIdx] as GameObject).transform.localPosition.z - npcSerial[npcId]);
-					UnityRuntimeServices.Update(enumerator2, npcId);
+					UnityRuntimeServices.Update(npcEnumerator, npcId);
 					deadModel.SetActive(false);
 					deadModels.Add(deadModel);
 				}
 				npcSerial[npcId] = npcSerial[npcId] + 1;
-				UnityRuntimeServices.Update(enumerator2, npcId);
+				UnityRuntimeServices.Update(npcEnumerator, npcId);
 			}
 		}
 	}
@@ -2376,14 +2376,14 @@ public class GameControlZombie : GameControlBase
 		{
 			waveData = RuntimeServices.Coerce(waveData, typeof(Hashtable));
 		}
-		Hashtable hashtable = (Hashtable)waveData;
-		object npcData = hashtable[NpcIndex[currentNpcIndex]];
+		Hashtable waveTable = (Hashtable)waveData;
+		object npcData = waveTable[NpcIndex[currentNpcIndex]];
 		if (!(npcData is UnityScript.Lang.Array))
 		{
 			npcData = RuntimeServices.Coerce(npcData, typeof(UnityScript.Lang.Array));
 		}
-		UnityScript.Lang.Array array = (UnityScript.Lang.Array)npcData;
-		float spawnTime = RuntimeServices.UnboxSingle(array[0]);
+		UnityScript.Lang.Array npcEntry = (UnityScript.Lang.Array)npcData;
+		float spawnTime = RuntimeServices.UnboxSingle(npcEntry[0]);
 		if (ConstInstance.gameMode == GameMode.Blitz || ConstInstance.gameMode == GameMode.Defense)
 		{
 			spawnTime = 0f;
@@ -2392,9 +2392,9 @@ public class GameControlZombie : GameControlBase
 		{
 			if (Debug.isDebugBuild)
 			{
-				Debug.Log("generateNpc tempArray = " + array);
+				Debug.Log("generateNpc tempArray = " + npcEntry);
 			}
-			int[] npcProfileData = LevelData.getNpcProfileData(LevelData.getNpcProfile(current_level_data, RuntimeServices.UnboxInt32(array[1])));
+			int[] npcProfileData = LevelData.getNpcProfileData(LevelData.getNpcProfile(current_level_data, RuntimeServices.UnboxInt32(npcEntry[1])));
 			int aiType = npcProfileData[1];
 			// -3 tells setNpcAI to choose the point itself, either from the stored point or by
 			// calling setNpcPoint.
@@ -2408,7 +2408,7 @@ public class GameControlZombie : GameControlBase
 			}
 			else
 			{
-				generateNpc(pointIdx, array);
+				generateNpc(pointIdx, npcEntry);
 			}
 		}
 	}
@@ -2430,25 +2430,25 @@ public class GameControlZombie : GameControlBase
 		{
 			currentNpcCount = 0;
 		}
-		GameObject gameObject = NpcObject[currentNpcIndex];
+		GameObject npc = NpcObject[currentNpcIndex];
 		ModelHP modelHP = null;
 		if (isBigHeadMode)
 		{
-			modelHP = gameObject.GetComponent<ModelHP>();
+			modelHP = npc.GetComponent<ModelHP>();
 			if ((bool)modelHP)
 			{
 				modelHP.setBigHeadMode(bigHeadTime - bigHeadTimeCnt);
 			}
 		}
-		int pointIdx = setNpcAI(gameObject, tempArray, _pointIdx, currentWaveIndex);
+		int pointIdx = setNpcAI(npc, tempArray, _pointIdx, currentWaveIndex);
 		if (pointIdx >= 0)
 		{
-			Animator component = gameObject.GetComponent<Animator>();
-			if ((bool)component)
+			Animator animator = npc.GetComponent<Animator>();
+			if ((bool)animator)
 			{
-				component.enabled = true;
+				animator.enabled = true;
 			}
-			gameObject.SetActive(true);
+			npc.SetActive(true);
 			currentNpcCount++;
 		}
 		else
@@ -2457,12 +2457,12 @@ public class GameControlZombie : GameControlBase
 			{
 				Debug.LogError("generateNpc Failed! ");
 			}
-			modelHP = gameObject.GetComponent<ModelHP>();
+			modelHP = npc.GetComponent<ModelHP>();
 			if ((bool)modelHP)
 			{
 				UnityEngine.Object.Destroy(modelHP.deadObject);
 			}
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(npc);
 			updateLeft();
 		}
 		generateNpcCount--;
@@ -3367,8 +3367,8 @@ public class GameControlZombie : GameControlBase
 				if (grenade_Remover != null)
 				{
 					grenade_Remover.SetbombDamage(_value1);
-					((RemoverBase)grenade_Remover).SetbombEnemyDamage(_value1);
-					((RemoverBase)grenade_Remover).setBombBossDamage(_value2);
+					grenade_Remover.SetbombEnemyDamage(_value1);
+					grenade_Remover.setBombBossDamage(_value2);
 				}
 			}
 			break;
@@ -3542,7 +3542,7 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override void showTime(bool showNewHiScore)
 	{
-		int totalMs = Mathf.RoundToInt(timeLeft.GetValue() * 1000);
+		int totalMs = Mathf.RoundToInt(survivalTime.GetValue() * 1000);
 		int ms = totalMs % 1000;
 		int seconds = (totalMs - ms) / 1000;
 		gui_gameModeText1[(int)ConstInstance.gameMode].text = string.Format("{0:00}", seconds / 60) + ":" + string.Format("{0:00}", seconds % 60) + "." + string.Format("{0:00}", ms / 10);
@@ -3558,7 +3558,7 @@ public class GameControlZombie : GameControlBase
 			}
 			if (ConstInstance.SubLevelData[(int)ConstInstance.gameMode][ConstInstance.mainLevelSelectIndex][2] != 0)
 			{
-				ConstInstance.PlaySound(9);
+				ConstInstance.PlaySound((int)SoundIdx.NewScore);
 			}
 		}
 	}
@@ -3615,7 +3615,7 @@ public class GameControlZombie : GameControlBase
 			}
 			if (ConstInstance.SubLevelData[(int)ConstInstance.gameMode][ConstInstance.mainLevelSelectIndex][2] != 0)
 			{
-				ConstInstance.PlaySound(9);
+				ConstInstance.PlaySound((int)SoundIdx.NewScore);
 			}
 		}
 	}
@@ -3939,18 +3939,18 @@ public class GameControlZombie : GameControlBase
 		while (enumerator.MoveNext())
 		{
 			int npcKey = RuntimeServices.UnboxInt32(enumerator.Current);
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(NpcModel[npcKey]);
+			IEnumerator modelEnumerator = UnityRuntimeServices.GetEnumerator(NpcModel[npcKey]);
 			UnityRuntimeServices.Update(enumerator, npcKey);
-			while (enumerator2.MoveNext())
+			while (modelEnumerator.MoveNext())
 			{
-				object current = enumerator2.Current;
+				object current = modelEnumerator.Current;
 				if (!(current is GameObject))
 				{
 					current = RuntimeServices.Coerce(current, typeof(GameObject));
 				}
 				GameObject gameObject = (GameObject)current;
 				gameObject.SetActive(false);
-				UnityRuntimeServices.Update(enumerator2, gameObject);
+				UnityRuntimeServices.Update(modelEnumerator, gameObject);
 			}
 		}
 		if (ConstInstance.dynamicMode)
@@ -3992,27 +3992,27 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override GameObject createPlayerParticle(GameObject particle_go)
 	{
-		GameObject gameObject = null;
+		GameObject particle = null;
 		Transform particleTransform = null;
 		MyAnimationEvent myAnimationEvent = null;
-		gameObject = UnityEngine.Object.Instantiate(particle_go) as GameObject;
-		particleTransform = gameObject.transform;
+		particle = UnityEngine.Object.Instantiate(particle_go) as GameObject;
+		particleTransform = particle.transform;
 		particleTransform.parent = playerModel.transform;
 		particleTransform.localPosition = Vector3.zero;
 		particleTransform.localRotation = Quaternion.identity;
 		particleTransform.parent = playerModel.transform.parent;
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = particle.GetComponentsInChildren<Transform>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			componentsInChildren[i].gameObject.layer = LayerMask.NameToLayer("Player");
 		}
-		gameObject.SetActive(false);
-		myAnimationEvent = gameObject.GetComponent<MyAnimationEvent>();
+		particle.SetActive(false);
+		myAnimationEvent = particle.GetComponent<MyAnimationEvent>();
 		if ((bool)myAnimationEvent)
 		{
 			myAnimationEvent.targetMove = playerModel.transform;
 		}
-		return gameObject;
+		return particle;
 	}
 
 	/// <summary>
@@ -4021,13 +4021,13 @@ public class GameControlZombie : GameControlBase
 	/// </summary>
 	public override void addHitPointDummy(GameObject _go, string model_name)
 	{
-		ModelHP component = _go.GetComponent<ModelHP>();
-		component.hitPointTF = (Transform[])ModelHit.addHitPoint(_go, model_name).ToBuiltin(typeof(Transform));
-		string text = _go.tag.ToString();
-		component.hitParticle = inputControl.weaponMgrScript.getParticleGO(text);
-		component.hitEffectKind = inputControl.weaponMgrScript.getParticleEffectKind(text);
-		component.helmetPointTF = (Transform[])ModelHit.addHelmetPoint(_go, model_name).ToBuiltin(typeof(Transform));
-		component.helmetParticle = inputControl.weaponMgrScript.getParticleGO(EFFECTKIND.Helmet);
+		ModelHP modelHP = _go.GetComponent<ModelHP>();
+		modelHP.hitPointTF = (Transform[])ModelHit.addHitPoint(_go, model_name).ToBuiltin(typeof(Transform));
+		string hitTag = _go.tag.ToString();
+		modelHP.hitParticle = inputControl.weaponMgrScript.getParticleGO(hitTag);
+		modelHP.hitEffectKind = inputControl.weaponMgrScript.getParticleEffectKind(hitTag);
+		modelHP.helmetPointTF = (Transform[])ModelHit.addHelmetPoint(_go, model_name).ToBuiltin(typeof(Transform));
+		modelHP.helmetParticle = inputControl.weaponMgrScript.getParticleGO(EFFECTKIND.Helmet);
 	}
 
 	/// <summary>
@@ -4035,19 +4035,19 @@ public class GameControlZombie : GameControlBase
 	/// particle for all points, unless its first effect kind is Max. Otherwise it takes the full
 	/// particle set.
 	/// </summary>
-	public override void setStageHitPoint(bool y_n)
+	public override void setStageHitPoint(bool isDynamicMode)
 	{
 		stageHitPointScript = UnityEngine.Object.FindObjectOfType(typeof(StageHitPoint)) as StageHitPoint;
 		if (stageHitPointScript == null)
 		{
 			return;
 		}
-		if (y_n)
+		if (isDynamicMode)
 		{
-			GameObject gameObject = stageHitPointScript.gameObject;
-			gameObject.transform.parent = transform.parent;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.identity;
+			GameObject hitPointObject = stageHitPointScript.gameObject;
+			hitPointObject.transform.parent = transform.parent;
+			hitPointObject.transform.localPosition = Vector3.zero;
+			hitPointObject.transform.localRotation = Quaternion.identity;
 			EFFECTKIND hitPointEffectKind = stageHitPointScript.getHitPointEffectKind(0);
 			if (hitPointEffectKind != EFFECTKIND.Max)
 			{

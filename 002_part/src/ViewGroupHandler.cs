@@ -26,13 +26,12 @@ public class ViewGroupHandler : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        ViewGroupHandler viewGroupHandler = this;
-        bool flag = ConstInstance.useVELNENO_IAP;
-        if (flag)
-            flag = !object.ReferenceEquals(this.viewGroupsVELNENO, (object)null);
-        if (flag)
-            flag = Extensions.get_length((Array)this.viewGroupsVELNENO) > 0;
-        viewGroupHandler.showVELNENO = flag;
+        bool useVELNENOGroups = ConstInstance.useVELNENO_IAP;
+        if (useVELNENOGroups)
+            useVELNENOGroups = !object.ReferenceEquals(this.viewGroupsVELNENO, null);
+        if (useVELNENOGroups)
+            useVELNENOGroups = Extensions.get_length((Array)this.viewGroupsVELNENO) > 0;
+        this.showVELNENO = useVELNENOGroups;
     }
 
     public virtual void Start()
@@ -47,11 +46,11 @@ public class ViewGroupHandler : MonoBehaviour
     {
         // A locked tab handler plays sound 2 and leaves every view group as it is.
         if (this.tabHandler.isLock())
-            ConstInstance.PlaySound(2);
+            ConstInstance.PlaySound((int)SoundIdx.Error);
         else
         {
             if (this.isCanPlaySound)
-                ConstInstance.PlaySound(0);
+                ConstInstance.PlaySound((int)SoundIdx.Button);
             // Exactly the group at the handler's tab index is activated, every other one is
             // deactivated; the clicked object is not consulted.
             for (int index = 0; index < Extensions.get_length((Array)this.viewGroups); ++index)
@@ -82,18 +81,16 @@ public class ViewGroupHandler : MonoBehaviour
     {
         if (this.showVELNENO)
         {
-            GameObject local1 = this.viewGroups[index];
-            bool local2 = !ConstInstance.useVELNENO_IAP;
-            if (local2)
-                local2 = active;
-            local1.SetActive(local2);
+            bool showPlain = !ConstInstance.useVELNENO_IAP;
+            if (showPlain)
+                showPlain = active;
+            this.viewGroups[index].SetActive(showPlain);
             if (this.viewGroupsVELNENO[index] != null)
             {
-                GameObject local3 = this.viewGroupsVELNENO[index];
-                bool local4 = ConstInstance.useVELNENO_IAP;
-                if (local4)
-                    local4 = active;
-                local3.SetActive(local4);
+                bool showVELNENOGroup = ConstInstance.useVELNENO_IAP;
+                if (showVELNENOGroup)
+                    showVELNENOGroup = active;
+                this.viewGroupsVELNENO[index].SetActive(showVELNENOGroup);
             }
         }
         else
