@@ -179,7 +179,7 @@ public class DailyGiftHandler : MonoBehaviour {
         if (hasReceieved) return;
         hasReceieved = true;
 
-        ConstInstance.PlaySound(6);
+        ConstInstance.PlaySound((int)SoundIdx.Button2);
         if (Debug.isDebugBuild) Debug.Log("DailyGidtHandler OnButtonAwardReceived()");
 
 

@@ -55,7 +55,7 @@ public class GameTrialHandler : MonoBehaviour
 
     public void OnButtonLater()
     {
-        ConstInstance.PlaySound(0); //play the button click sound
+        ConstInstance.PlaySound((int)SoundIdx.Button); //play the button click sound
         if (Debug.isDebugBuild)
             Debug.Log("GameTrialHandler OnButtonLater()");
 
@@ -64,7 +64,7 @@ public class GameTrialHandler : MonoBehaviour
 
     public void OnButtonStore()
     {
-        ConstInstance.PlaySound(0); //play the button click sound
+        ConstInstance.PlaySound((int)SoundIdx.Button); //play the button click sound
         if (Debug.isDebugBuild)
             Debug.Log("GameTrialHandler OnButtonStore()");
 

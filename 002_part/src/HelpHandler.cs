@@ -64,7 +64,7 @@ public class HelpHandler : MonoBehaviour {
 	}
 	
 	public virtual void OnButtonBack(GameObject gameObject) {
-		ConstInstance.PlaySound(1);
+		ConstInstance.PlaySound((int)SoundIdx.Back);
 		if(UnityEngine.Debug.isDebugBuild)
 			Debug.Log("HelpHandler OnButtonBack()");
 		
@@ -78,7 +78,7 @@ public class HelpHandler : MonoBehaviour {
 	}
 	
 	public virtual void OnButtonMail(GameObject gameObject) {
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		if(UnityEngine.Debug.isDebugBuild)
 			Debug.Log("HelpHandler OnButtonMail()");
 		// The web link is opened first and then logged to Flurry with the same address.

@@ -121,7 +121,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnClickReload()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 		// Clearing this tab's flag makes reloadRankData query again. refreshRank goes to the query
 		// and is cleared when reloadRankData ends.
 		isInit[tabHandler.getTabIndex()] = false;
@@ -132,7 +132,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnClickHelp()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		// Disabling the UICamera stops input to the screen behind the popup until the close
 		// handler turns it back on.
@@ -142,7 +142,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnHelpClose()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		main_Camera.enabled = true;
 		weeklyMVPHelp.SetActive(false);
@@ -150,7 +150,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnClickUserInfo()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		main_Camera.enabled = false;
 		weeklyMVPUserInfo.SetActive(true);
@@ -158,7 +158,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 	
 	public virtual void OnUserInfoClose()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		main_Camera.enabled = true;
 		weeklyMVPUserInfo.SetActive(false);
@@ -166,7 +166,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnClickMedalRank()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		main_Camera.enabled = false;
 		StartCoroutine(mvpMedalHandler.showPage(true));
@@ -174,7 +174,7 @@ public class WeeklyMVPHandler : MonoBehaviour {
 
 	public virtual void OnMedalRankClose()
 	{
-		ConstInstance.PlaySound(0);
+		ConstInstance.PlaySound((int)SoundIdx.Button);
 
 		main_Camera.enabled = true;
 		StartCoroutine(mvpMedalHandler.showPage(false));
