@@ -70,10 +70,10 @@ public class GameControlBase : MonoBehaviour {
 	public virtual void InitWaves(){}
 	public virtual int findIDIndex(UnityScript.Lang.Array IDArray, int newID){return 0;}
 	public virtual int setNpcPoint(int npcIdx, int waveIndex){return -1;}
-	public virtual int checkPoint(int[] tempArray2, int npcIdx, int waveIndex){return -1;}
+	public virtual int checkPoint(int[] candidates, int npcIdx, int waveIndex){return -1;}
 	public virtual void setNpctoWave(int NpcIdx, int NpcCount){}
 	public virtual void setNpctoWave(int NpcIdx){}
-	public virtual bool chectWaveLimit(int waveID, int newNpcIdx){return false;}
+	public virtual bool checkWaveLimit(int waveID, int newNpcIdx){return false;}
 	public virtual bool checkStartWave(int waveID, int newNpcIdx){return false;}
 	public virtual void checkNpcWeight(){}
 	public virtual bool checkModelLimit(int waveID, int newNpcIdx){return false;}
@@ -95,7 +95,7 @@ public class GameControlBase : MonoBehaviour {
 	public virtual float GetNpcToPlayerOffset(){return 0;}
 	public virtual int getTotalNPCCount(){return 0;}
 	public virtual void addHitPointDummy(GameObject _go, string model_name){}
-	public virtual void setStageHitPoint(bool y_n){}
+	public virtual void setStageHitPoint(bool isDynamicMode){}
 	
 	//score, combos and the HUD
 	public virtual void updateKill(GameObject gameObject, bool updateKill, bool isFlashed, HurtKind hurtKind){}

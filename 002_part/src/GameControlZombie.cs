@@ -1848,7 +1848,7 @@ public class GameControlZombie : GameControlBase
 		waveOrder = Utility.Shuffle(waveOrder);
 		for (i = 0; i < totalWavecount; i++)
 		{
-			if (chectWaveLimit(waveOrder[i], NpcIdx) && checkModelLimit(waveOrder[i], NpcIdx))
+			if (checkWaveLimit(waveOrder[i], NpcIdx) && checkModelLimit(waveOrder[i], NpcIdx))
 			{
 				(usedModel[waveOrder[i]] as int[])[NpcIdx] = 1;
 				UnityScript.Lang.Array waveNpcs = current_level_waves_id[waveOrder[i]] as UnityScript.Lang.Array;
@@ -1867,7 +1867,7 @@ public class GameControlZombie : GameControlBase
 	/// 11, or one that already holds the kind's count limit (0 means no limit). For example, with a
 	/// limit of 10 and existing weights 3 + 4, a new enemy of weight 4 gives 11 and is rejected.
 	/// </summary>
-	public override bool chectWaveLimit(int waveID, int newNpcIdx)
+	public override bool checkWaveLimit(int waveID, int newNpcIdx)
 	{
 		if (!checkStartWave(waveID, newNpcIdx))
 		{

@@ -296,7 +296,7 @@ public class InputControl : MonoBehaviour
 		Vector3 target = Physics.Raycast(ray, out hit, fireDistance, fireLayerMask) ? hit.point : ray.GetPoint(throwDistance);
 		weaponMgrScript.throwWeapon = Resources.Load(gunResPath + LevelData.getItemDataPrefabName(2, row), typeof(GameObject)) as GameObject;
 		weaponMgrScript.throwEffectTime = LevelData.GetWeaponsEffectTime(2, row);
-		weaponMgrScript.ThrowWeapson(target, (int)(grenadeDamage[row] * getPower()), ray.GetPoint(0.5f), false);
+		weaponMgrScript.ThrowWeapon(target, (int)(grenadeDamage[row] * getPower()), ray.GetPoint(0.5f), false);
 		updateGUI();
 	}
 

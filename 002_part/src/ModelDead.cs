@@ -204,7 +204,7 @@ public class ModelDead : MonoBehaviour
 	/// <summary>
 	/// Resets death state so a pooled instance can be reused.
 	/// </summary>
-	public virtual void setRrevival()
+	public virtual void setRevival()
 	{
 		isHitFly = false;
 		isDead = false;
@@ -214,7 +214,7 @@ public class ModelDead : MonoBehaviour
 	public virtual void hideSelf()
 	{
 		gameObject.active = false;
-		setRrevival ();
+		setRevival ();
 	}
 
 	public virtual void setMoveDirection(Vector3 _v3)

@@ -142,7 +142,7 @@ public class TestAimCtl : MonoBehaviour
 			
 			Ray _shotRay = Camera.main.ScreenPointToRay( _aimPos );
 			
-			weaponMgrScript.ThrowWeapson(_shotRay.GetPoint(60), 100000, _shotRay.GetPoint( 0.5f ), false);
+			weaponMgrScript.ThrowWeapon(_shotRay.GetPoint(60), 100000, _shotRay.GetPoint( 0.5f ), false);
 		}
 		
 		

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The player's weapons that leave the hand, and the hit particles by surface. particleGOs holds one
 /// particle a kind in EFFECTKIND order; a surface's tag names its kind ("Tag_Wood" is Wood), and the
 /// blasts' effects are named "Effect_Flame", "Effect_Freeze", "Effect_Lightning" (the Hit kinds)
-/// and "Tag_Lightning" (the lightning pillar). ThrowWeapson throws throwWeapon, a grenade weapon.
+/// and "Tag_Lightning" (the lightning pillar). ThrowWeapon throws throwWeapon, a grenade weapon.
 /// </summary>
 [System.Serializable]
 public class WeaponsManager : MonoBehaviour
@@ -50,14 +50,14 @@ public class WeaponsManager : MonoBehaviour
 	/// at target_pos, where a pooled collider waits for it; a grenade is lobbed onto a target put at
 	/// target_pos, and thrown by hand its blast counts as a grenade's (the lob marks it a rocket).
 	/// </summary>
-	public virtual void ThrowWeapson(Vector3 target_pos, int _damage, Vector3 start_pos, bool is_rocket)
+	public virtual void ThrowWeapon(Vector3 target_pos, int _damage, Vector3 start_pos, bool is_rocket)
 	{
 		GameObject go = Instantiate(throwWeapon, start_pos, Quaternion.LookRotation(target_pos - start_pos)) as GameObject;
 		ModelWeaponBase weapon = go.GetComponent<ModelWeaponBase>();
 		if (weapon == null)
 		{
 			if (Debug.isDebugBuild)
-				Debug.LogError("WeaponsManager - ThrowWeapson : " + throwWeapon.name + " is no weapon!");
+				Debug.LogError("WeaponsManager - ThrowWeapon : " + throwWeapon.name + " is no weapon!");
 			Destroy(go);
 			return;
 		}
