@@ -39,10 +39,10 @@ public class GeneralBasics2dJS_NGUI : MonoBehaviour
 		// rotation below swings it round that point.
 		icon.transform.parent = go2.transform;
 		
-		LeanTween.rotateAround(go2, Vector3.forward, (float) - 360, 5);
+		LeanTween.rotateAround(go2, Vector3.forward, -360f, 5);
 		LeanTween.scale(icon2, new Vector3(1.7f, 1.7f, 1.7f), 5).setEase(LeanTweenType.easeOutBounce);
 		LeanTween.moveLocalX(icon2, icon2.transform.localPosition.x + 100, 5).setEase(LeanTweenType.easeOutBounce);
-		LeanTween.moveLocal(icon3, icon3.transform.localPosition + new Vector3((float) 170, 0, 0), 2).setEase(LeanTweenType.easeInQuad);
+		LeanTween.moveLocal(icon3, icon3.transform.localPosition + new Vector3(170, 0, 0), 2).setEase(LeanTweenType.easeInQuad);
 		// Both targets are computed now from the start position, so after the 3 s delay icon3
 		// heads for (-212, -200) rather than moving on from where the first move left it.
 		LeanTween.moveLocal(icon3, icon3.transform.localPosition + new Vector3(100, - 100, 0), 2).setDelay(3);
@@ -115,16 +115,16 @@ public class GeneralBasics2dJS_NGUI : MonoBehaviour
 			// apart, giving a hue wheel. For i = 0 this gives r = 0.5, g ≈ 0.93 and b ≈ 0.07.
 			float g = (Mathf.Sin(tVal + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
 			float b = (Mathf.Sin(tVal + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
-			Vector3 v3 = new Vector3(r, g, b);
+			Vector3 targetColor = new Vector3(r, g, b);
 			
 			Color co = ((UIWidget) ((UISprite) dude.GetComponent(typeof(UISprite)))).color;
-			Vector3 v32 = new Vector3(co.r, co.g, co.b);
+			Vector3 startColor = new Vector3(co.r, co.g, co.b);
 			
-			LeanTween.value(dude, v32, v3, 0.3f).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((1.2f + (i * 0.4f))); //OBJ version
+			LeanTween.value(dude, startColor, targetColor, 0.3f).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((1.2f + (i * 0.4f))); //OBJ version
 			// Once the avatar settles at (0, 60), the completion handler spins its rotator, passed
 			// as the parameter, three clockwise turns over 12 s. Delays 0.4 s apart make the
 			// avatars join one by one.
-			LeanTween.moveLocal(dude, new Vector3(0, 60, 0), 0.3f).setDelay((1.2f + (i * 0.4f))).setEase(LeanTweenType.easeSpring).setOnComplete((object rot) => LeanTween.rotateAround(rot as GameObject, Vector3.forward, (float) - 1080, 12)).setOnCompleteParam(go);
+			LeanTween.moveLocal(dude, new Vector3(0, 60, 0), 0.3f).setDelay((1.2f + (i * 0.4f))).setEase(LeanTweenType.easeSpring).setOnComplete((object rot) => LeanTween.rotateAround(rot as GameObject, Vector3.forward, -1080f, 12)).setOnCompleteParam(go);
 			LeanTween.moveLocalY(dude, 120, 1.2f).setDelay((5f + (i * 0.2f))).setLoopPingPong(1).setEase(LeanTweenType.easeInOutQuad);
 			// The fade starts at 9.2 + 0.4i s, so the last avatar (i = 9) ends at 13.4 s. The
 			// avatar and its rotator are therefore destroyed before the next 14 s batch.

@@ -258,7 +258,7 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			go_out_grenade.transform.LookAt(weapons_target);
 			
 			///Throw!
-			Bomb bomb = go_out_grenade.GetComponent<Bomb>() as Bomb;
+			Bomb bomb = go_out_grenade.GetComponent<Bomb>();
 			
 			if(bomb != null){
 				bomb.targetTF = weapons_target;
@@ -342,7 +342,7 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			go_out_grenade.transform.LookAt(target_pos);
 			
 			///Throw!
-			Bomb bomb = go_out_grenade.GetComponent<Bomb>() as Bomb;
+			Bomb bomb = go_out_grenade.GetComponent<Bomb>();
 			
 			if(bomb != null){
 				UnityEngine.Object.Destroy(bomb);
