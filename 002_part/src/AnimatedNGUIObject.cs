@@ -51,7 +51,7 @@ public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
 	/// Maps a world point seen by the main camera to the same screen spot under the NGUI camera,
 	/// shifted by offset; must be called before Update starts the rise.
 	/// </summary>
-	public virtual void setPoition(UnityEngine.Vector3 targetPosition, UnityEngine.Vector2 offset)
+	public virtual void setPosition(UnityEngine.Vector3 targetPosition, UnityEngine.Vector2 offset)
 	{
 		UnityEngine.Vector3 viewportPos = UnityEngine.Camera.main.WorldToViewportPoint(targetPosition + posShift);
 		UnityEngine.Vector3 position = nguiCamera.ViewportToWorldPoint(viewportPos);

@@ -124,7 +124,7 @@ public class Boom_Remover : MonoBehaviour {
 		float newDamage = 0;
 		float damageIn = 0;
 		int enemy_kill_num = 0;
-		int mission_grenda_num = 0; // 判斷手被炸彈打到人的次數
+		int mission_grenade_num = 0; // 判斷手被炸彈打到人的次數
 		int mission_flame_num = 0; // 判斷火焰打到人的次數
 		int mission_lightning_num = 0; // 判斷閃電打到人的次數
 		int mission_freeze_num = 0; // 判斷冰凍打到人的次數
@@ -331,7 +331,7 @@ public class Boom_Remover : MonoBehaviour {
 														
 														bombGO.transform.position = transform.position;
 														lightingScript = bombGO.GetComponent<Lightning>();
-														lightingScript.setDate(showTime,damageIn,bombBossDamage);
+														lightingScript.setData(showTime,damageIn,bombBossDamage);
 														lightingScript.setTarget (colGO.transform, false);
 													}
 
@@ -477,7 +477,7 @@ public class Boom_Remover : MonoBehaviour {
 											// only when isGrenade is set and whoHas is 1.
 											if(!col.transform.root.name.Contains("animal") && !hp.isCivilian 
 											   && isGrenade && whoHas == 1 && !hp.isCar)
-												mission_grenda_num ++;
+												mission_grenade_num ++;
 										}
 									}
 								}
@@ -568,7 +568,7 @@ public class Boom_Remover : MonoBehaviour {
 													
 													bombGO.transform.position = transform.position;
 													lightingScript = bombGO.GetComponent<Lightning>();
-													lightingScript.setDate(showTime,damageIn,bombBossDamage);
+													lightingScript.setData(showTime,damageIn,bombBossDamage);
 													// In this path the lightning pillar is aimed at the
 													// target's head transform.
 													lightingScript.setTarget ((hp != null)? hp.getHeadTransform() : prootGO.transform, false);
@@ -682,7 +682,7 @@ public class Boom_Remover : MonoBehaviour {
 										
 										if(!prootGO.name.Contains("animal") && !hp.isCivilian 
 										   && isGrenade && whoHas == 1 && !hp.isCar)
-											mission_grenda_num ++;
+											mission_grenade_num ++;
 									}
 								}
 							}
@@ -759,20 +759,20 @@ public class Boom_Remover : MonoBehaviour {
 				if(enemy_kill_num > 0){// 連打MISSION COMBO KILL
 					ConstInstance.updateBombComboKill (enemy_kill_num);
 				}
-				if(mission_grenda_num > 0){
-					ConstInstance.setMissionGrendaNum(mission_grenda_num);
+				if(mission_grenade_num > 0){
+					ConstInstance.setMissionGrenadeNum(mission_grenade_num);
 				}
 				if(mission_flame_num > 0){
-					ConstInstance.setMissionFlameGrendaNum(mission_flame_num);
+					ConstInstance.setMissionFlameGrenadeNum(mission_flame_num);
 				}
 				if(mission_lightning_num > 0){
-					ConstInstance.setMissionLightningGrendaNum(mission_lightning_num);
+					ConstInstance.setMissionLightningGrenadeNum(mission_lightning_num);
 				}
 				if(mission_freeze_num > 0){
-					ConstInstance.setMissionFreezeGrendaNum(mission_freeze_num);
+					ConstInstance.setMissionFreezeGrenadeNum(mission_freeze_num);
 				}
 				if(mission_eatwatermelon_num > 0){
-					ConstInstance.setMissionEatWatermelonGrendaNum(mission_eatwatermelon_num);
+					ConstInstance.setMissionEatWatermelonGrenadeNum(mission_eatwatermelon_num);
 				}
 				if(gcb != null && (boomKind == BOOMKIND.TNTBox || boomKind == BOOMKIND.MetalPail)){
 					if(boomKind == BOOMKIND.TNTBox)

@@ -368,11 +368,11 @@ public class ConstInstance : MonoBehaviour
 	public static void setMissionEatWatermelonNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_EAT_WATERMELON, num); }
 	public static void setMissionShieldNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_SHIELD, num); }
 	public static void setMissionDrumNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_DRUM, num); }
-	public static void setMissionGrendaNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_GRENADE, num); }
-	public static void setMissionFlameGrendaNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_FLAME_GRENADE, num); }
-	public static void setMissionLightningGrendaNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_LIGHTNING_GRENADE, num); }
-	public static void setMissionFreezeGrendaNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_FREEZE_GRENADE, num); }
-	public static void setMissionEatWatermelonGrendaNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_EATWATERMELON_GRENADE, num); }
+	public static void setMissionGrenadeNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_GRENADE, num); }
+	public static void setMissionFlameGrenadeNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_FLAME_GRENADE, num); }
+	public static void setMissionLightningGrenadeNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_LIGHTNING_GRENADE, num); }
+	public static void setMissionFreezeGrenadeNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_FREEZE_GRENADE, num); }
+	public static void setMissionEatWatermelonGrenadeNum(int num) { addMissionNum(MissionData.LEVEL_M_EVENT_EATWATERMELON_GRENADE, num); }
 
 	/// <summary>
 	/// One blast's kills: the best blast counts for the mission, three or more make a triple kill.

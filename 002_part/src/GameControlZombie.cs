@@ -2671,7 +2671,7 @@ public class GameControlZombie : GameControlBase
 				uILabel.transform.localScale = gui_hitScore.transform.localScale;
 				uILabel.gameObject.SetActive(true);
 				animatedNGUIObject = uILabel.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
-				animatedNGUIObject.setPoition(gameObject.transform.position, Vector2.zero);
+				animatedNGUIObject.setPosition(gameObject.transform.position, Vector2.zero);
 				uILabel.text = string.Empty + reward[0];
 				uILabel.color = Color.red;
 			}
@@ -2682,7 +2682,7 @@ public class GameControlZombie : GameControlBase
 				uILabel2.transform.localScale = gui_hitMoney.transform.localScale;
 				uILabel2.gameObject.SetActive(true);
 				animatedNGUIObject = uILabel2.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
-				animatedNGUIObject.setPoition(gameObject.transform.position, Vector2.zero);
+				animatedNGUIObject.setPosition(gameObject.transform.position, Vector2.zero);
 				uILabel2.text = string.Empty + reward[1];
 				uILabel2.color = new Color(1f, 0.5f, 0f);
 				UISprite uISprite = UnityEngine.Object.Instantiate(gui_hitTexture_icon);
@@ -2690,7 +2690,7 @@ public class GameControlZombie : GameControlBase
 				uISprite.transform.localScale = gui_hitTexture_icon.transform.localScale;
 				uISprite.gameObject.SetActive(true);
 				animatedNGUIObject = uISprite.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
-				animatedNGUIObject.setPoition(gameObject.transform.position, new Vector2(-2f, 2f));
+				animatedNGUIObject.setPosition(gameObject.transform.position, new Vector2(-2f, 2f));
 			}
 		}
 		else if (isHeadShot)
@@ -2829,7 +2829,7 @@ public class GameControlZombie : GameControlBase
 		uILabel.transform.localScale = gui_hitScore.transform.localScale;
 		uILabel.gameObject.SetActive(true);
 		animatedNGUIObject = uILabel.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
-		animatedNGUIObject.setPoition(gameObject.transform.position, Vector2.zero);
+		animatedNGUIObject.setPosition(gameObject.transform.position, Vector2.zero);
 		uILabel.text = LevelData.Item_Text[(int)ConstInstance.buildLocal][8];
 		uILabel.color = Color.red;
 		if (isUnlimitedMode)
@@ -3013,7 +3013,7 @@ public class GameControlZombie : GameControlBase
 		uILabel.transform.localScale = gui_hitCombo.transform.localScale;
 		uILabel.gameObject.SetActive(true);
 		animatedNGUIObject = uILabel.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
-		animatedNGUIObject.setPoition(gameObject.transform.position, new Vector2(0f, (!isHeadShot) ? (-20 + 22 * index) : (6 + 22 * index)));
+		animatedNGUIObject.setPosition(gameObject.transform.position, new Vector2(0f, (!isHeadShot) ? (-20 + 22 * index) : (6 + 22 * index)));
 		if (index > 1)
 		{
 			uILabel.pivot = UIWidget.Pivot.Left;
@@ -3208,7 +3208,7 @@ public class GameControlZombie : GameControlBase
 			{
 				animatedNGUIObject.posShift = new Vector3(0f, 0.5f, 0f);
 			}
-			animatedNGUIObject.setPoition(gameObject.transform.position, Vector2.zero);
+			animatedNGUIObject.setPosition(gameObject.transform.position, Vector2.zero);
 		}
 		if (Debug.isDebugBuild)
 		{
@@ -3412,7 +3412,7 @@ public class GameControlZombie : GameControlBase
 				uISprite.gameObject.SetActive(true);
 				animatedNGUIObject = uISprite.GetComponent(typeof(AnimatedNGUIObject)) as AnimatedNGUIObject;
 				animatedNGUIObject.posShift = new Vector3(0f, 0.5f, 0f);
-				animatedNGUIObject.setPoition(gameObject.transform.position, new Vector2(-2f, 2f));
+				animatedNGUIObject.setPosition(gameObject.transform.position, new Vector2(-2f, 2f));
 			}
 			playerInfo.killMoney += money * 2;
 			break;

@@ -305,7 +305,7 @@ public class Lightning : UnityEngine.MonoBehaviour
     /// Sets the stun time, damage and boss damage passed to the effect on enemies struck by later
     /// setTarget calls.
     /// </summary>
-    public virtual void setDate(float effect_time, float _damage, float boss_damage)
+    public virtual void setData(float effect_time, float _damage, float boss_damage)
     {
         this.damage = _damage;
         this.effectTime = effect_time;

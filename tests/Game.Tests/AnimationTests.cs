@@ -259,7 +259,7 @@ public class AnimationTests : GameTest
 			rows[i] = Object.Instantiate(template.GetComponent<UILabel>());
 			rows[i].transform.parent = template.transform.parent;
 			rows[i].gameObject.SetActive(true);
-			rows[i].GetComponent<AnimatedNGUIObject>().setPoition(new Vector3(2f, 1f, 0f), new Vector2(0f, -20 + 22 * i));
+			rows[i].GetComponent<AnimatedNGUIObject>().setPosition(new Vector3(2f, 1f, 0f), new Vector2(0f, -20 + 22 * i));
 		}
 		Vector3 start = rows[0].transform.localPosition;
 		Assert.Equal(22f, rows[1].transform.localPosition.y - start.y, 3);

@@ -95,9 +95,9 @@ public class StateTests : GameTest
 	public void ATotalMissionAddsUpAcrossChecks()
 	{
 		MissionEvent[] events = MissionData.updateMissionEvent(ConstInstance.getMissionEventData());
-		ConstInstance.setMissionGrendaNum(6);
+		ConstInstance.setMissionGrenadeNum(6);
 		MissionData.checkMissionEventCompleted(events, ConstInstance.missionEventAct);
-		ConstInstance.setMissionGrendaNum(4);
+		ConstInstance.setMissionGrenadeNum(4);
 		MissionData.checkMissionEventCompleted(events, ConstInstance.missionEventAct);
 		Assert.Equal(10, (int)events[1].number);
 		Assert.True(events[1].checkAward());
