@@ -17,7 +17,7 @@ public class GunShopItem : MonoBehaviour
     public UISprite newAlert;
     int itemType = 0;
     int itemIndex = 0;
-    int equitmentID = 0;
+    int equipmentID = 0;
     int gunShopIndex = 0;
     bool isLock = false;
     bool isSpecial = false;
@@ -41,7 +41,7 @@ public class GunShopItem : MonoBehaviour
 
     public virtual void setItemSprite(UIAtlas itemAtlas)
     {
-        string iconName = LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_LARGE_TEXTURE];
+        string iconName = LevelData.ItemFullData[itemType][equipmentID][LevelData.ITEM_LARGE_TEXTURE];
         itemSprite.atlas = itemAtlas;
         itemSprite.spriteName = iconName;
         // Free aspect lets MakePixelPerfect take the sprite's native size; switching to
@@ -51,8 +51,8 @@ public class GunShopItem : MonoBehaviour
         itemSprite.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
         itemSprite.width = 140;
         // An item counts as locked when its ITEM_LOCKED column is exactly "0".
-        isLock = System.String.Equals(LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_LOCKED], "0");
-        isSpecial = LevelData.isSpecialItem(itemType, equitmentID);
+        isLock = System.String.Equals(LevelData.ItemFullData[itemType][equipmentID][LevelData.ITEM_LOCKED], "0");
+        isSpecial = LevelData.isSpecialItem(itemType, equipmentID);
     }
 
     public virtual UIAtlas getItemAtlas()
@@ -105,8 +105,8 @@ public class GunShopItem : MonoBehaviour
         // Locked and special items never show a price.
         if (!isLock && !isSpecial)
         {
-            int moneyType = UnityBuiltins.parseInt(LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_USE_COIN]);
-            string moneyString = LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_COST];
+            int moneyType = UnityBuiltins.parseInt(LevelData.ItemFullData[itemType][equipmentID][LevelData.ITEM_USE_COIN]);
+            string moneyString = LevelData.ItemFullData[itemType][equipmentID][LevelData.ITEM_COST];
             moneyIconType = (MoneyIconType) moneyType;
             moneyIcon.gameObject.SetActive(itemStatus == ItemStatus.Buy);
             moneyText.gameObject.SetActive(itemStatus == ItemStatus.Buy);
@@ -137,7 +137,7 @@ public class GunShopItem : MonoBehaviour
 
     public virtual void setItemName()
     {
-        itemName.text = LevelData.ItemFullData[itemType][equitmentID][LevelData.ITEM_ITEM_NAME];
+        itemName.text = LevelData.ItemFullData[itemType][equipmentID][LevelData.ITEM_ITEM_NAME];
     }
 
     public virtual int getMoneyIconType()
@@ -164,7 +164,7 @@ public class GunShopItem : MonoBehaviour
     {
         itemIndex = index;
         // Needs itemType set first, since the equipment ID is looked up by type and then index.
-        equitmentID = ConstInstance.StoreItemData[itemType][itemIndex][0];
+        equipmentID = ConstInstance.StoreItemData[itemType][itemIndex][0];
     }
 
     public virtual int getItemIndex()
@@ -172,9 +172,9 @@ public class GunShopItem : MonoBehaviour
         return itemIndex;
     }
 
-    public virtual int getEquitmentID()
+    public virtual int getEquipmentID()
     {
-        return equitmentID;
+        return equipmentID;
     }
 
     public virtual void setGunShopIndex(int index)

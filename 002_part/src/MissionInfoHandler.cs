@@ -70,12 +70,12 @@ public class MissionInfoHandler : MonoBehaviour {
 	public virtual void setShowPage(bool isShow){
 		if(!isShow) return;
 		initMissionItem();
-		updateFinshText();
+		updateFinishText();
 	}
 	/// <summary>
 	/// Updates the finsh text.更新任務的完成的數量
 	/// </summary>
-	public virtual void updateFinshText(){
+	public virtual void updateFinishText(){
 		int total_mission = ConstInstance.getMissionEventDataLength();
 		int total_finish = ConstInstance.getMissionEventDataFinishAmount();
 		// The finish count and the badge are only updated when a badge label is assigned.
