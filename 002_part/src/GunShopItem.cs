@@ -212,7 +212,7 @@ public class GunShopItem : MonoBehaviour
     public virtual void OnClick(bool is_play_sound)
     {
         if (Debug.isDebugBuild) Debug.Log("GunShopItem OnClick");
-        // Locked cards only play sound 2 and leave the highlight where it is.
+        // Locked cards only play the error sound and leave the highlight where it is.
         if (!isLock)
         {
             if (is_play_sound) ConstInstance.PlaySound((int)SoundIdx.Button);

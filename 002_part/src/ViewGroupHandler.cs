@@ -44,7 +44,7 @@ public class ViewGroupHandler : MonoBehaviour
 
     public virtual void OnClickTab(GameObject gameObject)
     {
-        // A locked tab handler plays sound 2 and leaves every view group as it is.
+        // A locked tab handler plays the error sound and leaves every view group as it is.
         if (this.tabHandler.isLock())
             ConstInstance.PlaySound((int)SoundIdx.Error);
         else
