@@ -79,28 +79,22 @@ public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
 			// Only y is interpolated, so the x drift in the next block accumulates.
 			float y = UnityEngine.Mathf.Lerp(startPosition.y, endPosition.y, passTime / aniTime);
 			UnityEngine.Vector3 localPosition = thisTransform.localPosition;
-			float num = default(float);
-			UnityEngine.Vector3 localPosition2 = default(UnityEngine.Vector3);
-			UnityEngine.Color color = default(UnityEngine.Color);
-			UnityEngine.Color color2 = default(UnityEngine.Color);
-			float num3 = default(float);
-			localPosition.y = num = y;
-			thisTransform.localPosition = localPosition2 = localPosition;
+			localPosition.y = y;
+			thisTransform.localPosition = localPosition;
 			if (isDynamicMove)
 			{
 				float x = thisTransform.localPosition.x + UnityEngine.Time.deltaTime * dynamicOffsetX;
-				UnityEngine.Vector3 localPosition3 = thisTransform.localPosition;
-				float num4 = default(float);
-				localPosition3.x = num4 = x;
-				thisTransform.localPosition = localPosition = localPosition3;
+				UnityEngine.Vector3 driftPosition = thisTransform.localPosition;
+				driftPosition.x = x;
+				thisTransform.localPosition = driftPosition;
 			}
 			if (FadeOut)
 			{
 				// Alpha goes from 3 to 0, so it stays fully opaque until two thirds of aniTime.
 				float a = UnityEngine.Mathf.Lerp(3f, 0f, passTime / aniTime);
-				color = widget.color;
-				color.a = num3 = a;
-				widget.color = color2 = color;
+				UnityEngine.Color color = widget.color;
+				color.a = a;
+				widget.color = color;
 			}
 		}
 		else
