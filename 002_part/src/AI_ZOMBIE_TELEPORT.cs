@@ -203,8 +203,8 @@ public class AI_ZOMBIE_TELEPORT : AI_ZOMBIE_BASE
 
 	public override void do_FORWARD()
 	{
-		float change = default(float);
-		float num = shiftCount;
+		float change = 0f;
+		float nextShift = shiftCount;
 		if (temp_data[ITEM_ID_FORWARD_SHIFT] != 0f)
 		{
 			if (isShiftRight)
@@ -215,14 +215,14 @@ public class AI_ZOMBIE_TELEPORT : AI_ZOMBIE_BASE
 			{
 				change = Time.deltaTime * temp_data[ITEM_ID_FORWARD_SPEED];
 			}
-			num += change;
-			if (isShiftRight && !(num >= (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
+			nextShift += change;
+			if (isShiftRight && !(nextShift >= (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
 			{
 				change = 0f - temp_data[ITEM_ID_FORWARD_SHIFT] - shiftCount;
 				shiftCount = 0f - temp_data[ITEM_ID_FORWARD_SHIFT];
 				isShiftRight = false;
 			}
-			else if (!isShiftRight && !(num < temp_data[ITEM_ID_FORWARD_SHIFT]))
+			else if (!isShiftRight && !(nextShift < temp_data[ITEM_ID_FORWARD_SHIFT]))
 			{
 				change = temp_data[ITEM_ID_FORWARD_SHIFT] - shiftCount;
 				shiftCount = temp_data[ITEM_ID_FORWARD_SHIFT];
@@ -230,7 +230,7 @@ public class AI_ZOMBIE_TELEPORT : AI_ZOMBIE_BASE
 			}
 			else
 			{
-				shiftCount = num;
+				shiftCount = nextShift;
 			}
 		}
 		if (doZombieMove(temp_data[ITEM_ID_FORWARD_SPEED], (!(change < 0f)) ? temp_data[ITEM_ID_FORWARD_SHIFT] : (0f - temp_data[ITEM_ID_FORWARD_SHIFT])))
