@@ -140,9 +140,9 @@ public class PlayerInfo
 			bestTNTKillCombo = currentTNTKillCombo;
 	}
 
-	public virtual void updateHP(float num)
+	public virtual void updateHP(float amount)
 	{
-		float value = hp + num;
+		float value = hp + amount;
 		hp = value > MAX_HP ? MAX_HP : value;
 	}
 
