@@ -120,8 +120,7 @@ public class Boom_Remover : MonoBehaviour {
 		if(CanHitEnemy)
 			cols = Physics.OverlapSphere(transform.position, radius, layerMask);
 		Rigidbody rb=null;
-		float damage = 0;
-		float newDamage = 0;
+		float distance = 0;
 		float damageIn = 0;
 		int enemy_kill_num = 0;
 		int mission_grenda_num = 0; // 判斷手被炸彈打到人的次數
@@ -197,8 +196,8 @@ public class Boom_Remover : MonoBehaviour {
 							// 1.8 = 0.7, and the fraction is |3.5 - 0.7| / 3.5 = 0.8. With min 0
 							// and max 100, damageIn is 80. Mathf.Lerp clamps the fraction, so any
 							// target within 1.8 units gets the full maximum.
-							damage=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
-							damageIn = Mathf.Lerp(bombDamageMin,bombDamage,Mathf.Abs(radius - damage)/radius);
+							distance=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
+							damageIn = Mathf.Lerp(bombDamageMin,bombDamage,Mathf.Abs(radius - distance)/radius);
 							
 							// For Flash, damageIn is passed as the flash duration rather than
 							// applied as damage, and dead targets are skipped.
@@ -240,7 +239,7 @@ public class Boom_Remover : MonoBehaviour {
 								// Targets whose getIsHit() reports true are skipped for damage and
 								// effects.
 								if(!hp.getIsHit()){
-									damage=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
+									distance=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
 									// BigBomb deals flat damage with no falloff. Every other kind
 									// interpolates from bombDamageMin towards the boss or enemy
 									// maximum.
@@ -252,15 +251,15 @@ public class Boom_Remover : MonoBehaviour {
 										}
 									}else{
 										if(hp.isBoss){
-											damageIn = Mathf.Lerp(bombDamageMin,bombBossDamage,Mathf.Abs(radius - damage)/radius);
+											damageIn = Mathf.Lerp(bombDamageMin,bombBossDamage,Mathf.Abs(radius - distance)/radius);
 										}else{
-											damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - damage)/radius);
+											damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - distance)/radius);
 										}
 									}
 									
 									if(UnityEngine.Debug.isDebugBuild)
 										Debug.Log(" ****Enemy - name:" + col.name + " , damages : " + damageIn + " , radius :" + radius 
-										          + " , distance:" + damage);
+										          + " , distance:" + distance);
 									// Flash only sets the flash time from damageIn on living AIs
 									// that accept effects; no damage is applied.
 									if(boomKind == BOOMKIND.Flash){
@@ -288,7 +287,7 @@ public class Boom_Remover : MonoBehaviour {
 													if(enemy_ai!=null && enemy_ai.getCanEffect()){
 														effect = wm.getParticleGO("Effect_Flame");
 														if(effect != null){ // 火特效
-															showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+															showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 
 															// One ControlEffect per target object: an existing
 															// component is reused and a new one is added only
@@ -320,7 +319,7 @@ public class Boom_Remover : MonoBehaviour {
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Tag_Lightning"); // 電柱
 													effect_kind = wm.getParticleEffectKind("Tag_Lightning");
-													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 													if(effect != null){
 														// EffectAmountManager hands back the spawned object;
 														// init shows the bolt, whose position is then set
@@ -368,7 +367,7 @@ public class Boom_Remover : MonoBehaviour {
 													if(enemy_ai!=null && enemy_ai.getCanEffect()){
 														effect = wm.getParticleGO("Effect_Freeze");
 														if(effect != null){
-															showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+															showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 															ceScript = colGO.GetComponent<ControlEffect>();
 															if(ceScript == null){
 																ceScript = colGO.AddComponent<ControlEffect>();
@@ -392,7 +391,7 @@ public class Boom_Remover : MonoBehaviour {
 												enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													hp.getBodyScript().setEatObject("watermelon_R","watermelon_R");
-													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 													enemy_ai.setEat(showTime);
 													mission_eatwatermelon_num ++;
 												}
@@ -424,7 +423,7 @@ public class Boom_Remover : MonoBehaviour {
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Flame"); // 火特效
 													if(effect != null){
-														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 														
 														ceScript = colGO.GetComponent<ControlEffect>();
 														if(ceScript == null){
@@ -496,7 +495,7 @@ public class Boom_Remover : MonoBehaviour {
 							}
 
 							if(!hp.getIsHit()){
-								damage=Vector3.Distance(transform.position, (prootGO.transform.position)) - 1.8f;
+								distance=Vector3.Distance(transform.position, (prootGO.transform.position)) - 1.8f;
 								if(boomKind == BOOMKIND.BigBomb){
 									if(hp.isBoss){
 										damageIn = bombBossDamage;
@@ -505,15 +504,15 @@ public class Boom_Remover : MonoBehaviour {
 									}
 								}else{
 									if(hp.isBoss){
-										damageIn = Mathf.Lerp(bombDamageMin,bombBossDamage,Mathf.Abs(radius - damage)/radius);
+										damageIn = Mathf.Lerp(bombDamageMin,bombBossDamage,Mathf.Abs(radius - distance)/radius);
 									}else{
-										damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - damage)/radius);
+										damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - distance)/radius);
 									}
 								}
 								
 								if(UnityEngine.Debug.isDebugBuild)
 									Debug.Log(" ****Enemy - root name:" + col.name + " , damages : " + damageIn + " , radius :" + radius 
-									          + " , distance:" + damage);
+									          + " , distance:" + distance);
 								if(boomKind == BOOMKIND.Flash){
 									
 									if(hp.hp<=0){
@@ -536,7 +535,7 @@ public class Boom_Remover : MonoBehaviour {
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Flame");
 													if(effect != null){ // 火特效
-														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 														
 														ceScript = prootGO.GetComponent<ControlEffect>();
 														if(ceScript == null){
@@ -560,7 +559,7 @@ public class Boom_Remover : MonoBehaviour {
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												effect = wm.getParticleGO("Tag_Lightning"); // 電柱
 												effect_kind = wm.getParticleEffectKind("Tag_Lightning");
-												showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+												showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 												if(effect != null){
 													bombGO = EffectAmountManager.addObject((int)(effect_kind),effect,
 	                                                     transform.position, Quaternion.identity);
@@ -600,7 +599,7 @@ public class Boom_Remover : MonoBehaviour {
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Freeze");
 													if(effect != null){
-														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+														showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 														ceScript = prootGO.GetComponent<ControlEffect>();
 														if(ceScript == null){
 															ceScript = prootGO.AddComponent<ControlEffect>();
@@ -621,7 +620,7 @@ public class Boom_Remover : MonoBehaviour {
 											enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												hp.getBodyScript().setEatObject("watermelon_R","watermelon_R");
-												showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+												showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 												enemy_ai.setEat(showTime);
 												mission_eatwatermelon_num ++;
 											}
@@ -647,7 +646,7 @@ public class Boom_Remover : MonoBehaviour {
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												effect = wm.getParticleGO("Effect_Flame"); // 火特效
 												if(effect != null){
-													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - damage)/radius);
+													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
 													
 													ceScript = prootGO.GetComponent<ControlEffect>();
 													if(ceScript == null){
@@ -701,8 +700,8 @@ public class Boom_Remover : MonoBehaviour {
 							damageIn = bombEnemyDamage;
 						}else{
 							// Same falloff as for enemies, by this object's distance.
-							damage=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
-							damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - damage)/radius);
+							distance=Vector3.Distance(transform.position, (colGO.transform.position)) - 1.8f;
+							damageIn = Mathf.Lerp(bombDamageMin,bombEnemyDamage,Mathf.Abs(radius - distance)/radius);
 						}
 
 						if(col.transform.root!=null){
