@@ -142,7 +142,7 @@ public class ModelWeaponGrenade : ModelWeaponBase
             {
 				GameObject bomb = null;
                 Grenade_Remover theGrenade_Remover = null;
-				bomb = (GameObject)UnityEngine.Object.Instantiate(outGrenadeObject, this.transform.position, this.transform.rotation) as GameObject;
+				bomb = (GameObject)UnityEngine.Object.Instantiate(outGrenadeObject, this.transform.position, this.transform.rotation);
 				// Parenting, zeroing localPosition, then unparenting leaves the bomb at this
 				// transform's world pose and free in the scene.
 				bomb.transform.parent = transform;
@@ -184,10 +184,10 @@ public class ModelWeaponGrenade : ModelWeaponBase
 		// call.
 		if(dynamicGunFire == null){
 			if(goGunFire != null && dummyGunFire != null && dummyGunFireUseIdx == -1){
-				dynamicGunFire = (GameObject) UnityEngine.Object.Instantiate(goGunFire, dummyGunFire.position, dummyGunFire.rotation) as GameObject;
+				dynamicGunFire = (GameObject) UnityEngine.Object.Instantiate(goGunFire, dummyGunFire.position, dummyGunFire.rotation);
 			}else if(goGunFire != null){
                 if (dummyGunFireUseIdx < dummyGunFireOther.Length && dummyGunFireOther[dummyGunFireUseIdx])
-                    dynamicGunFire = (GameObject)UnityEngine.Object.Instantiate(goGunFire, dummyGunFireOther[dummyGunFireUseIdx].position, dummyGunFireOther[dummyGunFireUseIdx].rotation) as GameObject;
+                    dynamicGunFire = (GameObject)UnityEngine.Object.Instantiate(goGunFire, dummyGunFireOther[dummyGunFireUseIdx].position, dummyGunFireOther[dummyGunFireUseIdx].rotation);
 			}
 			else if(Debug.isDebugBuild)
 				Debug.LogError("goGunFire is Empty!");
@@ -234,11 +234,11 @@ public class ModelWeaponGrenade : ModelWeaponBase
         {
             Transform dummy = dummyGunFire;
             if(dummyGunFireUseIdx >-1 && dummyGunFireUseIdx < dummyGunFireOther.Length) dummy = dummyGunFireOther[dummyGunFireUseIdx];
-            go_out_grenade = (GameObject)UnityEngine.Object.Instantiate(grenade_out_obj, dummy.position, dummy.rotation) as GameObject;
+            go_out_grenade = (GameObject)UnityEngine.Object.Instantiate(grenade_out_obj, dummy.position, dummy.rotation);
         }
         else
         {
-            go_out_grenade = (GameObject)UnityEngine.Object.Instantiate(grenade_out_obj, dynamic_obj.transform.position, dynamic_obj.transform.rotation) as GameObject;
+            go_out_grenade = (GameObject)UnityEngine.Object.Instantiate(grenade_out_obj, dynamic_obj.transform.position, dynamic_obj.transform.rotation);
         }
 		
 		if(go_out_grenade != null){
@@ -258,14 +258,14 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			go_out_grenade.transform.LookAt(weapons_target);
 			
 			///Throw!
-			Bomb bomb = go_out_grenade.GetComponent<Bomb>() as Bomb;
+			Bomb bomb = go_out_grenade.GetComponent<Bomb>();
 			
 			if(bomb != null){
 				bomb.targetTF = weapons_target;
 				bomb.IsTarget = true;
 			}			
 			
-			Grenade_Remover theGrenade_Remover = go_out_grenade.GetComponentInChildren<Grenade_Remover>() as Grenade_Remover;		
+			Grenade_Remover theGrenade_Remover = go_out_grenade.GetComponentInChildren<Grenade_Remover>();		
 			if( theGrenade_Remover != null){
 				theGrenade_Remover.SetRocket(true);
 				theGrenade_Remover.SetUseITween(true);
@@ -342,13 +342,13 @@ public class ModelWeaponGrenade : ModelWeaponBase
 			go_out_grenade.transform.LookAt(target_pos);
 			
 			///Throw!
-			Bomb bomb = go_out_grenade.GetComponent<Bomb>() as Bomb;
+			Bomb bomb = go_out_grenade.GetComponent<Bomb>();
 			
 			if(bomb != null){
 				UnityEngine.Object.Destroy(bomb);
 			}
 			
-			Grenade_Remover theGrenade_Remover = go_out_grenade.GetComponentInChildren<Grenade_Remover>() as Grenade_Remover;		
+			Grenade_Remover theGrenade_Remover = go_out_grenade.GetComponentInChildren<Grenade_Remover>();		
 			if( theGrenade_Remover != null){
 				theGrenade_Remover.SetRocket(false);
 				theGrenade_Remover.SetUseITween(false);
@@ -363,7 +363,7 @@ public class ModelWeaponGrenade : ModelWeaponBase
 					theGrenade_Remover.SetHitColliderObj(go_collider);
 				}
 				
-				Rigidbody theRigidbody = (Rigidbody)go_out_grenade.GetComponentInChildren(typeof(Rigidbody)) as Rigidbody;
+				Rigidbody theRigidbody = (Rigidbody)go_out_grenade.GetComponentInChildren(typeof(Rigidbody));
 				if(is_rocket){
 					theGrenade_Remover.SetRocket(is_rocket);
 					// Adds 0.03 upward to the unit direction without renormalising, so the speed

@@ -59,10 +59,10 @@ public class ShowStageEvent : MonoBehaviour
 			}
 			
 			if (LevelBigObject!= null) UnityEngine.Object.Destroy(LevelBigObject);
-			LevelBigObject = (GameObject)UnityEngine.Object.Instantiate(LevelNumberObject[LevelBig - 1], DummyLevelBig.position, DummyLevelBig.rotation) as GameObject;
+			LevelBigObject = (GameObject)UnityEngine.Object.Instantiate(LevelNumberObject[LevelBig - 1], DummyLevelBig.position, DummyLevelBig.rotation);
 			LevelBigObject.transform.parent = DummyLevelBig;
 			if (LevelSmallObject!= null) UnityEngine.Object.Destroy(LevelSmallObject);
-			LevelSmallObject = (GameObject)UnityEngine.Object.Instantiate(LevelNumberObject[LevelSmall - 1], DummyLevelSmall.position, DummyLevelSmall.rotation) as GameObject;
+			LevelSmallObject = (GameObject)UnityEngine.Object.Instantiate(LevelNumberObject[LevelSmall - 1], DummyLevelSmall.position, DummyLevelSmall.rotation);
 			LevelSmallObject.transform.parent = DummyLevelSmall;
 		}
 	}
