@@ -22,10 +22,10 @@ public class GunShopMain : MonoBehaviour
         // Every store and the final write run with true, so leaving the shop persists equipment,
         // player info and reminders.
         ConstInstance.setAllNewGunRemindData(true);
-        ConstInstance.storeData(StoreDataType.Equipments, (bool) true);
-        ConstInstance.storeData(StoreDataType.PlayerInfo, (bool) true);
-        ConstInstance.storeData(StoreDataType.GunRemind, (bool) true);
-        ConstInstance.writeFile((bool) true);
+        ConstInstance.storeData(StoreDataType.Equipments, true);
+        ConstInstance.storeData(StoreDataType.PlayerInfo, true);
+        ConstInstance.storeData(StoreDataType.GunRemind, true);
+        ConstInstance.writeFile(true);
     }
 
     public virtual void Main()
