@@ -132,7 +132,6 @@ public class Grenade_Remover : RemoverBase
     /// </summary>
     public override void Dead(bool hitplayer, UnityEngine.Vector3 hit_pos)
     {
-        bool playerHit = true;
         // Later calls return here, so one projectile never explodes or damages twice.
         if (this.isDead)
         {
@@ -191,7 +190,7 @@ public class Grenade_Remover : RemoverBase
         }
         // Direct damage goes through the game control rather than the effect, and watermelon
         // projectiles also trigger a juice effect keyed by their tag.
-        if (hitplayer == playerHit)
+        if (hitplayer)
         {
             GameControlBase gameControl = ConstInstance.gameControl;
             if (gameControl != null)
@@ -269,8 +268,8 @@ public class Grenade_Remover : RemoverBase
                 // contact (0,0,10) give direction (0,0,1) and an explosion at (0,0,9).
                 ContactPoint contactPoint = collision.contacts[0];
                 UnityEngine.Vector3 point = contactPoint.point;
-                UnityEngine.Vector3 normalized = (point - this.savePos).normalized;
-                UnityEngine.Vector3 hit_pos = point - normalized;
+                UnityEngine.Vector3 direction = (point - this.savePos).normalized;
+                UnityEngine.Vector3 hit_pos = point - direction;
                 this.Dead(hitPlayer, hit_pos);
             }
         }
