@@ -97,8 +97,8 @@ public partial class LevelData : MonoBehaviour
      // Exactly one slot is filled: slot 0 when the use-coin flag is 0, slot 1 otherwise. The other
      // stays -1 so callers can tell which currency applies.
      int[] _cost = new int[]{-1,-1};
-	int	USE_COIN = int.Parse(ItemFullData[_type][_id][ITEM_USE_COIN]);
-  	if(USE_COIN == 0)
+	int	useCoin = int.Parse(ItemFullData[_type][_id][ITEM_USE_COIN]);
+  	if(useCoin == 0)
 	_cost[0] = int.Parse(ItemFullData[_type][_id][ITEM_COST]);
 	else
 	_cost[1] = int.Parse(ItemFullData[_type][_id][ITEM_COST]);
@@ -116,8 +116,7 @@ public partial class LevelData : MonoBehaviour
         // attribute 3, plus 50 per unit of effect time when a special effect is set. For example,
         // type 0 with 30, 20, 10 and no effect gives 30 + 40 + 10 = 80. The float effect time
         // forces float math before the final int cast.
-        int weapon_power = (int) (int.Parse(ItemFullData[_type][_id][ATTRIBUTE_1_LV0+_lv]) * (_type != 2 ? 1 : 10) + int.Parse(ItemFullData[_type][_id][ATTRIBUTE_2_LV0+_lv]) * (_type != 0 ? 1 : 2) + int.Parse(ItemFullData[_type][_id][ATTRIBUTE_3_LV0+_lv]) + (getSpecialEffect(_type,_id) != 0 ? GetWeaponsEffectTime(_type,_id)*50 : 0));
-		return weapon_power;
+        return (int) (int.Parse(ItemFullData[_type][_id][ATTRIBUTE_1_LV0+_lv]) * (_type != 2 ? 1 : 10) + int.Parse(ItemFullData[_type][_id][ATTRIBUTE_2_LV0+_lv]) * (_type != 0 ? 1 : 2) + int.Parse(ItemFullData[_type][_id][ATTRIBUTE_3_LV0+_lv]) + (getSpecialEffect(_type,_id) != 0 ? GetWeaponsEffectTime(_type,_id)*50 : 0));
     }   
 	
     public static int getWeaponPower(int _type, int _id)
@@ -386,22 +385,22 @@ public partial class LevelData : MonoBehaviour
         {
             if (ConstInstance.dailyGiftRandomIdx == System.Byte.MaxValue)
             {
-                int[] array = new int[DailyRandomPool.Length];
+                int[] candidates = new int[DailyRandomPool.Length];
                 for (int i = 0; i < DailyRandomPool.Length; ++i)
                 {
                     // Weapons the player already owns are marked -1 so the shuffle never chooses
                     // them.
-                    array[i] = !hasDailyGiftWeapon(DailyRandomPool[i][0], DailyRandomPool[i][1]) ? i : -1;
+                    candidates[i] = !hasDailyGiftWeapon(DailyRandomPool[i][0], DailyRandomPool[i][1]) ? i : -1;
                 }
                 
-                array = Paladin.Util.Utility.Shuffle(array);
+                candidates = Paladin.Util.Utility.Shuffle(candidates);
                 // If every pool weapon is already owned, index 0 is used.
                 ConstInstance.dailyGiftRandomIdx = 0;
-                for (int i = 0; i < array.Length; ++i)
+                for (int i = 0; i < candidates.Length; ++i)
                 {
-                    if (array[i] != -1)
+                    if (candidates[i] != -1)
                     {
-                        ConstInstance.dailyGiftRandomIdx = array[i];
+                        ConstInstance.dailyGiftRandomIdx = candidates[i];
                         break;
                     }
                 }
