@@ -384,7 +384,7 @@ public class MyNotificationHandler : MonoBehaviour
 		if (Debug.isDebugBuild)
 			Debug.Log ("getFreeGiftNotificationTime() - getTime : " + new_date + " ConstInstance.freeGiftState : " + ConstInstance.freeGiftState);
 			
-		int[] value = ConstInstance.getFreeGiftRewardInfo ();
+		int[] reward = ConstInstance.getFreeGiftRewardInfo ();
 
 		notification_string = string.Empty;
 
@@ -398,17 +398,17 @@ public class MyNotificationHandler : MonoBehaviour
 			// Weekly reminders are set only for gift states 1 and 2. Any other state leaves the
 			// text empty, and the check below then skips scheduling.
 			if (ConstInstance.freeGiftState == 1) {				
-				if (value [0] > 0) {  //chip
+				if (reward [0] > 0) {  //chip
 					notification_string = LevelData.getNotificationString (1);
-				} else if (value [1] > 0) { //gem
+				} else if (reward [1] > 0) { //gem
 					notification_string = LevelData.getNotificationString (3);					
 				} else {					
 					notification_string = LevelData.getNotificationString (3);
 				}
 			} else if (ConstInstance.freeGiftState == 2) {				
-				if (value [0] > 0) {  //chip
+				if (reward [0] > 0) {  //chip
 					notification_string = LevelData.getNotificationString (2);
-				} else if (value [1] > 0) { //gem
+				} else if (reward [1] > 0) { //gem
 					notification_string = LevelData.getNotificationString (3);					
 				} else {					
 					notification_string = LevelData.getNotificationString (3);
