@@ -289,14 +289,14 @@ public class AnimatorData : MonoBehaviour
         if (_idx == Empty) return "";
         // The row's controller name gets a model suffix, e.g. type 0 with "character_09" gives
         // "Controllers/Assault_Bear"; any other model name keeps the plain path.
-        string idx = ADatas[_idx][Animator_Controller].ToString();
+        string controller = ADatas[_idx][Animator_Controller].ToString();
 
         // The comparisons are exact and case-sensitive; only these three model names add a suffix.
-        if (model_name == "character_09") idx += "_Bear";
-        else if (model_name == "character_10") idx += "_Android";
-        else if (model_name == "character_07") idx += "_Woman";
+        if (model_name == "character_09") controller += "_Bear";
+        else if (model_name == "character_10") controller += "_Android";
+        else if (model_name == "character_07") controller += "_Woman";
 
-        return "Controllers/" + idx;
+        return "Controllers/" + controller;
     }
 
     /// <summary>
