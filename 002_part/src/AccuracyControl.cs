@@ -77,7 +77,7 @@ public class AccuracyControl : MonoBehaviour
 
 	public virtual Vector2 GetAimDeviationPos()
 	{
-		Vector2 AttackRange = new Vector2(0, 0);
+		Vector2 clampedAim = new Vector2(0, 0);
 
 		isRecoil = true;
 
@@ -109,13 +109,13 @@ public class AccuracyControl : MonoBehaviour
 		else							   hitPos.x -= Random.Range(0, doubleAccuracyShake);
 		hitPos.y += Random.Range(-doubleAccuracyShake, doubleAccuracyShake);
 
-		AttackRange.x = deviationAimPos.x;
-		AttackRange.y = deviationAimPos.y;
+		clampedAim.x = deviationAimPos.x;
+		clampedAim.y = deviationAimPos.y;
 
-		AttackRange = CheckRectRange(AttackRangeRect, AttackRange);
+		clampedAim = CheckRectRange(AttackRangeRect, clampedAim);
 
-		deviationAimPos.x = AttackRange.x;
-		deviationAimPos.y = AttackRange.y;
+		deviationAimPos.x = clampedAim.x;
+		deviationAimPos.y = clampedAim.y;
 
 		// Delays recovery by one frame's time so the shot's offset is seen before easing back
 		// begins.
@@ -129,7 +129,7 @@ public class AccuracyControl : MonoBehaviour
 	
 	public virtual Vector2 CheckRectRange(Rect range, Vector2 pos2)
 	{
-		Vector2 outID = pos2;
+		Vector2 clamped = pos2;
 
 		// Counts shots since the last full recovery; only after five does hitting an edge force
 		// the drift to turn around.
@@ -139,18 +139,18 @@ public class AccuracyControl : MonoBehaviour
 		{
 			// Clamped points land within a fifth of the width around the edge, so they jitter
 			// instead of sticking to it.
-			float tmp = range.width / 5;
+			float jitter = range.width / 5;
 			
 			// x > 
 			if(!(pos2.x < range.width))
 			{
-				outID.x = range.width + Random.Range(-tmp, tmp);
+				clamped.x = range.width + Random.Range(-jitter, jitter);
 				
 				if(FireCnt > 5 && TrajectoryToDirection >= 0)TrajectoryToDirection = -1;
 			}// x <
 			else if(!(pos2.x > range.x))
 			{
-				outID.x = range.x + Random.Range(-tmp, tmp);
+				clamped.x = range.x + Random.Range(-jitter, jitter);
 				
 				if(FireCnt > 5 && TrajectoryToDirection <= 0)TrajectoryToDirection = 1;
 			}
@@ -158,17 +158,17 @@ public class AccuracyControl : MonoBehaviour
 			// y >
 			if(!(pos2.y < range.height))
 			{
-				outID.y = range.height + Random.Range(-tmp, tmp);
+				clamped.y = range.height + Random.Range(-jitter, jitter);
 				
 				if(TrajectoryToDirection == 0)TrajectoryToDirection = Random.Range(-1, 2);
 			}// y <
 			else if(!(pos2.y > range.y))
 			{
-				outID.y = range.y + Random.Range(-tmp, tmp);
+				clamped.y = range.y + Random.Range(-jitter, jitter);
 			}
 		}
 
-		return outID;
+		return clamped;
 	}
 
 	public virtual Rect GetMaxAttackRange()
