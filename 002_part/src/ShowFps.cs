@@ -63,8 +63,8 @@ public class ShowFps : MonoBehaviour
         if (mesh && showVps)
         {
             // Find mesh triangles.
-            int tris = (int)(mesh.vertexCount / deltaTime);
-            guitextstr += "Vps:" + tris;
+            int vps = (int)(mesh.vertexCount / deltaTime);
+            guitextstr += "Vps:" + vps;
         }
 
         if (showFps)
@@ -80,35 +80,35 @@ public class ShowFps : MonoBehaviour
 	public new void OnGUI()
 	{
 		int col = 0;
-		float height = 5f;
-		float top = 5f;
-		float Toph_Element01 = (Screen.width >= 960 || Screen.height >= 960) ? 160f : 80f; 
-	    float Height_Element01 = (Screen.width >= 960 || Screen.height >= 960) ? 60f : 30f;
-	    float correction01 = Height_Element01  + 5f;
-		top = 5f;
-		height = 20f;
+		float y = 5f;
+		float x = 5f;
+		float buttonWidth = (Screen.width >= 960 || Screen.height >= 960) ? 160f : 80f; 
+	    float buttonHeight = (Screen.width >= 960 || Screen.height >= 960) ? 60f : 30f;
+	    float rowStep = buttonHeight  + 5f;
+		x = 5f;
+		y = 20f;
 		
-		if( GUI.Button( new Rect(top, height, Toph_Element01, Height_Element01), "Add(" + goArray.length + ")" ) )
+		if( GUI.Button( new Rect(x, y, buttonWidth, buttonHeight), "Add(" + goArray.length + ")" ) )
 		{
 			GameObject tmpGO = (GameObject)Instantiate(GO);
 			tmpGO.transform.localPosition = GO.transform.localPosition;
 			// Each copy is spaced 0.8 along x from the source, e.g. the third copy (two existing)
 			// sits at x plus 2.4.
 			float posX = GO.transform.localPosition.x + goArray.length*0.8f+0.8f;
-			Vector3 save = tmpGO.transform.localPosition;
-			save.x = posX;
-			tmpGO.transform.localPosition = save;
+			Vector3 position = tmpGO.transform.localPosition;
+			position.x = posX;
+			tmpGO.transform.localPosition = position;
 			
 			tmpGO.transform.localRotation = GO.transform.localRotation;
 			goArray.Add(tmpGO);
 		}
 		// The step is added even when Del is hidden, so the animation button keeps its slot.
-		height += correction01;
+		y += rowStep;
 		
 		// DEL
 		if( goArray.length > 0 )
 		{
-			if( GUI.Button( new Rect(top, height, Toph_Element01, Height_Element01), "Del"  ) )
+			if( GUI.Button( new Rect(x, y, buttonWidth, buttonHeight), "Del"  ) )
 			{
 				// Removes the most recently added copy, keeping the spacing of the rest consistent
 				// with their count.
@@ -118,10 +118,10 @@ public class ShowFps : MonoBehaviour
 				goArray.RemoveAt(col);
 			}
 		}
-		height += correction01;
+		y += rowStep;
 		
 		// Enable Animation Check
-		if( GUI.Button( new Rect(top, height, Toph_Element01, Height_Element01), "animation:"+(isEnabled) ) )
+		if( GUI.Button( new Rect(x, y, buttonWidth, buttonHeight), "animation:"+(isEnabled) ) )
 		{
 			isEnabled = !isEnabled;
 			// Assumes every copy and the source carry an Animator.
