@@ -18,41 +18,40 @@ public class GUITest : MonoBehaviour {
 	
 	public new void OnGUI()
 	{
-		float height = 5f;
-		float top = 5f;
+		float y = 5f;
+		float x = 5f;
 		
 		
 		//-------------------------------------------------------------------
 		// 攻撃テスト(MenuTest)
 		//-------------------------------------------------------------------
-	    float Toph_Element00 = (Screen.width >= 960 || Screen.height >= 960) ? 160f : 80f; 
-	    float Height_Element00 = (Screen.width >= 960 || Screen.height >= 960) ? 60f : 30f;
+	    float buttonWidth = (Screen.width >= 960 || Screen.height >= 960) ? 160f : 80f; 
+	    float buttonHeight = (Screen.width >= 960 || Screen.height >= 960) ? 60f : 30f;
 	    // Step between buttons is the button height plus a 5 pixel gap, e.g. 65 on large screens.
-	    float correction00 = Height_Element00  + 5f;
-		top = 5f;
-		height = 20f;
+	    float rowStep = buttonHeight  + 5f;
+		x = 5f;
+		y = 20f;
 		
-		// The top value is passed as the x position and height as the y, so buttons stack down a
-		// left column.
-		if (GUI.Button(new Rect(top, height, Toph_Element00, Height_Element00), "Weapon Add Bullet"))
+		// The buttons stack down a left column.
+		if (GUI.Button(new Rect(x, y, buttonWidth, buttonHeight), "Weapon Add Bullet"))
 			bodyScript.weaponAddBullet();
 		
-		height += correction00;
-		if (GUI.Button(new Rect(top, height, Toph_Element00, Height_Element00), "Weapon Set Target"))
+		y += rowStep;
+		if (GUI.Button(new Rect(x, y, buttonWidth, buttonHeight), "Weapon Set Target"))
 			bodyScript.weaponSetTarget( target );
 		
-		height += correction00;
-		if (GUI.Button(new Rect(top, height, Toph_Element00, Height_Element00), "Weapon Fire L"))
+		y += rowStep;
+		if (GUI.Button(new Rect(x, y, buttonWidth, buttonHeight), "Weapon Fire L"))
 			bodyScript.weaponFireL();
 		
-		height += correction00;
-		if (GUI.Button(new Rect(top, height, Toph_Element00, Height_Element00), "Weapon Fire R"))
+		y += rowStep;
+		if (GUI.Button(new Rect(x, y, buttonWidth, buttonHeight), "Weapon Fire R"))
 			bodyScript.weaponFireR();
 		
-		height += correction00;
-		if (GUI.Button(new Rect(top, height, Toph_Element00, Height_Element00), "Weapon Fire All"))
+		y += rowStep;
+		if (GUI.Button(new Rect(x, y, buttonWidth, buttonHeight), "Weapon Fire All"))
 			bodyScript.weaponFire();
-		height += correction00;
+		y += rowStep;
 	}
 
     public new void Main() { }
