@@ -205,7 +205,7 @@ public class Boom_Remover : MonoBehaviour {
 								if(hp.hp<=0){
 									continue;
 								}
-								enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+								enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 								if(enemy_ai!=null){
 									enemy_ai.setFlashTime(damageIn);
 								}
@@ -267,7 +267,7 @@ public class Boom_Remover : MonoBehaviour {
 										if(hp.hp<=0){
 											continue;
 										}
-										enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+										enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 										if(enemy_ai!=null && enemy_ai.getCanEffect()){
 											if(!col.transform.root.name.Contains("animal") && !hp.isCivilian && !enemy_ai.isFlashed && hp.isCanByFlash)
 												combomissionnum ++;
@@ -283,7 +283,7 @@ public class Boom_Remover : MonoBehaviour {
 												enemy_kill_num ++;
 											}else{ // 單發子彈命中目標-火焰特效
 												if(wm!=null){
-													enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+													enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 													if(enemy_ai!=null && enemy_ai.getCanEffect()){
 														effect = wm.getParticleGO("Effect_Flame");
 														if(effect != null){ // 火特效
@@ -315,7 +315,7 @@ public class Boom_Remover : MonoBehaviour {
 												enemy_kill_num ++;
 											}
 											if(wm!=null){
-												enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+												enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Tag_Lightning"); // 電柱
 													effect_kind = wm.getParticleEffectKind("Tag_Lightning");
@@ -363,7 +363,7 @@ public class Boom_Remover : MonoBehaviour {
 												enemy_kill_num ++;
 											}else{
 												if(wm!=null){
-													enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+													enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 													if(enemy_ai!=null && enemy_ai.getCanEffect()){
 														effect = wm.getParticleGO("Effect_Freeze");
 														if(effect != null){
@@ -388,7 +388,7 @@ public class Boom_Remover : MonoBehaviour {
 											if(hp.applyDamage(damageIn,true,HurtKind.MGL,power,radius,transform.position,false) == true){
 												enemy_kill_num ++;
 											}else{ // 單發子彈命中目標-西瓜
-												enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+												enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													hp.getBodyScript().setEatObject("watermelon_R","watermelon_R");
 													showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
@@ -419,7 +419,7 @@ public class Boom_Remover : MonoBehaviour {
 											if(hp.applyDamage(damageIn,true,HurtKind.OilBomb,power,radius,transform.position,false) == true){ //原有一般爆炸功能
 												enemy_kill_num ++;
 											}else if(wm!=null){
-												enemy_ai = (AI_Base)colGO.GetComponent(typeof(AI_Base)) as AI_Base;
+												enemy_ai = colGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Flame"); // 火特效
 													if(effect != null){
@@ -518,7 +518,7 @@ public class Boom_Remover : MonoBehaviour {
 									if(hp.hp<=0){
 										continue;
 									}
-									enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+									enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 									if(enemy_ai!=null && enemy_ai.getCanEffect()){
 										if(!prootGO.name.Contains("animal") && !hp.isCivilian && !enemy_ai.isFlashed && hp.isCanByFlash) /* 不包含平民與動物 */
 											combomissionnum ++;
@@ -531,7 +531,7 @@ public class Boom_Remover : MonoBehaviour {
 											enemy_kill_num ++;
 										}else{ // 單發子彈命中目標-火焰特效
 											if(wm!=null){
-												enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+												enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Flame");
 													if(effect != null){ // 火特效
@@ -555,7 +555,7 @@ public class Boom_Remover : MonoBehaviour {
 											enemy_kill_num ++;
 										}
 										if(wm!=null){
-											enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+											enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												effect = wm.getParticleGO("Tag_Lightning"); // 電柱
 												effect_kind = wm.getParticleEffectKind("Tag_Lightning");
@@ -595,7 +595,7 @@ public class Boom_Remover : MonoBehaviour {
 											enemy_kill_num ++;
 										}else{
 											if(wm!=null){
-												enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+												enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 												if(enemy_ai!=null && enemy_ai.getCanEffect()){
 													effect = wm.getParticleGO("Effect_Freeze");
 													if(effect != null){
@@ -617,7 +617,7 @@ public class Boom_Remover : MonoBehaviour {
 										if(hp.applyDamage(damageIn,true,HurtKind.MGL,power,radius,transform.position,false) == true){
 											enemy_kill_num ++;
 										}else{ // 單發子彈命中目標-西瓜
-											enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+											enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												hp.getBodyScript().setEatObject("watermelon_R","watermelon_R");
 												showTime=Mathf.Lerp(effectMinTime,effectTime,Mathf.Abs(radius - distance)/radius);
@@ -642,7 +642,7 @@ public class Boom_Remover : MonoBehaviour {
 										if(hp.applyDamage(damageIn,true,HurtKind.OilBomb,power,radius,transform.position,false) == true){ //原有一般爆炸功能
 											enemy_kill_num ++;
 										}else if(wm!=null){
-											enemy_ai = (AI_Base)prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
+											enemy_ai = prootGO.GetComponent(typeof(AI_Base)) as AI_Base;
 											if(enemy_ai!=null && enemy_ai.getCanEffect()){
 												effect = wm.getParticleGO("Effect_Flame"); // 火特效
 												if(effect != null){
