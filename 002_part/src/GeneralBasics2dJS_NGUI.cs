@@ -108,19 +108,19 @@ public class GeneralBasics2dJS_NGUI : MonoBehaviour
 			
 			LeanTween.scale(dude, new Vector3(0.65f, 0.65f, 0.65f), 1).setDelay(i * 0.2f).setEase(LeanTweenType.easeOutBack);
 			
-			float tVal = LeanTween.tau / 10 * i;
+			float phase = LeanTween.tau / 10 * i;
 			//ROYGBIV
-			float r = (Mathf.Sin(tVal + LeanTween.tau * 0 / 3) * 0.5f) + 0.5f;
-			// tVal steps a tenth of a turn per avatar, and the three sines are a third of a turn
+			float r = (Mathf.Sin(phase + LeanTween.tau * 0 / 3) * 0.5f) + 0.5f;
+			// phase steps a tenth of a turn per avatar, and the three sines are a third of a turn
 			// apart, giving a hue wheel. For i = 0 this gives r = 0.5, g ≈ 0.93 and b ≈ 0.07.
-			float g = (Mathf.Sin(tVal + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
-			float b = (Mathf.Sin(tVal + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
-			Vector3 v3 = new Vector3(r, g, b);
+			float g = (Mathf.Sin(phase + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
+			float b = (Mathf.Sin(phase + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
+			Vector3 toColor = new Vector3(r, g, b);
 			
-			Color co = ((UIWidget) ((UISprite) dude.GetComponent(typeof(UISprite)))).color;
-			Vector3 v32 = new Vector3(co.r, co.g, co.b);
+			Color startColor = ((UISprite) dude.GetComponent(typeof(UISprite))).color;
+			Vector3 fromColor = new Vector3(startColor.r, startColor.g, startColor.b);
 			
-			LeanTween.value(dude, v32, v3, 0.3f).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((1.2f + (i * 0.4f))); //OBJ version
+			LeanTween.value(dude, fromColor, toColor, 0.3f).setOnUpdate((Vector3 val, object obj) => ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((1.2f + (i * 0.4f))); //OBJ version
 			// Once the avatar settles at (0, 60), the completion handler spins its rotator, passed
 			// as the parameter, three clockwise turns over 12 s. Delays 0.4 s apart make the
 			// avatars join one by one.
