@@ -91,10 +91,10 @@ public class TestScoreAnimation1 : MonoBehaviour
                 GameObject score = createScore("score" + i, scorePoint);
                 baseDepth = score.GetComponent<UIWidget>().depth;
                 score.GetComponent<UIWidget>().depth += scoreDepth;
-                float ephasa = LeanTween.tau * 1 / scoreCount * i;
-                float r = (Mathf.Sin(ephasa + LeanTween.tau * 0f / 3f) * 0.5f + 0.5f);
-                float g = (Mathf.Sin(ephasa + LeanTween.tau * 1f / 3f) * 0.5f + 0.5f);
-                float b = (Mathf.Sin(ephasa + LeanTween.tau * 2f / 3f) * 0.5f + 0.5f);
+                float phase = LeanTween.tau * 1 / scoreCount * i;
+                float r = (Mathf.Sin(phase + LeanTween.tau * 0f / 3f) * 0.5f + 0.5f);
+                float g = (Mathf.Sin(phase + LeanTween.tau * 1f / 3f) * 0.5f + 0.5f);
+                float b = (Mathf.Sin(phase + LeanTween.tau * 2f / 3f) * 0.5f + 0.5f);
                 ((UILabel)score.GetComponent("UILabel")).color = new Color(r, g, b);
                 ((UILabel)score.GetComponent("UILabel")).text = "+" + UnityEngine.Random.Range(100, 10000);
                 score.transform.localScale = new Vector3(0f, 0f, 0f);
