@@ -188,7 +188,6 @@ public class AudioAmountManager : MonoBehaviour{
 	/// </summary>
 	public static AudioSource CreatASObject(int priority, AudioClip clip, bool isloop, float volume ) {
 
-		int i = 0;
 		AudioSource ass = null;
 		AudioSource asw = null;
 		GameObject ge = null;
@@ -287,24 +286,24 @@ public class AudioAmountManager : MonoBehaviour{
 			return null;
 
 		
-		AudioSource go = CreatASObject( priority,  clip,  isloop,  volume );
+		AudioSource source = CreatASObject( priority,  clip,  isloop,  volume );
 
 
-		Add(go,clip,kind, isbreak, delaytime);		
-		return go;
+		Add(source,clip,kind, isbreak, delaytime);		
+		return source;
 	}
 	
 	
-	public static void Add(AudioSource go, AudioClip clip, AudioPriorityKind kind, bool isbreak){
-		Add(go, clip, kind, isbreak, AudioDelay.Zero);
+	public static void Add(AudioSource source, AudioClip clip, AudioPriorityKind kind, bool isbreak){
+		Add(source, clip, kind, isbreak, AudioDelay.Zero);
 	}
 	
-	public static void Add(AudioSource go, AudioClip clip, AudioPriorityKind kind, bool isbreak, float volume){
-		go.volume = volume;
-		Add(go, clip, kind, isbreak, AudioDelay.Zero);
+	public static void Add(AudioSource source, AudioClip clip, AudioPriorityKind kind, bool isbreak, float volume){
+		source.volume = volume;
+		Add(source, clip, kind, isbreak, AudioDelay.Zero);
 	}
 	
-	public static void Add(AudioSource go, AudioClip clip, AudioPriorityKind kind, bool isbreak, AudioDelay delaytime)
+	public static void Add(AudioSource source, AudioClip clip, AudioPriorityKind kind, bool isbreak, AudioDelay delaytime)
 	{
 		Create();
 		
@@ -314,9 +313,9 @@ public class AudioAmountManager : MonoBehaviour{
 		// Immediate sounds are scaled by the manager sound volume; delayed ones play at the
 		// source's own volume.
 		if(delaytime == AudioDelay.Zero)
-			go.PlayOneShot(clip, instance.ManagerSoundVolume);
+			source.PlayOneShot(clip, instance.ManagerSoundVolume);
 		else
-			go.Play( (uint)delaytime );
+			source.Play( (uint)delaytime );
 		
 	}
 
@@ -333,14 +332,14 @@ public class AudioAmountManager : MonoBehaviour{
 			for(i = 0; i < instance.objectArray.length; i++)
 			{					
 				aobj = instance.objectArray[i]  as AudioAmountObject;
-				AudioSource go = (AudioSource)aobj.ASObject;
-				if(go != null){
-					go.Stop();
+				AudioSource source = (AudioSource)aobj.ASObject;
+				if(source != null){
+					source.Stop();
 					
 					// Sources outside this manager's hierarchy are destroyed here; those under it
 					// are only stopped.
-					if(go.transform.root.transform != instance.transform)
-						Destroy(go);				
+					if(source.transform.root.transform != instance.transform)
+						Destroy(source);				
 				}
 				aobj = null;
 			}
