@@ -47,7 +47,7 @@ public class CloudProfile : MonoBehaviour
 	{
 		// Splits on the first separator character only. Null input gives null rather than an empty
 		// array.
-		return (!(profile == null)) ? profile.Split(DATA_SEPERATOR[0]) : null;
+		return (profile != null) ? profile.Split(DATA_SEPERATOR[0]) : null;
 	}
 
 	public virtual void Main()
