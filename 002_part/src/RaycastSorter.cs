@@ -11,14 +11,14 @@ public class RaycastSorter : IComparer
 	/// </summary>
 	public virtual int Compare(object a, object b)
 	{
-        RaycastHit s0;
-        RaycastHit s1;
+        RaycastHit hitA;
+        RaycastHit hitB;
         
         if( a is RaycastHit && b is RaycastHit )
         {	
-        	s0 = (RaycastHit)a;
-			s1 = (RaycastHit)b;
-			return( s0.distance.CompareTo( s1.distance ) );
+        	hitA = (RaycastHit)a;
+			hitB = (RaycastHit)b;
+			return( hitA.distance.CompareTo( hitB.distance ) );
         }
     
         return( 0 );
