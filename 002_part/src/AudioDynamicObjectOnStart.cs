@@ -8,7 +8,7 @@ using System;
 public class AudioDynamicObjectOnStart : AudioDynamicObject {
 
 	public bool TurnOff;
-	private int randNum;
+	private int clipIndex;
 	public bool isRandMaxSeed = true;
 
 	public virtual void SetTurnOff(bool _set){
@@ -18,9 +18,9 @@ public class AudioDynamicObjectOnStart : AudioDynamicObject {
 	public override void Awake() {
 
 		if(isRandMaxSeed == true)
-			randNum = UnityEngine.Random.Range(0,Clips.Length);
+			clipIndex = UnityEngine.Random.Range(0,Clips.Length);
 		else if(Clips.Length > 0)
-			randNum = 0;
+			clipIndex = 0;
 
 	}	
 	
@@ -39,24 +39,24 @@ public class AudioDynamicObjectOnStart : AudioDynamicObject {
 	
 	public virtual void SetPlaySoundIndex(int idx){
 		if(idx < Clips.Length)
-			randNum = idx;
+			clipIndex = idx;
 		else if(Debug.isDebugBuild)
 			Debug.LogError("  SetPlaySoundIndex is over rang : " + idx + "    ,Clips.Length :" + Clips.Length);
 	}
 	public virtual void SetPlaySoundIndexMax(){
 		if(Clips.Length > 0)
-			randNum = Clips.Length - 1;
+			clipIndex = Clips.Length - 1;
 		else if(Debug.isDebugBuild)
 			Debug.LogError("  SetPlaySoundIndexMax - Clips.Length is Empty ");
 	}
 
 	public virtual void PlaySoundRand(){
-		PlaySound(randNum);
+		PlaySound(clipIndex);
 	}
 
 	
 	public virtual void PlayDelaySoundRand(){
-		PlayDelaySound(randNum);
+		PlayDelaySound(clipIndex);
 	}
 
 }
