@@ -84,9 +84,9 @@ public class AnimatedNGUIObject : UnityEngine.MonoBehaviour
 			if (isDynamicMove)
 			{
 				float x = thisTransform.localPosition.x + UnityEngine.Time.deltaTime * dynamicOffsetX;
-				UnityEngine.Vector3 localPosition3 = thisTransform.localPosition;
-				localPosition3.x = x;
-				thisTransform.localPosition = localPosition3;
+				UnityEngine.Vector3 driftPosition = thisTransform.localPosition;
+				driftPosition.x = x;
+				thisTransform.localPosition = driftPosition;
 			}
 			if (FadeOut)
 			{
