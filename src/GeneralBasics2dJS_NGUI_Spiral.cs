@@ -76,16 +76,16 @@ public class GeneralBasics2dJS_NGUI_Spiral : MonoBehaviour
 			dude.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 			dude.GetComponent<UIWidget>().depth = i;
 			
-			float tVal = LeanTween.tau / prefabCount * i;
-			float r = (Mathf.Sin(tVal + LeanTween.tau * 0 / 3) * 0.5f) + 0.5f;
-			float g = (Mathf.Sin(tVal + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
-			float b = (Mathf.Sin(tVal + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
-			Vector3 targetColor = new Vector3(r, g, b);
+			float phase = LeanTween.tau / prefabCount * i;
+			float r = (Mathf.Sin(phase + LeanTween.tau * 0 / 3) * 0.5f) + 0.5f;
+			float g = (Mathf.Sin(phase + LeanTween.tau * 1f / 3) * 0.5f) + 0.5f;
+			float b = (Mathf.Sin(phase + LeanTween.tau * 2f / 3) * 0.5f) + 0.5f;
+			Vector3 toColor = new Vector3(r, g, b);
 			
-			Color co = ((UIWidget) ((UISprite) dude.GetComponent(typeof(UISprite)))).color;
-			Vector3 startColor = new Vector3(co.r, co.g, co.b);
+			Color startColor = ((UISprite) dude.GetComponent(typeof(UISprite))).color;
+			Vector3 fromColor = new Vector3(startColor.r, startColor.g, startColor.b);
 			
-			LeanTween.value(dude, startColor, targetColor, intervalTime).setOnUpdate((Vector3 val, object obj) => ((UIWidget) ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite)))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((0.1f + (i * intervalTime)));
+			LeanTween.value(dude, fromColor, toColor, intervalTime).setOnUpdate((Vector3 val, object obj) => ((UISprite) (obj as GameObject).GetComponent(typeof(UISprite))).color = new Color(val.x, val.y, val.z), dude).setOnUpdateParam(dude).setDelay((0.1f + (i * intervalTime)));
 			// Avatar i turns (79 - i) × 12° clockwise over (79 - i) × 0.0375 s, so i = 0 turns
 			// 948° in about 2.96 s. Delay plus duration is the same for every i, so all the spins
 			// end at about 3.06 s.

@@ -91,10 +91,10 @@ public class TestScoreAnimation2 : MonoBehaviour
         LeanTween.delayedCall(gameObject, scoreCount * intervalTimeS+ animationTime*4, delegate () {
             for (int i = 0; i < scoreCount; i++)
             {
-                float ephasa = LeanTween.tau * 1 / scoreCount * i;
-                float r = (Mathf.Sin(ephasa + LeanTween.tau * 0f / 3f) * 0.5f + 0.5f);
-                float g = (Mathf.Sin(ephasa + LeanTween.tau * 1f / 3f) * 0.5f + 0.5f);
-                float b = (Mathf.Sin(ephasa + LeanTween.tau * 2f / 3f) * 0.5f + 0.5f);
+                float phase = LeanTween.tau * 1 / scoreCount * i;
+                float r = (Mathf.Sin(phase + LeanTween.tau * 0f / 3f) * 0.5f + 0.5f);
+                float g = (Mathf.Sin(phase + LeanTween.tau * 1f / 3f) * 0.5f + 0.5f);
+                float b = (Mathf.Sin(phase + LeanTween.tau * 2f / 3f) * 0.5f + 0.5f);
 
                 // Drawn once per number so all of its characters share the same sideways shift and
                 // rise height, keeping the row intact.
